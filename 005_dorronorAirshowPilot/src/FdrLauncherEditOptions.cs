@@ -1,0 +1,29 @@
+namespace dorronor.AirshowPilot {
+
+	using dorronor.FDRLibFP;
+	using dorronor.FDRLibFP.Startup;
+
+	class FdrLauncherEditOptions : FdrLauncherBase {
+
+		#region Constructor
+
+		public FdrLauncherEditOptions() {
+		} // FdrLauncherEditOptions
+
+		#endregion
+
+		#region Public Instance Methods
+
+		/// <summary>
+		/// Edit mode takes no input data, so standard input is not redirected and no file argument
+		/// is passed.
+		/// </summary>
+		public void LaunchEditOptions() {
+			StartFDR(FDRStartMode.Edit, null);
+		} // LaunchEditOptions
+
+		#endregion
+
+	} // FdrLauncherEditOptions
+
+} // namespace
