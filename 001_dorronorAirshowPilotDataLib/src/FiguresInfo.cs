@@ -1,4 +1,4 @@
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 
 namespace dorronor.AirshowPilotDataLib
 {

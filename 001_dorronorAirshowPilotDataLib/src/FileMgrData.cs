@@ -1,6 +1,6 @@
 namespace dorronor.AirshowPilotDataLib
 {
-    using dorronor.UI;
+    using sz.UI;
     using System.IO;
     using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-using dorronor.UI;
+using sz.UI;
 
 using System;
 using System.Collections.Generic;

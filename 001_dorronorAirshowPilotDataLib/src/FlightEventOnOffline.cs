@@ -7,8 +7,8 @@ using System.Runtime.Serialization;
 using System.Xml.Linq;
 using System.IO;
 
-using dorronor.UI;
-using dorronor.Aerobatics.AeroFigures;
+using sz.UI;
+using static dorronor.Aerobatics.AeroFigures;
 
 namespace dorronor.AirshowPilotDataLib
 {

@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 using System.Xml.Linq;
 using System.Collections.Generic;
 
-using dorronor.UI;
+using sz.UI;
 
 namespace dorronor.AirshowPilotDataLib
 {

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-using dorronor.Aerobatics.AeroFigures;
-using dorronor.Utils;
+using static dorronor.Aerobatics.AeroFigures;
+using sz.Utils;
 
 namespace dorronor.AirshowPilotDataLib
 {

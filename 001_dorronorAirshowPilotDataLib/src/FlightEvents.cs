@@ -9,10 +9,9 @@ using System.Xml.Schema;
 using System.Diagnostics;
 
 using dorronor.Aerobatics;
-using dorronor.Aerobatics.AeroFigures;
-using dorronor.Aerobatics.Elems;
-using dorronor.Utils;
-using dorronor.UI;
+using static dorronor.Aerobatics.AeroFigures;
+using sz.Utils;
+using sz.UI;
 
 
 
@@ -108,7 +107,7 @@ namespace dorronor.AirshowPilotDataLib
       // Online and offline files use different schemas and different root tags; the flag must
       // match the root tag or validation fails.
       string fileSchema = (pOnline) ? "FlightEvents.FlightEvent_Online.xsd" : "FlightEvents.FlightEvent_Offline.xsd";
-      var scem = dorronor.Utils.XmlUtils.GetXmlSchema(this.GetType(), fileSchema, myValidationEventHandler);
+      var scem = sz.Utils.XmlUtils.GetXmlSchema(this.GetType(), fileSchema, myValidationEventHandler);
       sdd.Add(scem);
       pXDocument.Validate(sdd, myValidationEventHandler);
 

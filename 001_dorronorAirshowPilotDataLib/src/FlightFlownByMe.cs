@@ -5,8 +5,7 @@ using System.IO;
 using System.Diagnostics;
 
 using dorronor.Aerobatics;
-using dorronor.Aerobatics.Elems;
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 
 namespace dorronor.AirshowPilotDataLib
 {

@@ -1,7 +1,7 @@
 namespace dorronor.AirshowPilotDataLib
 {
     using dorronor.AirshowPilotEvalLib;
-    using dorronor.Utils;
+    using sz.Utils;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -5,8 +5,8 @@ using System.Xml.Schema;
 using System.Diagnostics;
 
 using dorronor.Aerobatics;
-using dorronor.Aerobatics.AeroFigures;
-using dorronor.Utils;
+using static dorronor.Aerobatics.AeroFigures;
+using sz.Utils;
 
 
 namespace dorronor.AirshowPilotDataLib

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using dorronor.SimObjects;
+using sz.SimObjects;
 
 namespace dorronor.AirshowPilotEvalLib
 {

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using dorronor.Aerobatics;
-using dorronor.FDRLib;
+using sz.FDRLib;
 using dorronor.FDRLibFP;
-using dorronor.SimConnectUtils;
-using dorronor.SimObjects;
-using dorronor.UI;
-using dorronor.Utils;
+using sz.SimConnectUtils;
+using sz.SimObjects;
+using sz.UI;
+using sz.Utils;
 
 namespace dorronor.AirshowPilotEvalLib
 {

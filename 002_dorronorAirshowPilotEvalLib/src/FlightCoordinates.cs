@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using dorronor.Aerobatics;
-using dorronor.FDRLib;
-using dorronor.Utils;
-using dorronor.SimConnectUtils;
+using sz.FDRLib;
+using sz.Utils;
+using sz.SimConnectUtils;
 
 namespace dorronor.AirshowPilotEvalLib
 {

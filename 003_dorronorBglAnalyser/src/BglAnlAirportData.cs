@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using dorronor.Utils;
+using sz.Utils;
 using System.IO;
 
 namespace dorronor.BglAnalyser

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using dorronor.Utils;
+using sz.Utils;
 
 namespace dorronor.BglAnalyser
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using dorronor.UI;
-using dorronor.SimObjects;
-using dorronor.Utils;
-using dorronor.FDRLib;
+using sz.UI;
+using sz.SimObjects;
+using sz.Utils;
+using sz.FDRLib;
 using dorronor.Aerobatics;
 using System.IO;
 using System.Diagnostics;

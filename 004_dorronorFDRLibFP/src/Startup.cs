@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using dorronor.FDRLib;
+using sz.FDRLib;
 
 namespace dorronor.FDRLibFP
 {

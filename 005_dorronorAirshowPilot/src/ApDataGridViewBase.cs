@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using dorronor.AirshowPilotDataLib;
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 using dorronor.BglAnalyser;
 using sz.UI;
 

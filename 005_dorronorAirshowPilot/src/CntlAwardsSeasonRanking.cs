@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using sz.Utils;
 using sz.UI;
 using dorronor.AirshowPilotDataLib;
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 
 namespace dorronor.AirshowPilot
 {

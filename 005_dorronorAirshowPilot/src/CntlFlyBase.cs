@@ -6,7 +6,7 @@ namespace dorronor.AirshowPilot {
    using System.Drawing;
    using System.Drawing.Printing;
 
-   using dorronor.Aerobatics.AeroFigures;
+   using static dorronor.Aerobatics.AeroFigures;
    using dorronor.AirshowPilotDataLib;
    using dorronor.FDRLibFP;
    using sz.UI;

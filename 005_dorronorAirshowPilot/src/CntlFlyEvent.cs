@@ -1,15 +1,8 @@
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 using dorronor.AirshowPilotDataLib;
-using sz.BglObjects.Weather;
-using sz.FileUtils;
-using sz.Gps;
-using sz.Log;
-using sz.Math;
 using sz.SimConnectUtils;
 using sz.UI;
-using sz.UIDialog;
 using sz.Utils;
-using Evnezo.AirshowPilot;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -113,8 +106,8 @@ namespace dorronor.AirshowPilot {
         private void InitializeComponent() {
             this.panelAuthor = new System.Windows.Forms.Panel();
             this.tableLayoutAuthor = new System.Windows.Forms.TableLayoutPanel();
-            this.labelAuthor2 = new sz.UI.ApLabel();
-            this.labelAuthor = new sz.UI.ApLabel();
+            this.labelAuthor2 = new ApLabel();
+            this.labelAuthor = new ApLabel();
             this.splitContainer.Panel1.SuspendLayout();
             this.splitContainer.SuspendLayout();
             this.panelAuthor.SuspendLayout();

@@ -2,9 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 using dorronor.AirshowPilotDataLib;
-using sz.UtilsLib.SimConnectUtilsLib;
 
 namespace dorronor.AirshowPilot
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using dorronor.AirshowPilotDataLib;
 using sz.UI;
 using sz.Utils;
-using sz.UI.UXThemes;
 
 namespace dorronor.AirshowPilot {
 

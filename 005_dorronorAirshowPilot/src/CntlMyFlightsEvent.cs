@@ -130,7 +130,7 @@ namespace dorronor.AirshowPilot
          if ( string.IsNullOrEmpty( AppData.AppOptions.UserName ) || !AppData.AppOptions.IsUserIdRegistered )
          {
             buttonUploadFlight.Enabled = false;
-            ShowMessage( UI.MsgMgr.getMsg( "221UploadNoUser" ), MessageBoxIcon.Error );
+            ShowMessage( sz.UI.MsgMgr.getMsg( "221UploadNoUser" ), MessageBoxIcon.Error );
             return;
          }
          // The internet usage group is finished after the try/catch, so an exception thrown by the
@@ -143,7 +143,7 @@ namespace dorronor.AirshowPilot
          }
          catch ( Exception ex )
          {
-            ShowMessage( UI.MsgMgr.getMsg( "221UploadFlightError", ex.Message ), MessageBoxIcon.Error );
+            ShowMessage( sz.UI.MsgMgr.getMsg( "221UploadFlightError", ex.Message ), MessageBoxIcon.Error );
          }
          AppData.WebDbAccess.FinishInternetUsageGroup();
       }
@@ -159,7 +159,7 @@ namespace dorronor.AirshowPilot
          }
          if ( lIsOpen.Value == false )
          {
-            ShowMessage( UI.MsgMgr.getMsg( "221UploadEventClosed" ), MessageBoxIcon.Error );
+            ShowMessage( sz.UI.MsgMgr.getMsg( "221UploadEventClosed" ), MessageBoxIcon.Error );
             // The server reports the event as closed, so the event is marked closed locally and
             // the buttons are refreshed, which disables the upload.
             lEvent.IsClosedSet = true;

@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using sz.FdrLib;
 using sz.UI;
-using sz.UIAirshowPilot;
 using dorronor.AirshowPilotDataLib;
 
 namespace dorronor.AirshowPilot

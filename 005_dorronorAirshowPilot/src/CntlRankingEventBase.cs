@@ -5,9 +5,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using dorronor.AirshowPilotDataLib;
-using dorronor.AirshowPilotDataLib.PanelSzAp;
 using dorronor.Aerobatics;
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 using sz.UI;
 
 

@@ -3,7 +3,7 @@ using sz.UI;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using sz.UI.FontMgr;
+using static sz.UI.FontMgr;
 using sz.Utils;
 
 namespace dorronor.AirshowPilot

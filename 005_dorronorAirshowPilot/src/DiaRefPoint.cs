@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using sz.util;
 using dorronor.BglAnalyser;
 using sz.UI;
 using sz.UIBgl;

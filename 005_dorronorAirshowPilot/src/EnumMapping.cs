@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using dorronor.Aerobatics;
 using dorronor.AirshowPilotDataLib;
 using dorronor.AirshowPilotEvalLib;
-using dorronor.UI;
+using sz.UI;
 
 namespace dorronor.AirshowPilot
 {

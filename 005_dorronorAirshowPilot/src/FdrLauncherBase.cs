@@ -5,7 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 namespace dorronor.AirshowPilot {
 
 	using dorronor.FDRLibFP;
-	using dorronor.FDRLibFP.Startup;
+	using static dorronor.FDRLibFP.Startup;
 
 	/// <summary>
 	/// Starts the external flight data recorder and owns its Process; a new start replaces the

@@ -1,7 +1,7 @@
 namespace dorronor.AirshowPilot {
 
 	using dorronor.FDRLibFP;
-	using dorronor.FDRLibFP.Startup;
+	using static dorronor.FDRLibFP.Startup;
 
 	class FdrLauncherEditOptions : FdrLauncherBase {
 

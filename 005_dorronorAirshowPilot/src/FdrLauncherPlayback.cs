@@ -2,7 +2,7 @@ using System.IO;
 
 namespace dorronor.AirshowPilot {
 	using dorronor.FDRLibFP;
-	using dorronor.FDRLibFP.Startup;
+	using static dorronor.FDRLibFP.Startup;
 
 	/// <summary>
 	/// Playback launcher: it returns right after passing the input, with no result read back.

@@ -6,7 +6,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 namespace dorronor.AirshowPilot {
 
 	using dorronor.FDRLibFP;
-	using dorronor.FDRLibFP.Startup;
+	using static dorronor.FDRLibFP.Startup;
 
 	/// <summary>
 	/// Recording launcher: blocks reading the recorder's standard output until a result object has

@@ -7,13 +7,9 @@ using System.ComponentModel;
 using dorronor.Aerobatics;
 using dorronor.AirshowPilotDataLib;
 using sz.UI;
-using sz.UI.MapBgl;
-using sz.UI.ClosedControl;
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 using sz.Utils;
 using sz.SimConnectUtils;
-using dorronor.BglAnalyser.Object;
-using sz.FDRLibClasses;
 using dorronor.AirshowPilotEvalLib;
 
 namespace dorronor.AirshowPilot
@@ -355,7 +351,7 @@ namespace dorronor.AirshowPilot
 			// 
 			// FormEvent
 			// 
-			this.ApColumnSequence = sz.UI.ApDataGridViewBase.ColumnSequenceType.Event;
+			this.ApColumnSequence = ApDataGridViewBase.ColumnSequenceType.Event;
 			this.ApHeaderText = "200EventTitle";
 			this.ApShowContext = true;
 			this.Controls.Add(this.toolStripMySelection);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using dorronor.AirshowPilotDataLib;
-using dorronor.UI;
+using sz.UI;
 
 namespace dorronor.AirshowPilot
 {

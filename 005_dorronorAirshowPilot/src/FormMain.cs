@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using sz.UI;
 using dorronor.AirshowPilotDataLib;
 using sz.Utils;
-using dorronor.AirshowPilotDataLib.Awards;
 
 namespace dorronor.AirshowPilot
 {

@@ -4,10 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 using dorronor.Aerobatics;
-using sz.Logger;
 using sz.UI;
 using dorronor.AirshowPilotDataLib;
-using sz.UIStandardDlg;
 using Category = dorronor.Aerobatics.AeroFigures.Category;
 
 namespace dorronor.AirshowPilot {

@@ -1,4 +1,4 @@
-using dorronor.Aerobatics.AeroFigures;
+using static dorronor.Aerobatics.AeroFigures;
 using dorronor.AirshowPilot.Properties;
 using dorronor.AirshowPilotDataLib;
 using sz.UI;

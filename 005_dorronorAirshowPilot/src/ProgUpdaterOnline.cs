@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using dorronor.AirshowPilotDataLib;
-using szUI;
 
 namespace dorronor.AirshowPilot {
     /// <summary>

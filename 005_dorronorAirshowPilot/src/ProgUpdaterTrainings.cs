@@ -3,8 +3,8 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Schema;
 using dorronor.AirshowPilotDataLib;
-using dorronor.Aerobatics.AeroFigures;
-using dorronor.Utils;
+using static dorronor.Aerobatics.AeroFigures;
+using sz.Utils;
 
 namespace dorronor.AirshowPilot
 {

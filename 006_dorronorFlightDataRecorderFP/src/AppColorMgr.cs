@@ -1,4 +1,4 @@
-using dorronor.UI;
+using sz.UI;
 using dorronor.FlightDataRecorderFP.Properties;
 
 namespace dorronor.FlightDataRecorderFP

@@ -4,7 +4,7 @@ using sz.UI;
 using sz.FSSimObjects;
 using sz.Utils;
 using sz.SimConnectUtils;
-using dorronor.FDRLibFP.Startup;
+using static dorronor.FDRLibFP.Startup;
 
 namespace dorronor.FlightDataRecorderFP
 {    

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using System.Media;
-using dorronor.FDRLib;
+using sz.FDRLib;
 using dorronor.FDRLibFP;
-using dorronor.SimConnectUtils;
+using sz.SimConnectUtils;
 using dorronor.FlightDataRecorderFP.Properties;
 
 namespace dorronor.FlightDataRecorderFP
@@ -28,7 +28,7 @@ namespace dorronor.FlightDataRecorderFP
             FrequencyDescr lEntry = default(FrequencyDescr);
             // One eighth of a second between samples, that is 0.125 s or eight samples per second.
             lEntry.freqInSec = 1f / 8f;
-            lEntry.displayText = UI.MsgMgr.getMsg("030Freq_1/8");
+            lEntry.displayText = sz.UI.MsgMgr.getMsg("030Freq_1/8");
             lRes.Add(lEntry);
             return lRes.ToArray();
         }

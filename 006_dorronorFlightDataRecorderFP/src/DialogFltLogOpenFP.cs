@@ -1,9 +1,9 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using dorronor.FDRLib;
+using sz.FDRLib;
 using dorronor.FDRLibFP;
-using dorronor.UI;
+using sz.UI;
 
 namespace dorronor.FlightDataRecorderFP
 {

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 
 using sz.FSSimObjects;
-using sz.PlaneInfo;
-using sz.MathUtils;
 using sz.UI;
 using sz.SimConnectUtils;
 using dorronor.FDRLibFP;
@@ -31,7 +29,7 @@ namespace dorronor.FlightDataRecorderFP
 
             // Reading ApplRecentFiles here creates the recent-files list on first use, bound to
             // menuRecentFiles.
-            ApplRecentFiles.RecentFileClicked += new EventHandler<Utils.EventArgsString>(ApplRecentFiles_RecentFileClicked);
+            ApplRecentFiles.RecentFileClicked += new EventHandler<sz.Utils.EventArgsString>(ApplRecentFiles_RecentFileClicked);
 
             // This subscription is what closes the application once the simulator connection shuts
             // down.
@@ -53,7 +51,7 @@ namespace dorronor.FlightDataRecorderFP
             labelCurrFltLog.Visible = false;
         }
 
-        void ApplRecentFiles_RecentFileClicked(object sender, Utils.EventArgsString e)
+        void ApplRecentFiles_RecentFileClicked(object sender, sz.Utils.EventArgsString e)
         {
             FDRFlightLogFP newFlight = FDRFlightLogFP.CreateFromFullFileName(e.value, false);
             _load(newFlight, ApplOptions.LoadFSFlight, true);
@@ -95,12 +93,12 @@ namespace dorronor.FlightDataRecorderFP
             get { return AppData.AppFontMgr; }
         }
 
-        protected override FDRLib.FlightDataRecorder ApplRecorder
+        protected override sz.FDRLib.FlightDataRecorder ApplRecorder
         {
             get { return AppData.Recorder; }
         }
 
-        protected override FDRLib.FlightDataPlayer ApplPlayer
+        protected override sz.FDRLib.FlightDataPlayer ApplPlayer
         {
             get { return AppData.Player; }
         }

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using System.IO;
 
-using sz.FlightDataRecorder;  
 using sz.UI;                  
 using sz.Utils;               
 using sz.FDRLib;            

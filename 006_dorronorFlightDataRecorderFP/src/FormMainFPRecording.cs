@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 using System.IO;
 
-using sz.FlightDataRecorder; 
 using sz.SimConnectUtils;   
 using sz.UI;                  
 using sz.Utils;               
@@ -223,7 +222,7 @@ namespace dorronor.FlightDataRecorderFP
           PosAbs pAbs = SzUtils.GCAddPosAbsRelative(pStartPoint, p);
 
           sz.SimObjects.SimObjCreaAlt so =
-            new SimObjects.SimObjCreaAlt(ApplOptionsFP.StartAreaMarkerTitle,
+            new sz.SimObjects.SimObjCreaAlt(ApplOptionsFP.StartAreaMarkerTitle,
                                             pAbs.Latitude, pAbs.Longitude, pAbs.Heading,
                                             pAbs.Pitch, pAbs.Bank, pAbs.Altitude, false);
           fsPop.AddSimObj(so);

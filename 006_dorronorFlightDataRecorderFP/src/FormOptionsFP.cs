@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using sz.FSSimObjects;
-using sz.PlaneInfo;
-using sz.MathUtils;
 using sz.UI;
 using dorronor.FDRLibFP;
 using sz.FDRLib;

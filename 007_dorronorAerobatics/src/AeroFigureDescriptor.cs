@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using dorronor.Utils;
+using sz.Utils;
 
 namespace dorronor.Aerobatics
 {

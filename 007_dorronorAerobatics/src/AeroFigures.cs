@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using dorronor.SimObjects;using dorronor.Utils;using System.Globalization;using System.IO;using System.Reflection;
+using System;using System.Collections.Generic;using sz.SimObjects;using sz.Utils;using System.Globalization;using System.IO;using System.Reflection;
 
 namespace dorronor.Aerobatics {
     public static class AeroFigures {

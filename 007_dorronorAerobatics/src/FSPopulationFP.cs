@@ -5,11 +5,11 @@ using System.Xml;
 using System.ComponentModel;
 using System.Diagnostics;
 
-using dorronor.FSPopulateUtils;
-using dorronor.SimObjects;
-using dorronor.UI;
-using dorronor.Utils;
-using dorronor.SimConnectUtils;
+using sz.FSPopulateUtils;
+using sz.SimObjects;
+using sz.UI;
+using sz.Utils;
+using sz.SimConnectUtils;
 
 namespace dorronor.Aerobatics
 {
@@ -111,7 +111,7 @@ namespace dorronor.Aerobatics
         /// With AutoPosition on, moving the population is suppressed because ArrangeFigures
         /// recomputes every position from the new reference point anyway.
         /// </summary>
-        public override void setRefPoint(dorronor.UI.SzRefPoint pNewRefPoint, bool pMovePopulation)
+        public override void setRefPoint(sz.UI.SzRefPoint pNewRefPoint, bool pMovePopulation)
         {
             if (AutoPosition)
             {
@@ -124,7 +124,7 @@ namespace dorronor.Aerobatics
             }
         }
 
-        protected override dorronor.FSPopulateUtils.FSPopulationObj CreateFSPopulationObj(SimObjCrea pSimObj)
+        protected override sz.FSPopulateUtils.FSPopulationObj CreateFSPopulationObj(SimObjCrea pSimObj)
         {
             return new FSPopulationObjFP(_SimObjectList, pSimObj);
         }
@@ -384,7 +384,7 @@ namespace dorronor.Aerobatics
             ArrangeFigures();
         }
 
-        protected override dorronor.SimObjects.SimObjCrea _loadSimObject(XmlNode pParentNode)
+        protected override sz.SimObjects.SimObjCrea _loadSimObject(XmlNode pParentNode)
         {
             string title = null;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
-using dorronor.FSPopulateUtils;
-using dorronor.SimObjects;
+using sz.FSPopulateUtils;
+using sz.SimObjects;
 using System.Diagnostics;
 
 namespace dorronor.Aerobatics

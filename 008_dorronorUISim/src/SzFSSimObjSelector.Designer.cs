@@ -14,11 +14,11 @@ namespace dorronor.UISim {
 		private void InitializeComponent() {
 			this.panelBackground = new System.Windows.Forms.Panel();
 			this.panelMid = new System.Windows.Forms.Panel();
-			this.dataGridView1 = new dorronor.UI.SzDataGridView();
-			this.labelNrElements = new dorronor.UI.SzLabel();
+			this.dataGridView1 = new sz.UI.SzDataGridView();
+			this.labelNrElements = new sz.UI.SzLabel();
 			this.splitContainerButtom = new System.Windows.Forms.SplitContainer();
-			this.comboBoxSelCrit1 = new dorronor.UI.SzComboBox();
-			this.comboBoxSelCrit2 = new dorronor.UI.SzComboBox();
+			this.comboBoxSelCrit1 = new sz.UI.SzComboBox();
+			this.comboBoxSelCrit2 = new sz.UI.SzComboBox();
 			this.panelBackground.SuspendLayout();
 			this.panelMid.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
@@ -138,12 +138,12 @@ namespace dorronor.UISim {
 
 		#endregion
 
-		protected dorronor.UI.SzDataGridView dataGridView1;
+		protected sz.UI.SzDataGridView dataGridView1;
 		protected System.Windows.Forms.Panel panelBackground;
 		protected System.Windows.Forms.Panel panelMid;
-		protected dorronor.UI.SzComboBox comboBoxSelCrit1;
-		protected dorronor.UI.SzComboBox comboBoxSelCrit2;
-		protected dorronor.UI.SzLabel labelNrElements;
+		protected sz.UI.SzComboBox comboBoxSelCrit1;
+		protected sz.UI.SzComboBox comboBoxSelCrit2;
+		protected sz.UI.SzLabel labelNrElements;
 		protected System.Windows.Forms.SplitContainer splitContainerButtom;
 	}
 }

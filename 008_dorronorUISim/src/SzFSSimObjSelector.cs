@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using dorronor.FSSimObjects;
-using dorronor.UI;
+using sz.FSSimObjects;
+using sz.UI;
 
 namespace dorronor.UISim {
 	public partial class SzFSSimObjSelector : UserControl {

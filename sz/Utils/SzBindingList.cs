@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace sz.Utils
+{
+    /// <summary>A binding list that a DataGridView can sort by clicking a column header.</summary>
+    public class SzBindingList<T> : BindingList<T>
+    {
+        private bool _isSorted;
+        private PropertyDescriptor _sortProperty;
+        private ListSortDirection _sortDirection;
+
+        public SzBindingList(List<T> pList) : base(pList) { }
+
+        protected override bool SupportsSortingCore { get { return true; } }
+        protected override bool IsSortedCore { get { return _isSorted; } }
+        protected override PropertyDescriptor SortPropertyCore { get { return _sortProperty; } }
+        protected override ListSortDirection SortDirectionCore { get { return _sortDirection; } }
+
+        protected override void ApplySortCore(PropertyDescriptor pProp, ListSortDirection pDirection)
+        {
+            List<T> items = (List<T>)Items;
+            List<T> sorted = items.OrderBy(i => pProp.GetValue(i), Comparer<object>.Default).ToList();
+            if (pDirection == ListSortDirection.Descending)
+            {
+                sorted.Reverse();
+            }
+            items.Clear();
+            items.AddRange(sorted);
+            _sortProperty = pProp;
+            _sortDirection = pDirection;
+            _isSorted = true;
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+        }
+
+        protected override void RemoveSortCore()
+        {
+            _isSorted = false;
+        }
+    }
+}
