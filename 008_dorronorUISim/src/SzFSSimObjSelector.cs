@@ -7,6 +7,7 @@ using System.Drawing;
 
 using sz.FSSimObjects;
 using sz.UI;
+using sz.Utils;
 
 namespace dorronor.UISim {
 	public partial class SzFSSimObjSelector : UserControl {
@@ -146,12 +147,12 @@ namespace dorronor.UISim {
 		}
 
 		private void comboBoxCreatedBy_SelectedIndexChanged(object sender, EventArgs e) {
-			_dataSelector.filterList(comboBoxSelCrit1.Text);
+			_dataSelector?.filterList(comboBoxSelCrit1.Text);
 		}
 
 		private void comboBoxCategory_SelectedIndexChanged(object sender, EventArgs e) {
 			// Both texts are passed so the chosen creator stays applied when the category changes.
-			_dataSelector.filterList(comboBoxSelCrit1.Text, comboBoxSelCrit2.Text);
+			_dataSelector?.filterList(comboBoxSelCrit1.Text, comboBoxSelCrit2.Text);
 		}
 
 		private void dataGridView1_SelectionChanged(object sender, EventArgs e) {

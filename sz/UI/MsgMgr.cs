@@ -111,6 +111,12 @@ namespace sz.UI
             languageKey = string.IsNullOrEmpty(pLanguageKey) ? MsgMgr.DefaultLanguageKey : pLanguageKey;
         }
 
+        /// <summary>Name of the language in itself, e.g. "Deutsch" (a combo box's DisplayMember).</summary>
+        public string languageDisplayName
+        {
+            get { return ToString(); }
+        }
+
         public override string ToString()
         {
             try
