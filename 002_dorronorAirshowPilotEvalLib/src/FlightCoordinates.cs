@@ -286,6 +286,7 @@ namespace dorronor.AirshowPilotEvalLib
             
             while (whileFlag)
             {
+                subGroupTpl.Clear(); subGroupFlt.Clear(); // each run is compared on its own
                 for (int i = iterTpl; i < countTpl; i++)
                 {
                     if (templateList[i].p == curOrientation)
