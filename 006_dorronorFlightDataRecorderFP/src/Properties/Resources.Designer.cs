@@ -22,7 +22,7 @@ namespace dorronor.FlightDataRecorderFP.Properties
       {
         if (object.ReferenceEquals(resourceMan, null))
         {
-          ResourceManager temp = new ResourceManager("sz.FlightDataRecorderFP.Properties.Resources", typeof(Resources).Assembly);
+          ResourceManager temp = new ResourceManager("dorronor.FlightDataRecorderFP.Properties.Resources", typeof(Resources).Assembly);
           resourceMan = temp;
         }
         return resourceMan;
