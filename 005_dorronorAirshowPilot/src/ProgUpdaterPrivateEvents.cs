@@ -64,7 +64,7 @@ namespace dorronor.AirshowPilot
             }
             // A program that has XML but no figure titles is reported as invalid rather than as
             // missing.
-            FlightProgramInfoEvent fp2 = newEvent.FlightPrograms.FirstOrDefault(prog => prog.AllFigureTitles == null);
+            FlightProgramInfoEvent fp2 = newEvent.FlightPrograms.FirstOrDefault(prog => prog.AllFigureTitles.Length == 0);
             if (fp2 != null)
             {
                 string errMsg = MsgMgr.getMsg("021FlightProgInvalid", fp2.FlightProgFilename);
