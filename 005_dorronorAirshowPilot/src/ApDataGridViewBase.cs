@@ -144,6 +144,7 @@ namespace dorronor.AirshowPilot
                 lCell.ToolTipText = EnumMapping.GetToolTip(upl);
                 e.Value = EnumMapping.GetIcon(upl);
             }
+            if (e.Value is Icon) e.Value = ((Icon)e.Value).ToBitmap(); // Mono's image cells paint Images only (ValuesAreIcons has no effect there)
         }
 
         //Verhindert einen Rahmen um die selektierten Zellen

@@ -106,7 +106,7 @@ namespace dorronor.AirshowPilot
             // a new reason needs a new case here.
             switch (CurrFlight.FlightResult.DisqualReason)
             {
-                case FlightAnalyseResult.DisqualificationReason.SimRateChange:
+                case FlightAnalyseResult.DisqualificationReason.SimRate:
                     disqualReasonKir = "300DisqualSimRate";
                     break;
                 case FlightAnalyseResult.DisqualificationReason.Slew:

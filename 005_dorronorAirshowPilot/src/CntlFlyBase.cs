@@ -778,7 +778,7 @@ namespace dorronor.AirshowPilot {
 
             // Only NoError and Disqualified produce a message; any other summary shows nothing.
             switch ( flightFlownByMe.FlightSummary ) {
-               case FlightFlownByMe.FlightResultSummary.NoError:
+               case FlightFlownByMe.FlightResultSummary.Valid:
                   ShowMessage(MsgMgr.getMsg("210NewFlightRating", flightFlownByMe.FlightResult.TotalPctGot, flightFlownByMe.PointsGot), MessageBoxIcon.Information);
                   break;
                case FlightFlownByMe.FlightResultSummary.Disqualified:

@@ -225,7 +225,7 @@ namespace dorronor.AirshowPilot
                         && (lFlights.Length == 1)
                         && lFlights[0].FlightLogDirExists
                         && lFlights[0].FlightResult != null
-                        && lFlights[0].FlightSummary == FlightFlownByUser.FlightResultSummary.OK
+                        && lFlights[0].FlightSummary == FlightFlownByUser.FlightResultSummary.Valid
                         && lFlights[0].IsCompetition
                         && lFlights[0].UploadFlag == FlightFlownByMe.Uploaded.No;
             return lResult;

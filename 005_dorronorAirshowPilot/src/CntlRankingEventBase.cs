@@ -214,7 +214,7 @@ namespace dorronor.AirshowPilot
             {
                 var fltMy = CurrEventOnOffline.BestFlights
                     .Where(flt => ApplyFilterCategory(flt))
-                    .FirstOrDefault(flt => flt.IsMyFlightFlag == FlightFlownBest.IsMyFlight.IsMyFlight);
+                    .FirstOrDefault(flt => flt.IsMyFlightFlag == FlightFlownBest.IsMyFlight.Yes);
 
                 return fltMy;
             

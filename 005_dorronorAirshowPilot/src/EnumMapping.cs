@@ -26,9 +26,9 @@ namespace dorronor.AirshowPilot
         private static SortedList<FlightEventBase.OpenOrClosed, Icon> eventOpenOrClosed;
 
         /// <summary>
-        /// Only NotClosed and Closed are mapped, so any other value of OpenOrClosed throws here.
+        /// Only Open and Closed are mapped, so any other value of OpenOrClosed throws here.
         /// </summary>
-        public static Icon GetIcon(FlightEventBase.OpenOrClosed pEventOpenOrClosed) { return EventOpenOrClosed[pEventOpenOrClosed]; }
+        public static Icon GetIcon(this FlightEventBase.OpenOrClosed pEventOpenOrClosed) { return EventOpenOrClosed[pEventOpenOrClosed]; }
 
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace dorronor.AirshowPilot
                 {
                     eventOpenOrClosed = new SortedList<FlightEventBase.OpenOrClosed, Icon>();
 
-                    eventOpenOrClosed.Add(FlightEventBase.OpenOrClosed.NotClosed, AppData.AppIcons.IconEventOpen);
+                    eventOpenOrClosed.Add(FlightEventBase.OpenOrClosed.Open, AppData.AppIcons.IconEventOpen);
                     eventOpenOrClosed.Add(FlightEventBase.OpenOrClosed.Closed, AppData.AppIcons.IconEventClosed);
                 }
 
@@ -66,7 +66,7 @@ namespace dorronor.AirshowPilot
         /// the table was first built. It does not change with later language switches.
         /// </summary>
         public static String GetToolTip(FlightEventOnOffline.EventStatus pEventStatus) { return EventStatusToolTips[pEventStatus]; }
-        public static Icon GetIcon     (FlightEventOnOffline.EventStatus pEventStatus) { return EventStatusIcons[pEventStatus]; }
+        public static Icon GetIcon     (this FlightEventOnOffline.EventStatus pEventStatus) { return EventStatusIcons[pEventStatus]; }
 
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace dorronor.AirshowPilot
         /// <summary>
         /// For No this returns null, so a caller has to handle a cell without an icon.
         /// </summary>
-        public static Icon   GetIcon   (FlightEventBase.IsNewStatus pIsNewStatus) { return IsNewStatusIcons[pIsNewStatus]; }
+        public static Icon   GetIcon   (this FlightEventBase.IsNewStatus pIsNewStatus) { return IsNewStatusIcons[pIsNewStatus]; }
 
 
         static private SortedList<FlightEventBase.IsNewStatus, String> IsNewStatusToolTips
@@ -141,7 +141,7 @@ namespace dorronor.AirshowPilot
 
                     // No gets an empty string so that the lookup succeeds and shows no tooltip.
                     // Without this entry the indexer would throw for the most common value.
-                    isNewStatusToolTips.Add(FlightEventBase.IsNewStatus.No        , "");
+                    isNewStatusToolTips.Add(FlightEventBase.IsNewStatus.None       , "");
                     isNewStatusToolTips.Add(FlightEventBase.IsNewStatus.IsEventNew, MsgMgr.getMsg("030IsNewStatus_IsEventNew"));
                     isNewStatusToolTips.Add(FlightEventBase.IsNewStatus.IsRankingNew, MsgMgr.getMsg("030IsNewStatus_IsRankingNew"));
                 }
@@ -159,7 +159,7 @@ namespace dorronor.AirshowPilot
 
                     // A null value is allowed in SortedList. It keeps the key present so the
                     // lookup returns null instead of throwing.
-                    isNewStatusIcons.Add(FlightEventBase.IsNewStatus.No        , null);
+                    isNewStatusIcons.Add(FlightEventBase.IsNewStatus.None       , null);
                     isNewStatusIcons.Add(FlightEventBase.IsNewStatus.IsEventNew, AppData.AppIcons.IconNewEvent);
                     isNewStatusIcons.Add(FlightEventBase.IsNewStatus.IsRankingNew, AppData.AppIcons.IconNewRanking);
                 }
@@ -179,7 +179,7 @@ namespace dorronor.AirshowPilot
         /// KeyNotFoundException.
         /// </summary>
         public static String GetToolTip(AeroFigures.Category pCategory) { return CategoryToolTips[pCategory]; }
-        public static Icon   GetIcon   (AeroFigures.Category pCategory) { return CategoryIcons[pCategory]; }
+        public static Icon   GetIcon   (this AeroFigures.Category pCategory) { return CategoryIcons[pCategory]; }
 
 
         static private SortedList<AeroFigures.Category, String> CategoryToolTips
@@ -226,7 +226,7 @@ namespace dorronor.AirshowPilot
         /// OnOffline has two mapped values, Offline and Online. Anything else throws.
         /// </summary>
         public static String GetToolTip(FlightEventOnOffline.OnOffline pOnOffline) { return OnOfflineToolTips[pOnOffline]; }
-        public static Icon GetIcon(FlightEventOnOffline.OnOffline pOnOffline) { return OnOfflineIcons[pOnOffline]; }
+        public static Icon GetIcon(this FlightEventOnOffline.OnOffline pOnOffline) { return OnOfflineIcons[pOnOffline]; }
 
 
         static private SortedList<FlightEventOnOffline.OnOffline, String> OnOfflineToolTips
@@ -271,7 +271,7 @@ namespace dorronor.AirshowPilot
         /// system is not checked here.
         /// </summary>
         public static String GetToolTip(FlightFlownBase.FlightLogDirExist pFlightLogDirExist) { return FlightLogDirExistToolTips[pFlightLogDirExist]; }
-        public static Icon GetIcon(FlightFlownBase.FlightLogDirExist pFlightLogDirExist) { return FlightLogDirExistIcons[pFlightLogDirExist]; }
+        public static Icon GetIcon(this FlightFlownBase.FlightLogDirExist pFlightLogDirExist) { return FlightLogDirExistIcons[pFlightLogDirExist]; }
 
 
         static private SortedList<FlightFlownBase.FlightLogDirExist, String> FlightLogDirExistToolTips
@@ -315,7 +315,7 @@ namespace dorronor.AirshowPilot
         /// Competition and Training are the only mapped values.
         /// </summary>
         public static String GetToolTip(FlightFlownByMe.CompetitionOrTraining pCompetitionOrTraining) { return CompetitionOrTrainingToolTips[pCompetitionOrTraining]; }
-        public static Icon GetIcon(FlightFlownByMe.CompetitionOrTraining pCompetitionOrTraining) { return CompetitionOrTrainingIcons[pCompetitionOrTraining]; }
+        public static Icon GetIcon(this FlightFlownByMe.CompetitionOrTraining pCompetitionOrTraining) { return CompetitionOrTrainingIcons[pCompetitionOrTraining]; }
 
 
         static private SortedList<FlightFlownByMe.CompetitionOrTraining, String> CompetitionOrTrainingToolTips
@@ -360,7 +360,7 @@ namespace dorronor.AirshowPilot
         /// state has to be added to both tables.
         /// </summary>
         public static String GetToolTip(FlightFlownByMe.Uploaded pUploaded) { return FlightUploadedToolTips[pUploaded]; }
-        public static Icon   GetIcon   (FlightFlownByMe.Uploaded pUploaded) { return FlightUploadedIcons[pUploaded]; }
+        public static Icon   GetIcon   (this FlightFlownByMe.Uploaded pUploaded) { return FlightUploadedIcons[pUploaded]; }
 
 
         static private SortedList<FlightFlownByMe.Uploaded, String> FlightUploadedToolTips
@@ -407,7 +407,7 @@ namespace dorronor.AirshowPilot
         /// Only VALID and DISQUALIFIED are mapped. Any other FlightResultSummary value throws here.
         /// </summary>
         public static String GetToolTip(FlightFlownByUser.FlightResultSummary pValidOrDisqualified) { return FlightValidOrDisqualifiedToolTips[pValidOrDisqualified]; }
-        public static Icon GetIcon(FlightFlownByUser.FlightResultSummary pValidOrDisqualified) { return FlightValidOrDisqualifiedIcons[pValidOrDisqualified]; }
+        public static Icon GetIcon(this FlightFlownByUser.FlightResultSummary pValidOrDisqualified) { return FlightValidOrDisqualifiedIcons[pValidOrDisqualified]; }
 
 
         static private SortedList<FlightFlownByUser.FlightResultSummary, String> FlightValidOrDisqualifiedToolTips
@@ -418,8 +418,8 @@ namespace dorronor.AirshowPilot
                 {
                     flightValidOrDisqualifiedToolTips = new SortedList<FlightFlownByUser.FlightResultSummary, string>();
 
-                    flightValidOrDisqualifiedToolTips.Add(FlightFlownByUser.FlightResultSummary.VALID       , MsgMgr.getMsg("030FlightResultValid"));
-                    flightValidOrDisqualifiedToolTips.Add(FlightFlownByUser.FlightResultSummary.DISQUALIFIED, MsgMgr.getMsg("030FlightResultDisqualified"));
+                    flightValidOrDisqualifiedToolTips.Add(FlightFlownByUser.FlightResultSummary.Valid       , MsgMgr.getMsg("030FlightResultValid"));
+                    flightValidOrDisqualifiedToolTips.Add(FlightFlownByUser.FlightResultSummary.Disqualified, MsgMgr.getMsg("030FlightResultDisqualified"));
                 }
 
                 return flightValidOrDisqualifiedToolTips;
@@ -433,8 +433,8 @@ namespace dorronor.AirshowPilot
                 {
                     flightValidOrDisqualifiedIcons = new SortedList<FlightFlownByUser.FlightResultSummary, Icon>();
 
-                    flightValidOrDisqualifiedIcons.Add(FlightFlownByUser.FlightResultSummary.VALID, AppData.AppIcons.IconFlightValid);
-                    flightValidOrDisqualifiedIcons.Add(FlightFlownByUser.FlightResultSummary.DISQUALIFIED, AppData.AppIcons.IconFlightDisqualified);
+                    flightValidOrDisqualifiedIcons.Add(FlightFlownByUser.FlightResultSummary.Valid, AppData.AppIcons.IconFlightValid);
+                    flightValidOrDisqualifiedIcons.Add(FlightFlownByUser.FlightResultSummary.Disqualified, AppData.AppIcons.IconFlightDisqualified);
                 }
 
                 return flightValidOrDisqualifiedIcons;
@@ -472,14 +472,14 @@ namespace dorronor.AirshowPilot
                 {
                     awardToolTips = new SortedList<FlightFlownByUser.Award, string>();
 
-                    awardToolTips.Add(FlightFlownByUser.Award.Award1, MsgMgr.getMsg("030Award1"));
-                    awardToolTips.Add(FlightFlownByUser.Award.Award2, MsgMgr.getMsg("030Award2"));
-                    awardToolTips.Add(FlightFlownByUser.Award.Award3, MsgMgr.getMsg("030Award3"));
-                    awardToolTips.Add(FlightFlownByUser.Award.Award4, MsgMgr.getMsg("030Award4"));
-                    awardToolTips.Add(FlightFlownByUser.Award.Award5, MsgMgr.getMsg("030Award5"));
-                    awardToolTips.Add(FlightFlownByUser.Award.Award6, MsgMgr.getMsg("030Award6"));
-                    awardToolTips.Add(FlightFlownByUser.Award.Award7, MsgMgr.getMsg("030Award7"));
-                    awardToolTips.Add(FlightFlownByUser.Award.Award8, MsgMgr.getMsg("030Award8"));
+                    awardToolTips.Add(FlightFlownByUser.Award.One, MsgMgr.getMsg("030Award1"));
+                    awardToolTips.Add(FlightFlownByUser.Award.Two, MsgMgr.getMsg("030Award2"));
+                    awardToolTips.Add(FlightFlownByUser.Award.Three, MsgMgr.getMsg("030Award3"));
+                    awardToolTips.Add(FlightFlownByUser.Award.Four, MsgMgr.getMsg("030Award4"));
+                    awardToolTips.Add(FlightFlownByUser.Award.Five, MsgMgr.getMsg("030Award5"));
+                    awardToolTips.Add(FlightFlownByUser.Award.Six, MsgMgr.getMsg("030Award6"));
+                    awardToolTips.Add(FlightFlownByUser.Award.Seven, MsgMgr.getMsg("030Award7"));
+                    awardToolTips.Add(FlightFlownByUser.Award.Eight, MsgMgr.getMsg("030Award8"));
 
                     // This line goes through the AwardToolTips property rather than the field. The
                     // getter is entered again, but awardToolTips is already assigned above, so the
@@ -504,14 +504,14 @@ namespace dorronor.AirshowPilot
                 {
                     awardIcons = new SortedList<FlightFlownByUser.Award, Icon>();
 
-                    awardIcons.Add(FlightFlownByUser.Award.Award1, AppData.AppIcons.IconAward1);
-                    awardIcons.Add(FlightFlownByUser.Award.Award2, AppData.AppIcons.IconAward2);
-                    awardIcons.Add(FlightFlownByUser.Award.Award3, AppData.AppIcons.IconAward3);
-                    awardIcons.Add(FlightFlownByUser.Award.Award4, AppData.AppIcons.IconAward4);
-                    awardIcons.Add(FlightFlownByUser.Award.Award5, AppData.AppIcons.IconAward5);
-                    awardIcons.Add(FlightFlownByUser.Award.Award6, AppData.AppIcons.IconAward6);
-                    awardIcons.Add(FlightFlownByUser.Award.Award7, AppData.AppIcons.IconAward7);
-                    awardIcons.Add(FlightFlownByUser.Award.Award8, AppData.AppIcons.IconAward8);
+                    awardIcons.Add(FlightFlownByUser.Award.One, AppData.AppIcons.IconAward1);
+                    awardIcons.Add(FlightFlownByUser.Award.Two, AppData.AppIcons.IconAward2);
+                    awardIcons.Add(FlightFlownByUser.Award.Three, AppData.AppIcons.IconAward3);
+                    awardIcons.Add(FlightFlownByUser.Award.Four, AppData.AppIcons.IconAward4);
+                    awardIcons.Add(FlightFlownByUser.Award.Five, AppData.AppIcons.IconAward5);
+                    awardIcons.Add(FlightFlownByUser.Award.Six, AppData.AppIcons.IconAward6);
+                    awardIcons.Add(FlightFlownByUser.Award.Seven, AppData.AppIcons.IconAward7);
+                    awardIcons.Add(FlightFlownByUser.Award.Eight, AppData.AppIcons.IconAward8);
 
                     // This keeps the None key present, with a null value, so the indexer returns
                     // null and does not throw.
@@ -534,14 +534,14 @@ namespace dorronor.AirshowPilot
                 {
                     awardIcons_L = new SortedList<FlightFlownByUser.Award, Icon>();
 
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award1, AppData.AppIcons.IconAward1_L);
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award2, AppData.AppIcons.IconAward2_L);
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award3, AppData.AppIcons.IconAward3_L);
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award4, AppData.AppIcons.IconAward4_L);
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award5, AppData.AppIcons.IconAward5_L);
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award6, AppData.AppIcons.IconAward6_L);
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award7, AppData.AppIcons.IconAward7_L);
-                    awardIcons_L.Add(FlightFlownByUser.Award.Award8, AppData.AppIcons.IconAward8_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.One, AppData.AppIcons.IconAward1_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.Two, AppData.AppIcons.IconAward2_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.Three, AppData.AppIcons.IconAward3_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.Four, AppData.AppIcons.IconAward4_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.Five, AppData.AppIcons.IconAward5_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.Six, AppData.AppIcons.IconAward6_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.Seven, AppData.AppIcons.IconAward7_L);
+                    awardIcons_L.Add(FlightFlownByUser.Award.Eight, AppData.AppIcons.IconAward8_L);
 
                     // None maps to null here as well, matching AwardIcons.
                     awardIcons_L.Add(FlightFlownByUser.Award.None, null);
@@ -751,7 +751,7 @@ namespace dorronor.AirshowPilot
         /// Only Filter.None has an entry. Any other Filter value throws KeyNotFoundException, so a
         /// caller must pass None or add the value below first.
         /// </summary>
-        public static Icon GetIcon(ComboBoxUtils.Filter pFilter) { return ComboBoxFilterIcons[pFilter];  }
+        public static Icon GetIcon(this ComboBoxUtils.Filter pFilter) { return ComboBoxFilterIcons[pFilter];  }
 
         static private SortedList<ComboBoxUtils.Filter, Icon> ComboBoxFilterIcons
         {

@@ -37,7 +37,7 @@ namespace dorronor.AirshowPilot {
                 // Only valid competition flights of the programme's figure category count; the
                 // highest score wins, and with no such flight the player is left out of the
                 // ranking.
-                FlightFlownByMe fltBest = competitionToBeFilled.evnt.MyFlights.Where(flt => flt.IsCompetition && flt.FigureCategory == competitionToBeFilled.prog.FigureCategory && flt.FlightSummary == FlightFlownByMe.FlightResultSummary.Ok).OrderByDescending(flt=>flt.PointsGot).FirstOrDefault();
+                FlightFlownByMe fltBest = competitionToBeFilled.evnt.MyFlights.Where(flt => flt.IsCompetition && flt.FigureCategory == competitionToBeFilled.prog.FigureCategory && flt.FlightSummary == FlightFlownByMe.FlightResultSummary.Valid).OrderByDescending(flt=>flt.PointsGot).FirstOrDefault();
                 if (fltBest != null) { // wenn aber schon ein richtiger Flug da ist, diesen mit in die Liste and sich selbst setzen
                     fltMyBestFake = new FlightFlownBest(fltBest, AppData.AppOptions.UserName, AppData.AppOptions.UserId);
                     tempList.Add(fltMyBestFake);
@@ -50,7 +50,7 @@ namespace dorronor.AirshowPilot {
 
                 if (fltBest != null) {
                     // jetzt plaziere den besten Flug an seinen Platz, wenn es schon einen gegeben hat
-                    fltMyBestFake.IsMyFlightFlag = FlightFlownBest.IsMyFlight.MyFlight;
+                    fltMyBestFake.IsMyFlightFlag = FlightFlownBest.IsMyFlight.Yes;
                     competitionToBeFilled.evnt.SetFlightRank(fltBest, fltMyBestFake.Rank.Value);
                 }
                 // Change events are suspended during the bulk add and one reset is raised

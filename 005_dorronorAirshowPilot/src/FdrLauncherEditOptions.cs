@@ -19,7 +19,7 @@ namespace dorronor.AirshowPilot {
 		/// is passed.
 		/// </summary>
 		public void LaunchEditOptions() {
-			StartFDR(FDRStartMode.Edit, null);
+			StartFDR(FDRStartMode.EditOptions, null);
 		} // LaunchEditOptions
 
 		#endregion

@@ -31,7 +31,7 @@ namespace dorronor.AirshowPilot {
 				FileStream lInputStream = new FileStream(InputFilePlay, FileMode.Create, FileAccess.Write, FileShare.None);
 				SerializeInputData(lInputStream, pInputData);
 			}
-			StartFDR(FDRStartMode.Replay, UseStdIn ? null : InputFilePlay);
+			StartFDR(FDRStartMode.Playing, UseStdIn ? null : InputFilePlay);
 			// Written after the start because the redirected input exists only then.
 			if (UseStdIn) {
 				// Serialize input data and send to std input stream

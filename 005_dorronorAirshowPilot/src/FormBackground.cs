@@ -22,8 +22,8 @@ namespace dorronor.AirshowPilot {
             // below.
             formMain.TopLevel = false;
             formMain.Anchor = AnchorStyles.None;
-            formMain.Show();
             this.Controls.Add(formMain);
+            formMain.Show();
         }
 
 

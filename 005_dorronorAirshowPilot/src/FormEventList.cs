@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using dorronor.AirshowPilotDataLib;
 using sz.UI;
+using sz.Utils;
 
 namespace dorronor.AirshowPilot
 {
@@ -49,7 +50,7 @@ namespace dorronor.AirshowPilot
             this.comboBoxFilterOnOffline.ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightEventOnOffline.OnOffline>(true);
             // The state filter also holds OpenOrClosed entries, so ApplyFilterEventState must
             // check for both enum types.
-            this.comboBoxFilterEventState.ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightEventOnOffline.EventStatus>(true, FlightEventBase.OpenOrClosed.All);
+            this.comboBoxFilterEventState.ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightEventOnOffline.EventStatus>(true, FlightEventBase.OpenOrClosed.Open);
         }
 
         private void filterComboBox_SelectedIndexChanged (object sender, EventArgs e)

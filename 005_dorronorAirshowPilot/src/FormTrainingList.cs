@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using dorronor.Aerobatics;
 using sz.UI;
+using sz.Utils;
 using dorronor.AirshowPilotDataLib;
 using Category = dorronor.Aerobatics.AeroFigures.Category;
 

@@ -146,7 +146,7 @@ namespace dorronor.AirshowPilot
                         // program.
                         string fpFile = fpFiles[Random.Next(fpFiles.Length)];
 
-                        fpis.Add(new FlightProgramInfoEventOffline(category, Path.GetFileName(fpFile), FlightProgramInfoEvent.SourceType.Offline));
+                        fpis.Add(new FlightProgramInfoEventOffline(category, Path.GetFileName(fpFile), FlightProgramInfoEvent.SourceType.installed));
                     }
                 }
             }
@@ -169,7 +169,7 @@ namespace dorronor.AirshowPilot
                 return pis;
             }
             string popFile = popFiles[Random.Next(popFiles.Length)];
-            pis = new PopulationInfo[] { new PopulationInfo(Path.GetFileName(popFile), PopulationInfo.SourceType.Offline) };
+            pis = new PopulationInfo[] { new PopulationInfo(Path.GetFileName(popFile), PopulationInfo.SourceType.installed) };
             return pis;
         }
 

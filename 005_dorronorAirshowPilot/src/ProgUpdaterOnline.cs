@@ -22,7 +22,7 @@ namespace dorronor.AirshowPilot {
             // Only programmes marked FilledFromWeb are fetched; their XML is filled in later from
             // the download.
             FlightProgramInfoEventOnline[] onlineProgs = AppData.EventList.Where(evnt => evnt.IsOpen).SelectMany(evnt => evnt.FlightPrograms, (evnt, prog) => new { evnt, prog })
-                .Where(c => c.prog.Source == FlightProgramInfoEvent.SourceType.FilledFromWeb).Select(c => c.prog as FlightProgramInfoEventOnline).ToArray();
+                .Where(c => c.prog.Source == FlightProgramInfoEvent.SourceType.download).Select(c => c.prog as FlightProgramInfoEventOnline).ToArray();
             if (onlineProgs.Length == 0)
                 return;
             // Several events may share a programme file, so each filename is requested once.
@@ -38,7 +38,7 @@ namespace dorronor.AirshowPilot {
         public void DownloadPopulations() {
             // suche alle Pops aus offenen Events
             string[] onlinePopulations = AppData.EventList.Where(evnt => evnt.IsOpen && evnt.Populations != null).SelectMany(evnt => evnt.Populations, (evnt, pop) => new { evnt, pop })
-                    .Where(c => c.pop.Source == PopulationInfo.SourceType.FilledFromWeb).Select(c => c.pop.PopulationFileName).Distinct().ToArray();
+                    .Where(c => c.pop.Source == PopulationInfo.SourceType.download).Select(c => c.pop.PopulationFileName).Distinct().ToArray();
             if (onlinePopulations.Length == 0)
                 return;
             // suche heruntergeladene raus

@@ -18,7 +18,7 @@ namespace dorronor.AirshowPilot
             XmlSchema schema = XmlUtils.GetXmlSchema(this.GetType(), this.XmlSchemaName, this.myValidationEventHandler);
             schemaSet.Add(schema);
 
-            XDocument doc = XDocument.Load(this.FileMgr.TrainingsMasterFile);
+            XDocument doc = XDocument.Load(FileMgr.TrainingsMasterFile);
             // Validation runs before the query, so malformed master data is reported before any
             // training is built.
             doc.Validate(schemaSet, this.myValidationEventHandler);

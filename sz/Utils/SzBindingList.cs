@@ -4,8 +4,12 @@ using System.Linq;
 
 namespace sz.Utils
 {
-    /// <summary>A binding list that a DataGridView can sort by clicking a column header.</summary>
-    public class SzBindingList<T> : BindingList<T>
+    /// <summary>
+    /// A binding list that a DataGridView can sort by clicking a column header. Its columns are the
+    /// properties of T (ITypedList), not of the first item: Mono's grid would take the first item's
+    /// and fail on items of a sibling type.
+    /// </summary>
+    public class SzBindingList<T> : BindingList<T>, ITypedList
     {
         private bool _isSorted;
         private PropertyDescriptor _sortProperty;
@@ -37,6 +41,16 @@ namespace sz.Utils
         protected override void RemoveSortCore()
         {
             _isSorted = false;
+        }
+
+        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] pListAccessors)
+        {
+            return TypeDescriptor.GetProperties(typeof(T));
+        }
+
+        public string GetListName(PropertyDescriptor[] pListAccessors)
+        {
+            return typeof(T).Name;
         }
     }
 }
