@@ -391,7 +391,7 @@ namespace dorronor.FlightDataRecorderFP
          get
          {
             TimeSpan diff = DateTime.Now - LatestBrake;
-            Boolean ret = diff >= TimeSpan.FromSeconds(ApplOptions.BrakeIntervalSec);
+            Boolean ret = diff >= TimeSpan.FromSeconds((double)ApplOptions.BrakeIntervalSec);
             return ret;
          }
       }
@@ -408,7 +408,7 @@ namespace dorronor.FlightDataRecorderFP
          get
          {
             TimeSpan diff = DateTime.Now - LatestGatePassed;
-            Boolean ret = diff >= TimeSpan.FromSeconds(ApplOptions.GatePassedIntervalSec);
+            Boolean ret = diff >= TimeSpan.FromSeconds((double)ApplOptions.GatePassedIntervalSec);
             return ret;
          }
       }
@@ -644,7 +644,7 @@ namespace dorronor.FlightDataRecorderFP
          TimeSpan tsHor = GetIsHorizontalInterval();
          // Flight counts as horizontal only after the level attitude has been held for
          // HorizontalFlightSec without a break. Any non-level sample resets the start time.
-         this.IsHorizontalFlight = (tsHor.TotalSeconds >= ApplOptions.HorizontalFlightSec);
+         this.IsHorizontalFlight = (tsHor.TotalSeconds >= (double)ApplOptions.HorizontalFlightSec);
          this.IsSlewOn = x.Data.IsSlewActive;
          Double simRateDouble = Math.Round((Double)x.Data.SimRate, 0);
          // The sim rate is rounded to a whole number, so any rate that rounds to 1 counts as
@@ -846,7 +846,7 @@ namespace dorronor.FlightDataRecorderFP
 
          Double latLonGC = SzUtils.GCDistance(this.UserAcft.LatLongitude.Value, new LatLon(this._flightProg.StartPos.Latitude, this._flightProg.StartPos.Longitude));
 
-         if (latLonGC > ApplOptions.StartPointToleranceDistMiles)
+         if (latLonGC > (double)ApplOptions.StartPointToleranceDistMiles)
             return false;
 
          return true;

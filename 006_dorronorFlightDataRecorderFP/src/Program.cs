@@ -40,7 +40,7 @@ namespace dorronor.FlightDataRecorderFP
                     case FDRLibFP.Startup.FDRStartMode.Recording:
                         _formMain = new FormMainFPRecording();
                         break;
-                    case FDRLibFP.Startup.FDRStartMode.Options:                        
+                    case FDRLibFP.Startup.FDRStartMode.EditOptions:                        
                         _formMain = new FormMainFPOptions();
                         break;
                     case FDRLibFP.Startup.FDRStartMode.Playing:
@@ -70,7 +70,7 @@ namespace dorronor.FlightDataRecorderFP
                     Application.Run();
                     break;
                 case FDRLibFP.Startup.FDRStartMode.Playing:
-                case FDRLibFP.Startup.FDRStartMode.Options:
+                case FDRLibFP.Startup.FDRStartMode.EditOptions:
                     Application.Run(_formMain);
                     break;
             }            

@@ -1,0 +1,9 @@
+using sz.UI;
+
+namespace dorronor.FlightDataRecorderFP
+{
+    /// <summary>About box of this program.</summary>
+    class DialogAboutFP : SzAboutBoxBase
+    {
+    }
+}
