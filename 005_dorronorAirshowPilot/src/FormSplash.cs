@@ -74,6 +74,8 @@ namespace dorronor.AirshowPilot
             });
             if (options.IsModeOnlineSet)
             {
+                // One question before going online covers all start-up calls.
+                AppData.WebDbAccess.BeginInternetUsageGroup();
                 RunUpdate("050StartOnlineEvents", () =>
                 {
                     ProgUpdaterOnline updater = new ProgUpdaterOnline();
@@ -87,6 +89,7 @@ namespace dorronor.AirshowPilot
                     updater.CloseEvents();
                     updater.UpdateRankings();
                 });
+                AppData.WebDbAccess.FinishInternetUsageGroup();
             }
 
             if (reports.Count > 0)
