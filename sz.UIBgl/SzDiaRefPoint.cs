@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
 using dorronor.BglAnalyser;
 using sz.UI;
+using sz.Utils;
 
 namespace sz.UIBgl
 {
@@ -116,14 +118,17 @@ namespace sz.UIBgl
             {
                 LoadAirports();
             }
-            airportSelector.DataGridView1.DataSource = AllAirportsList.ToList();
-            if (initialRefPoint != null)
+            airportSelector.AirportList = AllAirportsList;
+        }
+
+        /// <summary>Each opening (the dialog is reused) selects InitialRefPoint's airport and runway.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && initialRefPoint != null)
             {
                 SelectRow(airportSelector.DataGridView1, row => ((SzAirportData)row.DataBoundItem).ICAO == initialRefPoint.Icao);
-            }
-            ShowRunways();
-            if (initialRefPoint != null)
-            {
+                ShowRunways();
                 SelectRow(runwaySelector.DataGridView1, row => ((BglRunwayData)row.DataBoundItem).designator == initialRefPoint.RunwayId);
             }
         }
@@ -182,21 +187,74 @@ namespace sz.UIBgl
         }
     }
 
-    /// <summary>The airport list of SzDiaRefPoint.</summary>
+    /// <summary>The airport list of SzDiaRefPoint, filtered by country and state.</summary>
     public class SzAirportSelector : UserControl
     {
-        /// <summary>Prefix of the column header keys (e.g. "486" gives "486ColICAO").</summary>
+        /// <summary>Prefix of the message keys (e.g. "486" gives "486ColICAO", "486AllCountries").</summary>
         public static string MsgPrefix = "486";
 
         private readonly SzDataGridView dataGridView1;
+        private readonly SzComboBox comboBoxCountry;
+        private readonly SzComboBox comboBoxState;
+        private readonly SzLabel labelNrElements;
+        private readonly BindingList<string> listCountries = new BindingList<string>();
+        private readonly BindingList<string> listStates = new BindingList<string>();
+        private SzDataSelector<SzAirportData> dataSelector;
 
         public SzAirportSelector()
         {
-            dataGridView1 = SzSelectorGrid.Create(MsgPrefix, "ICAO", "Name", "City", "Country");
+            SzAirportData.strAllCountries = MsgMgr.getMsg(MsgPrefix + "AllCountries");
+            SzAirportData.strAllStates = MsgMgr.getMsg(MsgPrefix + "AllStates");
+            dataGridView1 = SzSelectorGrid.Create(MsgPrefix, "ICAO", "Name", "City", "State_Prov", "Country");
+            comboBoxCountry = NewFilterComboBox(listCountries);
+            comboBoxState = NewFilterComboBox(listStates);
+            labelNrElements = new SzLabel();
+            labelNrElements.AutoSize = true;
+            labelNrElements.Margin = new Padding(6);
+            FlowLayoutPanel filter = new FlowLayoutPanel();
+            filter.Dock = DockStyle.Top;
+            filter.Height = 30;
+            filter.Controls.Add(comboBoxCountry);
+            filter.Controls.Add(comboBoxState);
+            filter.Controls.Add(labelNrElements);
             Controls.Add(dataGridView1);
+            Controls.Add(filter);
+            comboBoxCountry.SelectedIndexChanged += (s, e) => dataSelector?.filterList(comboBoxCountry.Text);
+            comboBoxState.SelectedIndexChanged += (s, e) => dataSelector?.filterList(comboBoxCountry.Text, comboBoxState.Text);
         }
 
         public DataGridView DataGridView1 { get { return dataGridView1; } }
+
+        /// <summary>The airports to choose from; the grid shows those that pass the filter.</summary>
+        public IList<SzAirportData> AirportList
+        {
+            set
+            {
+                SzBindingList<SzAirportData> listSel = new SzBindingList<SzAirportData>(new List<SzAirportData>(value));
+                dataGridView1.DataSource = listSel;
+                dataSelector = new SzDataSelector<SzAirportData>(listSel, listCountries, listStates);
+                dataSelector.SelectionChanged += (s, e) => ShowFilter();
+                ShowFilter();
+            }
+        }
+
+        /// <summary>Shows the filter values and the number of airports shown.</summary>
+        private void ShowFilter()
+        {
+            comboBoxCountry.SelectedItem = dataSelector.curFilteredCrit1;
+            comboBoxState.SelectedItem = dataSelector.curFilteredCrit2;
+            string msgKey = dataSelector.CountCurrentList < dataSelector.CountOriginalList ? MsgPrefix + "Filtered" : MsgPrefix + "Unfiltered";
+            labelNrElements.Text = MsgMgr.getMsg(msgKey, dataSelector.CountCurrentList.ToString("N0"), dataSelector.CountOriginalList.ToString("N0"));
+        }
+
+        private static SzComboBox NewFilterComboBox(BindingList<string> pList)
+        {
+            SzComboBox comboBox = new SzComboBox();
+            comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            comboBox.Width = 180;
+            comboBox.DataSource = pList;
+            return comboBox;
+        }
     }
 
     /// <summary>The runway list of SzDiaRefPoint (the chosen airport's runway ends).</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -24,6 +25,16 @@ namespace dorronor.AirshowPilot
         {
             get { return false; }
             set { }
+        }
+
+        /// <summary>
+        /// Left under Mono: it centres or right-aligns the number over the whole width, under the
+        /// up-down buttons, so a narrow box shows no number.
+        /// </summary>
+        public new HorizontalAlignment TextAlign
+        {
+            get { return base.TextAlign; }
+            set { base.TextAlign = Type.GetType("Mono.Runtime") == null ? value : HorizontalAlignment.Left; }
         }
     }
 }
