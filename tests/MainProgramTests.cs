@@ -48,7 +48,7 @@ namespace Tests
             Directory.Delete(_dir, true);
         }
 
-        private static T Field<T>(object pObject, string pName)
+        internal static T Field<T>(object pObject, string pName)
         {
             for (Type t = pObject.GetType(); t != null; t = t.BaseType)
             {
@@ -58,13 +58,13 @@ namespace Tests
             throw new MissingFieldException(pName);
         }
 
-        private static void Click(object pForm, string pButton)
+        internal static void Click(object pForm, string pButton)
         {
             Field<ToolStripItem>(pForm, pButton).PerformClick();
         }
 
         /// <summary>The sub-form on top of the main window's stack.</summary>
-        private static Control Top(FormMain pMain)
+        internal static Control Top(FormMain pMain)
         {
             return Field<Panel>(pMain, "panelMain").Controls[0];
         }
@@ -74,7 +74,7 @@ namespace Tests
             return pGrid.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem).ToArray();
         }
 
-        private static FormBackground ShowMain()
+        internal static FormBackground ShowMain()
         {
             FormBackground back = new FormBackground();
             back.Show();
@@ -82,7 +82,7 @@ namespace Tests
             return back;
         }
 
-        private static FlightEventOffline NewOffline(int pDays, string pIcao)
+        internal static FlightEventOffline NewOffline(int pDays, string pIcao)
         {
             var progs = new FlightProgramInfoEvent[] {
                 new FlightProgramInfoEventOffline(Category.Sportsman, "Sportsman001.xml", FlightProgramInfoEvent.SourceType.installed) };
@@ -90,7 +90,7 @@ namespace Tests
                 new SzRefPointRunway(53.6264, 9.9802, 52, 233.2, pIcao, "23"), new Dictionary<string, string> { { "en", "Show " + pIcao } }, progs, null);
         }
 
-        private static FlightFlownByMe NewFlight(FlightEventOnOffline pEvent, int pRank)
+        internal static FlightFlownByMe NewFlight(FlightEventOnOffline pEvent, int pRank)
         {
             var result = new FlightAnalyseResult();
             result.FigureResults.Add(new FlightAnalyseFigureResult("szgate_line") { PointsMax = 100, PointsGot = 70 });

@@ -42,7 +42,7 @@ namespace Tests
             Directory.Delete(_dir, true);
         }
 
-        private static string RepoInstallDir()
+        internal static string RepoInstallDir()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "install", "Events")))

@@ -35,9 +35,9 @@ namespace Tests
             "<title>apDummyAircraft_small</title><Latitude>47.001</Latitude><Longitude>8.001</Longitude><AltitudeFt>0</AltitudeFt>" +
             "<Heading>90</Heading><OnGround>1</OnGround></SimObject></SimObjects></Population>";
         // Level at the start position; BRAKES shows a figure, the lineup flies through its gate, BRAKES ends it.
-        const string ScriptToFirstFigure = "title Stand-in Extra 300\npos 47.0 8.0 1500 90\nattitude 0 0\nground 0\nspeed 120\n" +
+        internal const string ScriptToFirstFigure = "title Stand-in Extra 300\npos 47.0 8.0 1500 90\nattitude 0 0\nground 0\nspeed 120\n" +
             "timeout 60\nwaitfor key BRAKES\nwait 4\nkey BRAKES\nwaitfor object szgate_line\n";
-        const string ScriptFlyFigures = "lineup 400 szgate_line\nwait 9\nkey BRAKES\nwaitfor object szgate_loop\n" +
+        internal const string ScriptFlyFigures = "lineup 400 szgate_line\nwait 9\nkey BRAKES\nwaitfor object szgate_loop\n" +
             "lineup 400 szgate_loop\nwait 9\nkey BRAKES\nwait 2\nquit\n";
 
         /// <summary>One regular recording (mode 1), shared by the tests.</summary>
@@ -317,7 +317,7 @@ namespace Tests
             return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "RecorderTests", Guid.NewGuid().ToString("N"))).FullName;
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

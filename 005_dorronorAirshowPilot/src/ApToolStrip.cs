@@ -51,5 +51,18 @@ namespace dorronor.AirshowPilot
                 }
             }
         }
+
+        /// <summary>
+        /// A former strip of moved items does not lay them out either: Mono would put them where
+        /// they stood in it, e.g. on top of the items of the strip they moved to.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            foreach (ToolStripItem item in Items)
+            {
+                if (item.Owner != this) return;
+            }
+            base.OnLayout(e);
+        }
     }
 }

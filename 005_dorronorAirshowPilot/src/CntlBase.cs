@@ -120,9 +120,9 @@ namespace dorronor.AirshowPilot
             }
 
             FormMain.AddForm( FormEvaluation );
+            FormMain.ShowLatestForm();
             FormEvaluation.CurrEvent = pEvent;
             FormEvaluation.CurrFlight = pFlight;
-            FormMain.ShowLatestForm();
         }
 
         protected void BasicDeleteLog(FlightFlownBase[] pSelectedFlights)

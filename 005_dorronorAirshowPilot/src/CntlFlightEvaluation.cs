@@ -169,11 +169,11 @@ namespace dorronor.AirshowPilot
                 MsgMgr.getMsg("300Points", result.TotalPointsGot, result.TotalPointsMax),
                 MsgMgr.getMsg("300TotalRatingVal", result.TotalPctGot)));
             dataGridView.DataSource = list;
+            panelDisqual.Visible = false;
+            panelValid.Visible = true;
             // Selects the total row, which is always last because it is appended after the
             // separator.
             dataGridView.SelectCell(dataGridView.Rows.Count - 1, 0);
-            panelDisqual.Visible = false;
-            panelValid.Visible = true;
         }
         #endregion
         #region control event handling

@@ -776,7 +776,7 @@ namespace dorronor.AirshowPilot {
             catch {
             }
 
-            // Only NoError and Disqualified produce a message; any other summary shows nothing.
+            // Only Valid and Disqualified produce a message; any other summary shows nothing.
             switch ( flightFlownByMe.FlightSummary ) {
                case FlightFlownByMe.FlightResultSummary.Valid:
                   ShowMessage(MsgMgr.getMsg("210NewFlightRating", flightFlownByMe.FlightResult.TotalPctGot, flightFlownByMe.PointsGot), MessageBoxIcon.Information);

@@ -18,7 +18,7 @@ namespace dorronor.AirshowPilot {
 		/// Chooses between passing input data through standard input or through a file whose path
 		/// is given as an argument.
 		/// </summary>
-		protected static bool UseStdIn = Properties.Settings.Default.FDRUseStdIn;
+		protected static bool UseStdIn { get { return Properties.Settings.Default.FDRUseStdIn; } }
 
 		private Process processFlightDataRecorder;
 

@@ -40,6 +40,7 @@ namespace dorronor.AirshowPilot
 			this.panelFly.Controls.Add(this.cntlFly);
 			this.panelFly.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelFly.Name = "panelFly";
+			this.panelFly.Size = new System.Drawing.Size(780, 410);
 			this.panelFly.Visible = false;
 			// 
 			// cntlFly
@@ -52,6 +53,7 @@ namespace dorronor.AirshowPilot
 			this.panelMyFlights.Controls.Add(this.cntlMyFlights);
 			this.panelMyFlights.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelMyFlights.Name = "panelMyFlights";
+			this.panelMyFlights.Size = new System.Drawing.Size(780, 410);
 			this.panelMyFlights.Visible = false;
 			// 
 			// cntlMyFlights
