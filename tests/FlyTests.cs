@@ -111,21 +111,6 @@ namespace Tests
             }
         }
 
-        private class FormContext : SynchronizationContext
-        {
-            private readonly Control _control;
-
-            public FormContext(Control pControl)
-            {
-                _control = pControl;
-            }
-
-            public override void Post(SendOrPostCallback pCallback, object pState)
-            {
-                _control.BeginInvoke(pCallback, pState);
-            }
-        }
-
         private static void CopyDemoLog(string pToDir)
         {
             string demo = AppData.TrainingList.Select(t => t.DemoFlight).Single(d => d != null).FlightLogDirectory;

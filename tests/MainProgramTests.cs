@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -290,6 +291,22 @@ namespace Tests
                 AppData.AppOptions.NrFutureWeeksOfflineEvents = 4;
                 settings.SimulatorContentDirectory = contentDir;
                 settings.Save();
+            }
+        }
+
+        /// <summary>Posts to pControl's thread: Mono hands background completions to the first UI thread otherwise.</summary>
+        internal class FormContext : SynchronizationContext
+        {
+            private readonly Control _control;
+
+            public FormContext(Control pControl)
+            {
+                _control = pControl;
+            }
+
+            public override void Post(SendOrPostCallback pCallback, object pState)
+            {
+                _control.BeginInvoke(pCallback, pState);
             }
         }
     }

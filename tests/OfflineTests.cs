@@ -71,7 +71,7 @@ namespace Tests
             return flight;
         }
 
-        private static IEnumerable<Control> AllControls(Control pParent)
+        internal static IEnumerable<Control> AllControls(Control pParent)
         {
             return pParent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
         }

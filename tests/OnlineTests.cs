@@ -14,6 +14,8 @@ using dorronor.AirshowPilotEvalLib;
 using sz.UI;
 using Xunit;
 using static dorronor.Aerobatics.AeroFigures;
+using static Tests.MainProgramTests;
+using static Tests.OfflineTests;
 
 namespace Tests
 {
@@ -104,21 +106,6 @@ namespace Tests
             SynchronizationContext.SetSynchronizationContext(new FormContext(_back));
         }
 
-        private class FormContext : SynchronizationContext
-        {
-            private readonly Control _control;
-
-            public FormContext(Control pControl)
-            {
-                _control = pControl;
-            }
-
-            public override void Post(SendOrPostCallback pCallback, object pState)
-            {
-                _control.BeginInvoke(pCallback, pState);
-            }
-        }
-
         /// <summary>An online event that the service has (in its data folder) and, if pKnown, the client too.</summary>
         private FlightEventOnline NewEvent(DateTime pDay, string pIcao, bool pKnown = true)
         {
@@ -178,11 +165,6 @@ namespace Tests
             pControl.BringToFront();
             PostToThisThread();
             return pControl;
-        }
-
-        private static IEnumerable<Control> AllControls(Control pParent)
-        {
-            return pParent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
         }
 
         private static ToolStripItem Item(Control pParent, string pName)

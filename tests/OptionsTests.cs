@@ -13,6 +13,7 @@ using dorronor.AirshowPilotDataLib;
 using sz.UI;
 using sz.UIBgl;
 using Xunit;
+using static Tests.MainProgramTests;
 
 namespace Tests
 {
@@ -51,16 +52,6 @@ namespace Tests
             FileMgrData.ApplInstallDirectory = null;
             FileMgrData.UserDataDirectory = null;
             Directory.Delete(_dir, true);
-        }
-
-        private static T Field<T>(object pObject, string pName)
-        {
-            for (Type t = pObject.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(pName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(pObject);
-            }
-            throw new MissingFieldException(pName);
         }
 
         /// <summary>The main window with the options screen; pSettings selects the settings page.</summary>
@@ -110,21 +101,6 @@ namespace Tests
         /// Posts to pControl's thread, this test's: Mono's WinForms context posts to the first thread that made
         /// a control, which may be another test's (then the recorder's end would never be handled).
         /// </summary>
-        private class FormContext : SynchronizationContext
-        {
-            private readonly Control _control;
-
-            public FormContext(Control pControl)
-            {
-                _control = pControl;
-            }
-
-            public override void Post(SendOrPostCallback pCallback, object pState)
-            {
-                _control.BeginInvoke(pCallback, pState);
-            }
-        }
-
         [Fact]
         public void Profile_ValuesGoToAppOptions_KeptInUserDataAndShownAfterRestart()
         {
