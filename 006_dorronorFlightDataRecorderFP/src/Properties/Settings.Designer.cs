@@ -5,29 +5,13 @@ namespace dorronor.FlightDataRecorderFP.Properties
     /// only here: the exe.config holds none, because under Mono defaults there stop Save() writing
     /// the user's user.config.
     /// </summary>
-    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed partial class Settings : global::sz.Utils.SzSettingsBase
     {
         private static Settings defaultInstance = (Settings)Synchronized(new Settings());
 
         public static Settings Default
         {
             get { return defaultInstance; }
-        }
-
-        /// <summary>
-        /// Mono writes a setting that still holds its default value as an empty value, which reads
-        /// back as "" or Color.Empty; assigning such a value to itself first makes it write the value.
-        /// </summary>
-        public override void Save()
-        {
-            foreach (global::System.Configuration.SettingsPropertyValue lValue in PropertyValues)
-            {
-                if (lValue.UsingDefaultValue)
-                {
-                    lValue.PropertyValue = lValue.PropertyValue;
-                }
-            }
-            base.Save();
         }
 
         [global::System.Configuration.UserScopedSetting]
