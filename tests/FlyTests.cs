@@ -132,9 +132,12 @@ namespace Tests
         public void FlyEventFlight_InputFile_RecordedEvaluatedSavedRatedAndInMyFlights()
         {
             FlightEventOffline evnt = NewOffline(2, "EDDH");
+            // The flight flown here is the third competition flight.
+            for (int rank = 1; rank <= 2; rank++)
+                NewFlight(evnt, rank).FlightResult.FigureResults[0].PointsGot = 0;
             AppData.EventList.Add(evnt);
             Settings.Default.FDRUseStdIn = false;
-            Sim(RecorderTests.ScriptToFirstFigure.Replace("47.0 8.0 1500 90", StartPos) + RecorderTests.ScriptFlyFigures.Replace("wait 9", "wait 13"));
+            Sim(RecorderTests.ScriptToFirstFigure.Replace("47.0 8.0 1500 90", StartPos) + RecorderTests.ScriptFlyFigures);
             using (FormBackground back = ShowMain())
             {
                 FormMain main = back.FormMain;
@@ -144,14 +147,16 @@ namespace Tests
                 Field<ComboBox>(fly, "comboCompetition").SelectedItem = FlightFlownByMe.CompetitionOrTraining.Competition;
                 RunRecorder(main, fly, "buttonFly");
 
-                FlightFlownByMe flight = evnt.MyFlights.Single();
+                FlightFlownByMe flight = evnt.MyFlights.Last();
+                Assert.False(Field<ToolStripItem>(fly, "buttonFly").Enabled);
+                Assert.Contains("SHOW [yellow] ", File.ReadAllText(Path.Combine(_dir, "sim.log")));
                 Assert.True(flight.IsCompetition);
                 Assert.True(flight.PointsGot > 0);
                 Assert.Equal(MsgMgr.getMsg("210NewFlightRating", flight.FlightResult.TotalPctGot, flight.PointsGot), Message(main));
                 Assert.True(File.Exists(FileMgr.FDRInputFileRec));
-                Assert.Equal(flight.PointsGot, UserData.LoadUserData(FileMgr.UserDataFile).EventList.Single().MyFlights.Single().PointsGot);
+                Assert.Equal(flight.PointsGot, UserData.LoadUserData(FileMgr.UserDataFile).EventList.Single().MyFlights.Last().PointsGot);
                 Click(form, "buttonSelectMyFlights");
-                DataGridViewRow row = Field<ApDataGridView>(Field<CntlMyFlightsEvent>(form, "cntlMyFlights"), "dataGridView").Rows.Cast<DataGridViewRow>().Single();
+                DataGridViewRow row = Field<ApDataGridView>(Field<CntlMyFlightsEvent>(form, "cntlMyFlights"), "dataGridView").Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == flight);
                 Assert.Equal(flight.PointsGot, row.Cells["PointsGot"].Value);
                 // Once the event is over, the ranking gives the flight its rank, drawn as its award.
                 EventUpdaterOffline ranking = new EventUpdaterOffline();
@@ -168,7 +173,7 @@ namespace Tests
             FlightEventTraining training = AppData.TrainingList.First(t => t.FigureCategory == Category.Sportsman);
             Settings.Default.FDRUseStdIn = true;
             Sim(RecorderTests.ScriptToFirstFigure.Replace("47.0 8.0 1500 90", StartPos) +
-                RecorderTests.ScriptFlyFigures.Replace("szgate_line\nwait 9", "szgate_line\nwait 3\nslew 1\nwait 1\nslew 0\nwait 6"));
+                RecorderTests.ScriptFlyFigures.Replace("szgate_line\nwait 11", "szgate_line\nwait 3\nslew 1\nwait 1\nslew 0\nwait 7"));
             using (FormBackground back = ShowMain())
             {
                 FormMain main = back.FormMain;
@@ -177,6 +182,7 @@ namespace Tests
 
                 FlightFlownByMe flight = training.MyFlights.Single();
                 Assert.False(flight.IsCompetition);
+                Assert.Contains("SHOW [green] ", File.ReadAllText(Path.Combine(_dir, "sim.log")));
                 Assert.Equal(FlightAnalyseResult.DisqualificationReason.Slew, flight.FlightResult.DisqualReason);
                 Assert.Equal(MsgMgr.getMsg("210NewFlightDisqualified"), Message(main));
                 Assert.False(File.Exists(FileMgr.FDRInputFileRec));

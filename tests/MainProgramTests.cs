@@ -105,10 +105,12 @@ namespace Tests
         [Fact]
         public void Start_SplashThenMainWindowWithEventList_EachSideButtonOpensItsScreen()
         {
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(FileMgrData.MyEventsDirectory).FullName, "Broken.xml"), "<FlightEvent>");
             using (FormSplash splash = new FormSplash())
             {
                 splash.Show();
                 splash.initApplication();
+                Assert.Contains("Broken.xml", Field<Label>(splash, "labelStatus").Text);
             }
             Assert.True(Directory.Exists(FileMgrData.MyFlightsDirectory));
             Assert.NotEmpty(AppData.TrainingList);

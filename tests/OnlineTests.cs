@@ -278,6 +278,8 @@ namespace Tests
             UploadOf("Bob Builder", evnt, "2026-12-01_12-00-00", 40);
             UploadOf("Pilot Jane", evnt, "2026-12-01_13-00-00", 60);
             UploadOf("Pilot Jane", evnt, "2026-12-01_14-00-00", 30);
+            FlightFlownByMe older = NewFlight(evnt, "2026-12-01_13-00-00", 60);
+            evnt.AddFlight(older);
             var ranking = Host(new CntlRankingEventOnline());
             ranking.CurrEventOnline = evnt;
             ApDataGridView grid = Grid(ranking);
@@ -286,6 +288,7 @@ namespace Tests
             Assert.Equal(new[] { "Alice Ace", "Pilot Jane", "Bob Builder" }, evnt.BestFlights.OrderBy(f => f.Rank).Select(f => f.UserName).ToArray());
             FlightFlownBest mine = evnt.BestFlights.Single(f => f.IsMyFlightFlag == FlightFlownBest.IsMyFlight.Yes);
             Assert.Equal(2, mine.Rank);
+            Assert.Equal(2, older.Rank);
             Assert.Equal(60, mine.PointsGot);
             Assert.Equal(MsgMgr.getMsg("230RankingStatusCutOffDate", evnt.BestFlightsCutOffDateTime), AllControls(ranking).Single(c => c.Name == "labelRankingStatus").Text);
             Item(ranking, "buttonGoToMyFlight").PerformClick();
@@ -301,6 +304,11 @@ namespace Tests
             Select(grid, f => f == alice);
             Item(ranking, "buttonFlightEval").PerformClick();
             Assert.Equal(80, AllControls(_back.FormMain).OfType<CntlFlightEvaluation>().Single().CurrFlight.PointsGot);
+
+            // My better flight replaces the older one in the ranking, which then loses its rank.
+            UploadOf("Pilot Jane", evnt, "2026-12-01_15-00-00", 90);
+            Item(ranking, "buttonDownloadRanking").PerformClick();
+            Assert.Null(older.Rank);
         }
 
         [Fact]

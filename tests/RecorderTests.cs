@@ -37,8 +37,8 @@ namespace Tests
         // Level at the start position; BRAKES shows a figure, the lineup flies through its gate, BRAKES ends it.
         internal const string ScriptToFirstFigure = "title Stand-in Extra 300\npos 47.0 8.0 1500 90\nattitude 0 0\nground 0\nspeed 120\n" +
             "timeout 60\nwaitfor key BRAKES\nwait 4\nkey BRAKES\nwaitfor object szgate_line\n";
-        internal const string ScriptFlyFigures = "lineup 400 szgate_line\nwait 9\nkey BRAKES\nwaitfor object szgate_loop\n" +
-            "lineup 400 szgate_loop\nwait 9\nkey BRAKES\nwait 2\nquit\n";
+        internal const string ScriptFlyFigures = "lineup 400 szgate_line\nwait 11\nkey BRAKES\nwaitfor object szgate_loop\n" +
+            "lineup 400 szgate_loop\nwait 11\nkey BRAKES\nwait 2\nquit\n";
 
         /// <summary>One regular recording (mode 1), shared by the tests.</summary>
         public class RecordedFlight
@@ -81,6 +81,10 @@ namespace Tests
             Assert.Contains("created: apStartAreaMarker", _flight.SimLog);
             Assert.Contains("created: szgate_loop", _flight.SimLog);
             Assert.Contains("SHOW [green] ", _flight.SimLog);
+            // A figure ended when the recorder asks for it lasts the 7 s that the evaluation needs.
+            double[] times = _flight.SimLog.Split('\n').Where(l => l.Contains("SHOW") && (l.EndsWith("fly the figure") || l.EndsWith("to finish it"))).Take(2)
+                .Select(l => double.Parse(l.Trim().Split(' ')[0], CultureInfo.InvariantCulture)).ToArray();
+            Assert.True(times[1] - times[0] >= 7, string.Join(" ", times));
         }
 
         [Fact]
@@ -168,6 +172,17 @@ namespace Tests
                 Assert.Equal(4, Field<NumericUpDown>(options, "numUpDownGateWidth").Value);
                 Assert.Equal(35, Field<NumericUpDown>(options, "numUpDownGateHeight").Value);
                 Assert.Equal("Stand-in Piper Cub", Field<ComboBox>(options, "comboBoxShowAcftFigures").SelectedValue);
+                // Defaults, then Cancel: opened again from the menu, the dialog shows the kept values.
+                Field<Button>(options, "buttonReset").PerformClick();
+                Field<Button>(options, "buttonCancel").PerformClick();
+            }));
+            WaitFor(() => OpenForm("FormOptionsFP") == null);
+            Form main = OpenForm("FormMainFPOptions");
+            main.BeginInvoke(new Action(() => Field<ToolStripMenuItem>(main, "menuMoreOptions").PerformClick()));
+            WaitFor(() => OpenForm("FormOptionsFP") != null);
+            options.Invoke(new Action(() =>
+            {
+                Assert.Equal(4, Field<NumericUpDown>(options, "numUpDownGateWidth").Value);
                 options.Close();
             }));
         }

@@ -176,7 +176,7 @@ namespace dorronor.AirshowPilotDataLib
         /// </summary>
         /// <param name="pFlight">Beliebiger Flug aus version.MyFlights</param>
         /// <param name="pRank">Der Rang, den man bei pFlight erreicht hat</param>
-        public void SetFlightRank(FlightFlownByMe pFlight, int pRank)
+        public void SetFlightRank(FlightFlownByMe pFlight, int? pRank)
         {
             // Rank changes can change BestRank and therefore BestPointsAttended, so both are
             // compared before and after.

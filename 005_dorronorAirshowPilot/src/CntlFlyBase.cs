@@ -769,6 +769,8 @@ namespace dorronor.AirshowPilot {
             // The flight is added to the event before saving, so the save includes it. A failure
             // to save is swallowed, and the rating is still reported.
             CurrEventBase.AddFlight(flightFlownByMe);
+            // The added flight may use up the competition flights of its category.
+            SetButtonsEnabled();
             // user data spreichern
             try{
                AppData.SaveUserData();

@@ -391,6 +391,8 @@ namespace dorronor.AirshowPilot
                 try { AppData.SaveUserData(); }
                 catch { }
 
+                // Mono loops forever disposing a subform whose tool strip item holds the focus.
+                this.ActiveControl = toolStripMain;
                 ApSubFormBase subform;
                 foreach (Control c in panelMain.Controls)
                 {

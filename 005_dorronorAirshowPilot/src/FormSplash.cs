@@ -94,6 +94,7 @@ namespace dorronor.AirshowPilot
 
             if (reports.Count > 0)
             {
+                labelStatus.Text = string.Join(Environment.NewLine, reports);
                 DateTime end = DateTime.Now.AddMilliseconds(ReportShowMilliseconds);
                 while (DateTime.Now < end)
                 {

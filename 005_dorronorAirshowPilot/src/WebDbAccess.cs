@@ -141,7 +141,7 @@ namespace dorronor.AirshowPilot
 
         /// <summary>
         /// Replaces the event's best flights by the server's ranking (each user's best flight per
-        /// category), marks mine and gives my flight its rank.
+        /// category), marks mine and gives my flight its rank; my flights that it does not list lose theirs.
         /// </summary>
         public void DownloadEventRankings(FlightEventOnline pEvent, int pUserId)
         {
@@ -166,6 +166,10 @@ namespace dorronor.AirshowPilot
                     pEvent.SetFlightRank(flt.FlightLogName, flt.Rank.Value);
                 }
                 flights.Add(flt);
+            }
+            foreach (FlightFlownByMe myFlt in pEvent.MyFlights.Where(m => m.Rank != null && !flights.Any(f => f.IsMyFlightFlag == FlightFlownBest.IsMyFlight.Yes && f.FlightLogName == m.FlightLogName)).ToList())
+            {
+                pEvent.SetFlightRank(myFlt, null);
             }
             pEvent.BestFlights.RaiseListChangedEvents = false;
             pEvent.BestFlights.Clear();

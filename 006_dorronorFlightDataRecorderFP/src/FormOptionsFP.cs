@@ -14,10 +14,6 @@ namespace dorronor.FlightDataRecorderFP
         public FormOptionsFP()
         {
             InitializeComponent();
-
-            //Property Init
-            numUpDownGateWidth.Value = ApplOptionsFP.SizeAeroFigureMarks.Width;
-            numUpDownGateHeight.Value = ApplOptionsFP.SizeAeroFigureMarks.Height;
         }
 
         #region override
@@ -46,6 +42,10 @@ namespace dorronor.FlightDataRecorderFP
         {
             if (ApplOptions == null)
                 return;
+
+            //Property Init
+            numUpDownGateWidth.Value = ApplOptionsFP.SizeAeroFigureMarks.Width;
+            numUpDownGateHeight.Value = ApplOptionsFP.SizeAeroFigureMarks.Height;
 
             comboBoxShowAcftProg.DataSource = ApplOptions.GetAllShowAircraftDescr();
             comboBoxShowAcftProg.DisplayMember = "displayText";

@@ -304,7 +304,7 @@ namespace dorronor.FlightDataRecorderFP.Properties
         }
 
         [global::System.Configuration.UserScopedSetting]
-        [global::System.Configuration.DefaultSettingValue("5")]
+        [global::System.Configuration.DefaultSettingValue("8")]
         public int FigureMinSec
         {
             get { return (int)this["FigureMinSec"]; }
