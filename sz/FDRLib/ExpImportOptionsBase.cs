@@ -19,11 +19,6 @@ namespace sz.FDRLib
 
         public bool ExpUseTabSeparator { get { return ExpUseTabSeparatorProperty; } set { ExpUseTabSeparatorProperty = value; } }
         public bool ExpUseMetricUnitsForAltitude { get { return ExpUseMetricUnitsProperty; } set { ExpUseMetricUnitsProperty = value; } }
-        /// <summary>Seconds between exported position samples.</summary>
-        public float ExpFrequency { get { return ExpFrequencyProperty; } set { ExpFrequencyProperty = value; } }
-        public bool ExpUseInvariantCulture { get { return ExpUseInvariantCultureProperty; } set { ExpUseInvariantCultureProperty = value; } }
-        public bool ImpUseInvariantCulture { get { return ImpUseInvariantCultureProperty; } set { ImpUseInvariantCultureProperty = value; } }
-        public bool ShowOptionsAtExport { get { return ShowOptionsAtExportProperty; } set { ShowOptionsAtExportProperty = value; } }
         public bool ShowOptionsAtImport { get { return ShowOptionsAtImportProperty; } set { ShowOptionsAtImportProperty = value; } }
 
         /// <summary>Prefix of every record key in an export file.</summary>

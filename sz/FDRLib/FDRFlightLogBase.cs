@@ -96,13 +96,6 @@ namespace sz.FDRLib
             _afterCreateFromLogDirectory(Path.GetDirectoryName(pFileName), pThrowException);
         }
 
-        /// <summary>Folders below LogDirectoryRoot that hold a record file.</summary>
-        public static string[] FindLogDirectories(SearchOption pSearchOption)
-        {
-            return Directory.GetFiles(LogDirectoryRoot, "*.fdrlog", pSearchOption)
-                .Select(f => Path.GetDirectoryName(f)).Distinct().ToArray();
-        }
-
         /// <summary>Reads all records of the record file into RecItemsAll, in time order.</summary>
         public void LoadRecItems()
         {

@@ -368,29 +368,6 @@ namespace sz.UI
                 _currUserAcft.updateInFS(pos, true);
         }
 
-        void menuOpen_Click(object sender, EventArgs e)
-        {
-            if (ApplDialogFltLog.ShowDialog(this) == DialogResult.OK && ApplDialogFltLog.SelectedFlightLog != null)
-                _load(ApplDialogFltLog.SelectedFlightLog, ApplOptions.LoadFSFlight, true);
-        }
-
-        void menuFileExport_Click(object sender, EventArgs e)
-        {
-            ExpImportOptionsBase options = ApplOptions.ExpImportOptions;
-            if (options.ShowOptionsAtExport && ApplFormOptionsExpImport.ShowDialog(this) != DialogResult.OK)
-                return;
-            using (SaveFileDialog dlg = new SaveFileDialog())
-            {
-                dlg.FileName = ApplPlayer.FlightLog.Key + ".txt";
-                if (dlg.ShowDialog(this) != DialogResult.OK)
-                    return;
-                using (StreamWriter w = new StreamWriter(dlg.FileName))
-                {
-                    ApplPlayer.Export(w, flightLogInterval.ValueBeg, flightLogInterval.ValueEnd, options.ExpFrequency);
-                }
-            }
-        }
-
         void menuMoreOptions_Click(object sender, EventArgs e)
         {
             if (ApplFormOptions.ShowDialog(this) == DialogResult.OK)
@@ -398,12 +375,6 @@ namespace sz.UI
                 SaveProperties();
                 GetSettings();
             }
-        }
-
-        void menuExpImportOptions_Click(object sender, EventArgs e)
-        {
-            if (ApplFormOptionsExpImport.ShowDialog(this) == DialogResult.OK)
-                SaveProperties();
         }
         #endregion
 
@@ -429,14 +400,14 @@ namespace sz.UI
         void InitializeComponent()
         {
             components = new Container();
-            menuOpen = MenuItem("012Open", menuOpen_Click);
+            menuOpen = MenuItem("012Open", null);
             menuRecentFiles = MenuItem("012RecentFiles", null);
             toolStripSeparatorImport = new ToolStripSeparator();
             menuFileImport = MenuItem("012Import", null);
-            menuFileExport = MenuItem("012Export", menuFileExport_Click);
+            menuFileExport = MenuItem("012Export", null);
             toolStripSeparatorExit = new ToolStripSeparator();
             menuMoreOptions = MenuItem("012MoreOptions", menuMoreOptions_Click);
-            menuExpImportOptions = MenuItem("012ExpImportOptions", menuExpImportOptions_Click);
+            menuExpImportOptions = MenuItem("012ExpImportOptions", null);
             menuProductKey = MenuItem("012ProductKey", null);
             menuAddMark = MenuItem("012AddMark", buttonMarkAdd_Click);
             menuManual = MenuItem("012Manual", null);
