@@ -79,7 +79,6 @@ namespace sz.FDRLib
 
         public Size SizeUserMarks { get { return SizeUserMarksProperty == Size.Empty ? DefMarkSize : SizeUserMarksProperty; } }
         public bool StartupFS { get { return StartupFSProperty; } }
-        public bool ShowMiniFormRecording { get { return ShowMiniFormRecordingProperty; } set { ShowMiniFormRecordingProperty = value; } }
         public CheckState LoadFSFlight { get { return LoadFSFlightProperty; } }
         public bool ShowMarkList { get { return ShowMarkListProperty; } }
         public bool IsFirstStartup { get { return IsFirstStartupProperty; } set { IsFirstStartupProperty = value; } }

@@ -19,7 +19,6 @@ namespace sz.FDRLib
 
         public bool ExpUseTabSeparator { get { return ExpUseTabSeparatorProperty; } set { ExpUseTabSeparatorProperty = value; } }
         public bool ExpUseMetricUnitsForAltitude { get { return ExpUseMetricUnitsProperty; } set { ExpUseMetricUnitsProperty = value; } }
-        public bool ShowOptionsAtImport { get { return ShowOptionsAtImportProperty; } set { ShowOptionsAtImportProperty = value; } }
 
         /// <summary>Prefix of every record key in an export file.</summary>
         public string TagPrefix { get { return "FDR_"; } }

@@ -59,18 +59,6 @@ namespace sz.FSPopulateUtils
             Parse(pFileName, File.ReadAllText(pFileName), pCreateInFS);
         }
 
-        public void save(string pFileName)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", null));
-            doc.AppendChild(doc.CreateElement(XmlValidator.TagRoot));
-            _writeToXmlDocumentTopLevelElements(doc);
-            _writeToXmlDocumentSimObjectList(doc);
-            doc.Save(pFileName);
-            _name = pFileName;
-            HasUnsavedChanges = false;
-        }
-
         protected virtual void _writeToXmlDocumentTopLevelElements(XmlDocument doc)
         {
             _writeToXmlDocumentRefPoint(doc);

@@ -37,12 +37,6 @@ namespace sz.SimObjects
             get { return _onGround; }
         }
 
-        /// <summary>The simulator's id while created, else 0.</summary>
-        public int ObjectId
-        {
-            get { return status == Status.Created ? _objectId : 0; }
-        }
-
         /// <summary>Created only while the connection it was created in lasts.</summary>
         public override Status status
         {
