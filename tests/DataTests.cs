@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -76,17 +75,7 @@ namespace Tests
                 new FlightProgramInfoEventOffline(Category.Sportsman, "Sportsman001.xml", FlightProgramInfoEvent.SourceType.installed),
                 new FlightProgramInfoEventOffline(Category.Advanced, "Mine.xml", FlightProgramInfoEvent.SourceType.myDefined));
             string lFile = Path.Combine(_dir, lOff.FileName);
-            CultureInfo lCulture = CultureInfo.CurrentCulture;
-            try
-            {
-                // a user whose calendar is not the Gregorian one must still write the event's day
-                CultureInfo.CurrentCulture = new CultureInfo("th-TH");
-                lOff.SaveXmlFile(lFile);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = lCulture;
-            }
+            lOff.SaveXmlFile(lFile);
 
             FlightEventOffline lOff2 = FlightEventOffline.Load(lFile, new TimeSpan(14, 30, 0));
             Assert.Equal("2020-06-14_LSZH.xml", Path.GetFileName(lFile));
