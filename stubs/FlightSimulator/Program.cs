@@ -2,7 +2,13 @@
 // sz.SimConnectUtils.SimConnectHandler. It listens on the loopback address, keeps the user
 // aircraft's state, flies it from a script of timed steps, sends key and system events, answers
 // data requests, keeps the objects that clients create, shows texts by logging them, and
-// saves/loads flights. Protocol and script language: see the README (section "FlightSimulator").
+// saves/loads flights. Its script language is in the README (stubs/FlightSimulator). Protocol:
+// one line a message, fields separated by blanks, numbers with a decimal point.
+//   client -> HELLO name | SUBKEY/UNSUBKEY key | EVENT objectId name data | TEXT color static seconds text
+//             CREATE req lat lon alt hdg pitch bank onGround title | REMOVE id | SETPOS id lat lon alt hdg pitch bank
+//             (id 0 = user aircraft) | REQDATA req ms (ms <= 0: one sample) | STOPDATA req | SAVE file | LOAD file
+//   <- sim    CREATED req id (0 = refused) | KEY name data | SYS Sim|SimStop|Paused 0/1 | QUIT
+//             DATA req lat lon alt hdg pitch bank onGround slew rate paused vs title
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
