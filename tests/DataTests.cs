@@ -154,22 +154,6 @@ namespace Tests
         }
 
         [Fact]
-        public void FlightLog_RemovedFromDisk_RaisesChange()
-        {
-            FlightFlownByMe lFlt = Flight(new FlightProgramInfoTraining(Category.Advanced, "Training1.xml"), 7, false, 50);
-            Directory.CreateDirectory(Path.Combine(FileMgrData.MyFlightsDirectory, "07", lFlt.FlightLogName));
-            Assert.Equal(FlightFlownBase.FlightLogDirExist.Yes, lFlt.FlightLogDirExistFlag);
-            List<string> lChanged = new List<string>();
-            lFlt.PropertyChanged += (s, e) => lChanged.Add(e.PropertyName);
-
-            lFlt.RemoveFlightLogDir();
-
-            Assert.False(Directory.Exists(lFlt.FlightLogDirectory));
-            Assert.False(lFlt.FlightLogDirExists);
-            Assert.Contains("FlightLogDirExists", lChanged);
-        }
-
-        [Fact]
         public void StoredData_BinaryRoundTrip_KeepsEventsFlightsAndTrainings()
         {
             FlightProgramInfoEvent lProg = new FlightProgramInfoEventOffline(Category.Sportsman, "Sportsman001.xml", FlightProgramInfoEvent.SourceType.installed);

@@ -97,10 +97,6 @@ namespace Tests
             if (_modalError != null) ExceptionDispatchInfo.Capture(_modalError).Throw();
         }
 
-        /// <summary>
-        /// Posts to pControl's thread, this test's: Mono's WinForms context posts to the first thread that made
-        /// a control, which may be another test's (then the recorder's end would never be handled).
-        /// </summary>
         [Fact]
         public void Profile_ValuesGoToAppOptions_KeptInUserDataAndShownAfterRestart()
         {

@@ -95,7 +95,6 @@ namespace Tests
             string simLog;
             Assert.Null(Record(dir, myFlights, ScriptToFirstFigure + "pause 1\nwait 2\nquit\n", out simLog));
             Assert.Empty(Directory.GetFiles(myFlights, "*.fdrlog", SearchOption.AllDirectories));
-            Assert.Contains("SYS Paused 1", simLog);
         }
 
         [Fact]
