@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using dorronor.Aerobatics;
 using sz.SimConnectUtils;
@@ -11,6 +9,7 @@ using sz.SimObjects;
 using sz.UI;
 using sz.Utils;
 using Xunit;
+using static Tests.MainProgramTests;
 
 namespace Tests
 {
@@ -111,7 +110,7 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), "aerotest_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string log = Path.Combine(dir, "sim.log");
-            int port = FreePort();
+            int port = RecorderTests.FreePort();
             Process sim = Process.Start(new ProcessStartInfo("dotnet",
                 string.Format("\"{0}\" --port {1} --log \"{2}\" --content \"{3}\"",
                     Path.Combine(RepoDir, "install", "Simulator", "FlightSimulator.dll"), port, log,
@@ -173,19 +172,6 @@ namespace Tests
             Assert.Equal(pExpected.Heading, pActual.Heading, 3);
         }
 
-        private static bool WaitFor(Func<bool> pCondition)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                if (pCondition())
-                {
-                    return true;
-                }
-                Thread.Sleep(100);
-            }
-            return false;
-        }
-
         private static string ReadLog(string pFile)
         {
             if (!File.Exists(pFile))
@@ -196,15 +182,6 @@ namespace Tests
             {
                 return r.ReadToEnd();
             }
-        }
-
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Tests
 
         public FlyTests()
         {
-            FileMgrData.ApplInstallDirectory = OfflineTests.RepoInstallDir();
+            FileMgrData.ApplInstallDirectory = Path.Combine(OfflineTests.RepoDir(), "install");
             FileMgrData.UserDataDirectory = _dir;
             AppData.EventList.Clear();
             AppData.TrainingList.Clear();

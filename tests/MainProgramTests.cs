@@ -14,6 +14,10 @@ using static dorronor.Aerobatics.AeroFigures;
 
 namespace Tests
 {
+    /// <summary>Its tests open main windows: the web-service address is set first (see WebServiceSetting).</summary>
+    [CollectionDefinition("FileMgrData")]
+    public class FileMgrDataCollection : ICollectionFixture<WebServiceSetting> { }
+
     /// <summary>Part 005: start, main window, and the screens behind the side buttons.</summary>
     [Collection("FileMgrData")]
     public class MainProgramTests : IDisposable
@@ -22,12 +26,7 @@ namespace Tests
 
         public MainProgramTests()
         {
-            string repo = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(repo, "install", "Messages")))
-            {
-                repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            FileMgrData.ApplInstallDirectory = Path.Combine(repo, "install");
+            FileMgrData.ApplInstallDirectory = Path.Combine(OfflineTests.RepoDir(), "install");
             FileMgrData.UserDataDirectory = _dir;
             Directory.CreateDirectory(_dir);
             MsgMgr.MsgDirectory = FileMgr.MsgDirectory;
@@ -57,6 +56,22 @@ namespace Tests
                 if (f != null) return (T)f.GetValue(pObject);
             }
             throw new MissingFieldException(pName);
+        }
+
+        /// <summary>
+        /// Polls pCondition until it holds, for up to 30 s; pDoEvents: handles this thread's window
+        /// messages meanwhile (work posted to it, such as a background upload's completion).
+        /// </summary>
+        internal static bool WaitFor(Func<bool> pCondition, bool pDoEvents = false)
+        {
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (!pCondition())
+            {
+                if (DateTime.Now > until) return false;
+                if (pDoEvents) Application.DoEvents();
+                Thread.Sleep(100);
+            }
+            return true;
         }
 
         internal static void Click(object pForm, string pButton)

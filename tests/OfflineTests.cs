@@ -14,7 +14,7 @@ namespace Tests
 {
     /// <summary>Runs alone: the tests set the static folders of FileMgrData and AppData's lists.</summary>
     [CollectionDefinition("OfflineAppData", DisableParallelization = true)]
-    public class OfflineAppDataCollection { }
+    public class OfflineAppDataCollection : ICollectionFixture<WebServiceSetting> { }
 
     /// <summary>Part 005: offline events, private events, trainings, offline rankings and awards.</summary>
     [Collection("OfflineAppData")]
@@ -24,7 +24,7 @@ namespace Tests
 
         public OfflineTests()
         {
-            FileMgrData.ApplInstallDirectory = RepoInstallDir();
+            FileMgrData.ApplInstallDirectory = Path.Combine(RepoDir(), "install");
             FileMgrData.UserDataDirectory = _dir;
             Directory.CreateDirectory(FileMgrData.MyEventsDirectory);
             Directory.CreateDirectory(FileMgrData.MyEventsFlightProgramDirectory);
@@ -42,14 +42,15 @@ namespace Tests
             Directory.Delete(_dir, true);
         }
 
-        internal static string RepoInstallDir()
+        /// <summary>The repository's root: the nearest folder above the tests' that holds install/Events.</summary>
+        internal static string RepoDir()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "install", "Events")))
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             }
-            return Path.Combine(dir, "install");
+            return dir;
         }
 
         private static FlightEventOffline NewEvent(DateTime pDate, string pIcao)

@@ -4,11 +4,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using dorronor.AirshowPilot;
+using dorronor.AirshowPilot.Properties;
 using dorronor.AirshowPilotDataLib;
 using dorronor.AirshowPilotEvalLib;
 using sz.UI;
@@ -19,6 +18,20 @@ using static Tests.OfflineTests;
 
 namespace Tests
 {
+    /// <summary>
+    /// AppData makes its WebDbAccess once, from the WebServiceUrl setting, when the first main window
+    /// opens: the collections whose tests open one set it first, to the port of this run's stand-ins.
+    /// </summary>
+    public class WebServiceSetting
+    {
+        internal static readonly int Port = RecorderTests.FreePort();
+
+        public WebServiceSetting()
+        {
+            Settings.Default.WebServiceUrl = "http://127.0.0.1:" + Port + "/";
+        }
+    }
+
     /// <summary>Part 005 online: WebDbAccess against the web-service stand-in (registration, upload, rankings, start-up updates).</summary>
     [Collection("OfflineAppData")]
     public class OnlineTests : IDisposable
@@ -33,11 +46,7 @@ namespace Tests
 
         public OnlineTests()
         {
-            string repo = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(repo, "stubs", "WebService")))
-            {
-                repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
-            }
+            string repo = RepoDir();
             FileMgrData.ApplInstallDirectory = Path.Combine(repo, "install");
             FileMgrData.UserDataDirectory = Path.Combine(_dir, "User");
             Directory.CreateDirectory(FileMgrData.DownloadPopulationDirectory);
@@ -56,16 +65,11 @@ namespace Tests
                 }
             }
             Directory.CreateDirectory(Path.Combine(_data, "Events"));
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
             _service = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" --port {1} --data \"{2}\"",
-                Path.Combine(repo, "install", "WebService", "WebService.dll"), port, _data)) { UseShellExecute = false, RedirectStandardOutput = true });
+                Path.Combine(repo, "install", "WebService", "WebService.dll"), WebServiceSetting.Port, _data)) { UseShellExecute = false, RedirectStandardOutput = true });
             _service.BeginOutputReadLine();
-            _web = new WebDbAccess("http://127.0.0.1:" + port + "/");
+            _web = AppData.WebDbAccess;
             _web.ShowQuestion = pQuestion => DialogResult.OK;
-            typeof(AppData).GetField("webDbAccess", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _web);
             if (!WaitFor(() => { try { return _web.GetNewEvents(new FlightEventOnline[0]) != null; } catch (WebException) { return false; } }))
             {
                 _service.Kill();
@@ -84,7 +88,6 @@ namespace Tests
             _back.Dispose();
             _service.Kill();
             _service.WaitForExit();
-            typeof(AppData).GetField("webDbAccess", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             AppData.EventList.Clear();
             AppData.TrainingList.Clear();
             AppData.SeasonRankings.Clear();
@@ -146,7 +149,7 @@ namespace Tests
             }
             PostToThisThread();
             _web.UploadFlightAsync(pEvent, NewFlight(pEvent, pLog, pPoints), pUser, id);
-            Assert.True(WaitFor(() => !_web.AreUploadsInProgress));
+            Assert.True(WaitFor(() => !_web.AreUploadsInProgress, true));
         }
 
         private void RegisterMe()
@@ -189,16 +192,6 @@ namespace Tests
             {
                 row.Selected = pWhich(row.DataBoundItem);
             }
-        }
-
-        private static bool WaitFor(Func<bool> pCondition)
-        {
-            for (int i = 0; i < 100 && !pCondition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(100);
-            }
-            return pCondition();
         }
 
         [Fact]
@@ -250,7 +243,7 @@ namespace Tests
             _back.Close();
             Assert.Equal(MsgMgr.getMsg("101AskExitWhileUploading"), Message);
             Assert.False(_back.IsDisposed);
-            Assert.True(WaitFor(() => !_web.AreUploadsInProgress));
+            Assert.True(WaitFor(() => !_web.AreUploadsInProgress, true));
             Assert.Equal(FlightFlownByMe.Uploaded.Yes, flight.UploadFlag);
             Assert.False(icon.Visible);
             Assert.True(open.Attended);
@@ -344,7 +337,7 @@ namespace Tests
             // The flight was uploaded while the event was open: the service keeps it under the closed event.
             PostToThisThread();
             _web.UploadFlightAsync(open, mine, "Pilot Jane", 1);
-            Assert.True(WaitFor(() => !_web.AreUploadsInProgress));
+            Assert.True(WaitFor(() => !_web.AreUploadsInProgress, true));
             Directory.Move(Path.Combine(_data, "Flights", Path.GetFileNameWithoutExtension(open.FileName)),
                 Path.Combine(_data, "Flights", Path.GetFileNameWithoutExtension(closed.FileName)));
             NewEvent(DateTime.UtcNow.AddDays(14), "LOWS", false);

@@ -27,11 +27,7 @@ namespace Tests
 
         public OptionsTests()
         {
-            _repo = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(_repo, "install", "Messages")))
-            {
-                _repo = Path.GetDirectoryName(_repo.TrimEnd(Path.DirectorySeparatorChar));
-            }
+            _repo = OfflineTests.RepoDir();
             FileMgrData.ApplInstallDirectory = Path.Combine(_repo, "install");
             FileMgrData.UserDataDirectory = _dir;
             Directory.CreateDirectory(FileMgr.BglCacheDirectory);

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using dorronor.FDRLibFP;
 using sz.UI;
 using Xunit;
+using static Tests.MainProgramTests;
 
 namespace Tests
 {
@@ -118,7 +119,7 @@ namespace Tests
         /// <summary>Figure marks on the bar, no user marks, play and stop, a mark as interval begin, go to it.</summary>
         static void DrivePlaying(Form main, string[] pData)
         {
-            WaitFor(() => (bool)main.Invoke(new Func<bool>(() => Field<ToolStripButton>(main, "buttonPlay").Enabled)));
+            Assert.True(WaitFor(() => (bool)main.Invoke(new Func<bool>(() => Field<ToolStripButton>(main, "buttonPlay").Enabled))));
             SzIntervalBar bar = Field<SzIntervalBar>(main, "flightLogInterval");
             SzMarkLabel[] labels = (SzMarkLabel[])main.Invoke(new Func<SzMarkLabel[]>(() => bar.Controls.OfType<SzMarkLabel>().ToArray()));
             Assert.Equal(4, labels.Length);
@@ -141,7 +142,7 @@ namespace Tests
                 Field<ContextMenuStrip>(main, "contextMenuMarkAeroFigure").Close();
             }));
             Assert.Equal(end.Mark.TimeStamp, bar.ValueBeg);
-            WaitFor(() => File.ReadAllText(pData[0]).Substring(logLength).Contains("-> SETPOS 0 " + pData[1] + " "));
+            Assert.True(WaitFor(() => File.ReadAllText(pData[0]).Substring(logLength).Contains("-> SETPOS 0 " + pData[1] + " ")));
         }
 
         [Fact]
@@ -161,7 +162,7 @@ namespace Tests
                 Field<ComboBox>(options, "comboBoxShowAcftFigures").SelectedValue = "Stand-in Piper Cub";
                 Field<Button>(options, "buttonOK").PerformClick();
             }));
-            WaitFor(() => OpenForm("FormOptionsFP") == null);
+            Assert.True(WaitFor(() => OpenForm("FormOptionsFP") == null));
         }
 
         static void DriveOptionsCheck(Form options, string[] pData)
@@ -260,7 +261,7 @@ namespace Tests
                 try
                 {
                     Form form = null;
-                    WaitFor(() => (form = OpenForm(pFormType)) != null && form.IsHandleCreated && form.Visible);
+                    Assert.True(WaitFor(() => (form = OpenForm(pFormType)) != null && form.IsHandleCreated && form.Visible));
                     typeof(RecorderTests).GetMethod(pStep, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { form, pData });
                 }
                 catch (TargetInvocationException e)
@@ -293,27 +294,6 @@ namespace Tests
         static Form OpenForm(string pTypeName)
         {
             return Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.GetType().Name.StartsWith(pTypeName));
-        }
-
-        static T Field<T>(object pObj, string pName)
-        {
-            for (Type t = pObj.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(pName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                    return (T)f.GetValue(pObj);
-            }
-            throw new MissingFieldException(pName);
-        }
-
-        static void WaitFor(Func<bool> pCondition)
-        {
-            DateTime until = DateTime.Now.AddSeconds(30);
-            while (!pCondition())
-            {
-                Assert.True(DateTime.Now < until, "timed out");
-                Thread.Sleep(200);
-            }
         }
 
         static string WriteInput(string pDir, FdrInputDataBase pInput)
