@@ -176,10 +176,10 @@ namespace Tests
                 Field<Button>(options, "buttonReset").PerformClick();
                 Field<Button>(options, "buttonCancel").PerformClick();
             }));
-            WaitFor(() => OpenForm("FormOptionsFP") == null);
+            Assert.True(WaitFor(() => OpenForm("FormOptionsFP") == null));
             Form main = OpenForm("FormMainFPOptions");
             main.BeginInvoke(new Action(() => Field<ToolStripMenuItem>(main, "menuMoreOptions").PerformClick()));
-            WaitFor(() => OpenForm("FormOptionsFP") != null);
+            Assert.True(WaitFor(() => OpenForm("FormOptionsFP") != null));
             options.Invoke(new Action(() =>
             {
                 Assert.Equal(4, Field<NumericUpDown>(options, "numUpDownGateWidth").Value);
