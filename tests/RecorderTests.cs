@@ -153,8 +153,15 @@ namespace Tests
             RunProgram(dir, null, null, new[] { "3" }, "FormOptionsFP", nameof(DriveOptionsCheck));
         }
 
+        /// <summary>Its Load has filled the window, which is shown before that.</summary>
+        static bool OptionsLoaded(Form options)
+        {
+            return (bool)options.Invoke(new Func<bool>(() => Field<ComboBox>(options, "comboBoxShowAcftFigures").DataSource != null));
+        }
+
         static void DriveOptionsChange(Form options, string[] pData)
         {
+            Assert.True(WaitFor(() => OptionsLoaded(options)));
             options.Invoke(new Action(() =>
             {
                 Field<NumericUpDown>(options, "numUpDownGateWidth").Value = 4;
@@ -167,6 +174,7 @@ namespace Tests
 
         static void DriveOptionsCheck(Form options, string[] pData)
         {
+            Assert.True(WaitFor(() => OptionsLoaded(options)));
             options.Invoke(new Action(() =>
             {
                 Assert.Equal(4, Field<NumericUpDown>(options, "numUpDownGateWidth").Value);
@@ -176,15 +184,11 @@ namespace Tests
                 Field<Button>(options, "buttonReset").PerformClick();
                 Field<Button>(options, "buttonCancel").PerformClick();
             }));
-            Assert.True(WaitFor(() => OpenForm("FormOptionsFP") == null));
+            Assert.True(WaitFor(() => OpenForm("FormOptionsFP") == null && !options.Modal));
             Form main = OpenForm("FormMainFPOptions");
             main.BeginInvoke(new Action(() => Field<ToolStripMenuItem>(main, "menuMoreOptions").PerformClick()));
-            Assert.True(WaitFor(() => OpenForm("FormOptionsFP") != null));
-            options.Invoke(new Action(() =>
-            {
-                Assert.Equal(4, Field<NumericUpDown>(options, "numUpDownGateWidth").Value);
-                options.Close();
-            }));
+            Assert.True(WaitFor(() => OpenForm("FormOptionsFP") != null && (decimal)options.Invoke(new Func<decimal>(() => Field<NumericUpDown>(options, "numUpDownGateWidth").Value)) == 4));
+            options.Invoke(new Action(options.Close));
         }
 
         static FdrOutputDataRecording Record(string pDir, string pMyFlights, string pScript, out string pSimLog)
