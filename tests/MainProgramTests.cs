@@ -58,10 +58,7 @@ namespace Tests
             throw new MissingFieldException(pName);
         }
 
-        /// <summary>
-        /// Polls pCondition until it holds, for up to 30 s; pDoEvents: handles this thread's window
-        /// messages meanwhile (work posted to it, such as a background upload's completion).
-        /// </summary>
+        /// <summary>Polls pCondition for up to 30 s; pDoEvents: handles work posted to this thread meanwhile.</summary>
         internal static bool WaitFor(Func<bool> pCondition, bool pDoEvents = false)
         {
             DateTime until = DateTime.Now.AddSeconds(30);

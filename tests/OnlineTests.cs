@@ -298,7 +298,7 @@ namespace Tests
             Item(ranking, "buttonFlightEval").PerformClick();
             Assert.Equal(80, AllControls(_back.FormMain).OfType<CntlFlightEvaluation>().Single().CurrFlight.PointsGot);
 
-            // My better flight replaces the older one in the ranking, which then loses its rank.
+            // My better flight replaces the older one, which loses its rank.
             UploadOf("Pilot Jane", evnt, "2026-12-01_15-00-00", 90);
             Item(ranking, "buttonDownloadRanking").PerformClick();
             Assert.Null(older.Rank);

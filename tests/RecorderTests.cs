@@ -82,7 +82,7 @@ namespace Tests
             Assert.Contains("created: apStartAreaMarker", _flight.SimLog);
             Assert.Contains("created: szgate_loop", _flight.SimLog);
             Assert.Contains("SHOW [green] ", _flight.SimLog);
-            // A figure ended when the recorder asks for it lasts the 7 s that the evaluation needs.
+            // A figure ended at the recorder's prompt lasts the evaluation's 7 s.
             double[] times = _flight.SimLog.Split('\n').Where(l => l.Contains("SHOW") && (l.EndsWith("fly the figure") || l.EndsWith("to finish it"))).Take(2)
                 .Select(l => double.Parse(l.Trim().Split(' ')[0], CultureInfo.InvariantCulture)).ToArray();
             Assert.True(times[1] - times[0] >= 7, string.Join(" ", times));
@@ -153,7 +153,7 @@ namespace Tests
             RunProgram(dir, null, null, new[] { "3" }, "FormOptionsFP", nameof(DriveOptionsCheck));
         }
 
-        /// <summary>Its Load has filled the window, which is shown before that.</summary>
+        /// <summary>The window is shown before its Load fills it.</summary>
         static bool OptionsLoaded(Form options)
         {
             return (bool)options.Invoke(new Func<bool>(() => Field<ComboBox>(options, "comboBoxShowAcftFigures").DataSource != null));
@@ -180,7 +180,7 @@ namespace Tests
                 Assert.Equal(4, Field<NumericUpDown>(options, "numUpDownGateWidth").Value);
                 Assert.Equal(35, Field<NumericUpDown>(options, "numUpDownGateHeight").Value);
                 Assert.Equal("Stand-in Piper Cub", Field<ComboBox>(options, "comboBoxShowAcftFigures").SelectedValue);
-                // Defaults, then Cancel: opened again from the menu, the dialog shows the kept values.
+                // Defaults, then Cancel: opened again, the dialog shows the kept values.
                 Field<Button>(options, "buttonReset").PerformClick();
                 Field<Button>(options, "buttonCancel").PerformClick();
             }));
