@@ -132,7 +132,7 @@ namespace Tests
         public void FlyEventFlight_InputFile_RecordedEvaluatedSavedRatedAndInMyFlights()
         {
             FlightEventOffline evnt = NewOffline(2, "EDDH");
-            // The flight flown here is the third competition flight.
+            // The flight flown here is the third.
             for (int rank = 1; rank <= 2; rank++)
                 NewFlight(evnt, rank).FlightResult.FigureResults[0].PointsGot = 0;
             AppData.EventList.Add(evnt);

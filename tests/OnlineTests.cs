@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using dorronor.AirshowPilot;
@@ -19,8 +18,8 @@ using static Tests.OfflineTests;
 namespace Tests
 {
     /// <summary>
-    /// AppData makes its WebDbAccess once, from the WebServiceUrl setting, when the first main window
-    /// opens: the collections whose tests open one set it first, to the port of this run's stand-ins.
+    /// AppData makes its WebDbAccess once, from the WebServiceUrl setting: the collections whose tests
+    /// open a main window set it first, to this run's stand-in port.
     /// </summary>
     public class WebServiceSetting
     {
@@ -67,10 +66,12 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(_data, "Events"));
             _service = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" --port {1} --data \"{2}\"",
                 Path.Combine(repo, "install", "WebService", "WebService.dll"), WebServiceSetting.Port, _data)) { UseShellExecute = false, RedirectStandardOutput = true });
+            // A call while its HttpListener starts crashes the stand-in.
+            ManualResetEvent listening = new ManualResetEvent(false);
+            _service.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.StartsWith("listening")) listening.Set(); };
             _service.BeginOutputReadLine();
             _web = AppData.WebDbAccess;
-            _web.ShowQuestion = pQuestion => DialogResult.OK;
-            if (!WaitFor(() => { try { return _web.GetNewEvents(new FlightEventOnline[0]) != null; } catch (WebException) { return false; } }))
+            if (!listening.WaitOne(30000))
             {
                 _service.Kill();
                 throw new Exception("web-service stand-in not reached");
@@ -298,7 +299,7 @@ namespace Tests
             Item(ranking, "buttonFlightEval").PerformClick();
             Assert.Equal(80, AllControls(_back.FormMain).OfType<CntlFlightEvaluation>().Single().CurrFlight.PointsGot);
 
-            // My better flight replaces the older one, which loses its rank.
+            // My better flight replaces the older, which loses its rank.
             UploadOf("Pilot Jane", evnt, "2026-12-01_15-00-00", 90);
             Item(ranking, "buttonDownloadRanking").PerformClick();
             Assert.Null(older.Rank);

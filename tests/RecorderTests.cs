@@ -85,7 +85,7 @@ namespace Tests
             // A figure ended at the recorder's prompt lasts the evaluation's 7 s.
             double[] times = _flight.SimLog.Split('\n').Where(l => l.Contains("SHOW") && (l.EndsWith("fly the figure") || l.EndsWith("to finish it"))).Take(2)
                 .Select(l => double.Parse(l.Trim().Split(' ')[0], CultureInfo.InvariantCulture)).ToArray();
-            Assert.True(times[1] - times[0] >= 7, string.Join(" ", times));
+            Assert.True(times[1] - times[0] >= 7);
         }
 
         [Fact]
