@@ -254,6 +254,12 @@ namespace Tests
                 Click(myFlights, "buttonFlightEval");
                 Assert.True(Field<Panel>(eval, "panelDisqual").Visible);
                 Assert.Equal(MsgMgr.getMsg("300DisqualSimRate", "00:00:12"), Field<Label>(eval, "labelDisqual2").Text);
+
+                // Another pilot's flight in a training gets the ranking layout.
+                FormFlightEvaluation evalForm = (FormFlightEvaluation)Top(main);
+                evalForm.CurrEvent = AppData.TrainingList.First();
+                evalForm.CurrFlight = new FlightFlownBest(valid, "Other pilot", 2);
+                Assert.Equal(ApDataGridViewBase.ColumnSequenceType.RankingOnline, evalForm.ApColumnSequence);
             }
         }
 

@@ -191,6 +191,9 @@ namespace Tests
             ApAwardBox[] tiles = AllControls(awards).OfType<ApAwardBox>().ToArray();
             Assert.Equal(2, tiles.Length);
             Assert.Equal(new[] { FlightFlownByUser.Award.One, FlightFlownByUser.Award.Three }, tiles.Select(t => t.EventAndFlight.MyFlight.AwardGot).ToArray());
+            TableLayoutPanel layout = MainProgramTests.Field<TableLayoutPanel>(tiles[0], "tableLayoutPanel");
+            Assert.Equal(new TableLayoutPanelCellPosition(0, 4), layout.GetPositionFromControl(MainProgramTests.Field<Control>(tiles[0], "labelCategory")));
+            Assert.Equal(new TableLayoutPanelCellPosition(1, 4), layout.GetPositionFromControl(MainProgramTests.Field<Control>(tiles[0], "labelIcao")));
 
             awards.toolStripMyFilter.Items.OfType<ApToolStripComboBoxForIcons>().First().SelectedItem = Category.Advanced;
             Assert.Equal(FlightFlownByUser.Award.Three, AllControls(awards).OfType<ApAwardBox>().Single().EventAndFlight.MyFlight.AwardGot);

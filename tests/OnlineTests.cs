@@ -248,6 +248,7 @@ namespace Tests
             Assert.Equal(FlightFlownByMe.Uploaded.Yes, flight.UploadFlag);
             Assert.False(icon.Visible);
             Assert.True(open.Attended);
+            open.MyFlights.ResetItem(0);   // an item change without a property
 
             myFlights.CurrEvent = closed;
             Select(Grid(myFlights), f => true);

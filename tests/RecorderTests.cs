@@ -126,6 +126,7 @@ namespace Tests
             Assert.True(labels.All(l => l.Mark.ReadOnly));
             Assert.Contains("Level line", labels[0].Mark.InfoText);
             Assert.False(Field<ToolStripMenuItem>(main, "menuAddMark").Enabled);
+            Assert.NotEqual(ColorMgr.getColor(ColorMgr.ColorType.CurveLine2), ColorMgr.getColor(ColorMgr.ColorType.PanelBack));
 
             main.Invoke(new Action(() => Field<ToolStripButton>(main, "buttonPlay").PerformClick()));
             Assert.False(Field<ToolStripButton>(main, "buttonPlay").Enabled);

@@ -214,7 +214,7 @@ namespace dorronor.AirshowPilotDataLib
       XDocument xDocumentEvent = new XDocument(
       new XDeclaration("1.0", "utf-8", "yes"),
           new XElement(TagEvent,
-              new XElement(TagDate, pEvent.DateTimeOrig.ToString("yyyy-MM-dd")),
+              new XElement(TagDate, pEvent.DateTimeOrig.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture)),
               descriptions,
               locsAirport,
               refPoint,

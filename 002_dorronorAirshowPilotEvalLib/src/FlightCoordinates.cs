@@ -85,12 +85,11 @@ namespace dorronor.AirshowPilotEvalLib
                 int rigInd = -1;
                 bool foundFlag;
                 // Repeatedly finds the first run of negative codes and recodes it by its
-                // neighbours until none is left. Only indices 1 to Count-2 are scanned, so the
-                // neighbours at lefInd-1 and rigInd+1 always exist; a negative code at the very
-                // first or last point is never recoded.
+                // neighbours until none is left. A run at the first or last point takes the
+                // figure's start or end orientation as its missing neighbour.
                 do {
                     foundFlag = false;
-                    for (int i = 1; i < coordList.Count - 1; i++)
+                    for (int i = 0; i < coordList.Count; i++)
                     {
                         if (coordList[i].p < 0)
                         {
@@ -113,8 +112,8 @@ namespace dorronor.AirshowPilotEvalLib
                     }
                     if (foundFlag)
                     {
-                        newOrientationL = coordList[lefInd-1].p;
-                        newOrientationR = coordList[rigInd+1].p; 
+                        newOrientationL = (lefInd > 0) ? coordList[lefInd-1].p : nor;
+                        newOrientationR = (rigInd < coordList.Count - 1) ? coordList[rigInd+1].p : eor;
 						for (int i = lefInd; i <= rigInd; i++)
 						{
 							// Near-vertical points, pitch beyond 80 degrees, take the left

@@ -8,6 +8,7 @@ using dorronor.Aerobatics;
 using System.IO;
 using System.Diagnostics;
 using System.Globalization;
+using System.Runtime.Serialization;
 
 namespace dorronor.FDRLibFP
 {
@@ -71,6 +72,25 @@ namespace dorronor.FDRLibFP
         public string FlightLogName { get { return _flightLogName; } }
         public bool SaveFltLogEditInfo { get { return _saveFltLogEditInfo; } }
         public string OutputDirImports { get { return _outputDirImports; } }
+    }
+
+    /// <summary>
+    /// Binds the recorder's input data to its own types only; any other type in the stream is
+    /// refused.
+    /// </summary>
+    public sealed class FdrInputDataBinder : SerializationBinder
+    {
+        static readonly Type[] InputTypes = { typeof(FdrInputDataRecording), typeof(FdrInputDataPlaying),
+            typeof(SzRefPointRunway), typeof(SzRefPoint), typeof(string[]) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            foreach (Type t in InputTypes)
+            {
+                if (t.FullName == typeName) { return t; }
+            }
+            throw new SerializationException("Unexpected type in the input data: " + typeName);
+        }
     }
 
     [Serializable]

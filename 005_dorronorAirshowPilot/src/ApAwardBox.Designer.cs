@@ -36,7 +36,7 @@ namespace dorronor.AirshowPilot {
             this.tableLayoutPanel.Controls.Add(this.labelDate, 0, 1);
             this.tableLayoutPanel.Controls.Add(this.labelEventDescr, 0, 2);
             this.tableLayoutPanel.Controls.Add(this.labelAirport, 0, 3);
-            this.tableLayoutPanel.Controls.Add(this.labelIcao, 0, 4);
+            this.tableLayoutPanel.Controls.Add(this.labelIcao, 1, 4);
             this.tableLayoutPanel.Controls.Add(this.labelCategory, 0, 4);
             this.tableLayoutPanel.Controls.Add(this.buttonAward, 0, 0);
             this.tableLayoutPanel.Location = new Point(1, 1);

@@ -181,10 +181,10 @@ namespace dorronor.AirshowPilot
 			// Get bottom of lowest cell
 			int iHeight = GetCellDisplayRectangle (
 				this.Columns.Count - 1, this.Rows.Count - 1, false).Bottom;
-			// A zero bottom means the last cell is not displayed, so there is nothing yet to size
-			// against.
+			// A zero bottom means the last cell is not displayed: the height is then the headers'
+			// and all rows' height.
 			if (iHeight == 0)
-				return;
+				iHeight = (ColumnHeadersVisible ? ColumnHeadersHeight : 0) + Rows.GetRowsHeight (DataGridViewElementStates.Visible);
 
 			// Add border if any
 			Size szBorder = Size.Empty;

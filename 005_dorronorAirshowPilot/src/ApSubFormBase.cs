@@ -119,11 +119,8 @@ namespace dorronor.AirshowPilot
                 }
             }
 
-            // The header is only recomputed for the button that became checked.
-            if (btnToggle.Checked)
-            {
-                SetCompoundHeader();
-            }
+            // The header is recomputed for a checked and an unchecked button alike.
+            SetCompoundHeader();
 
             foreach (Control control in controls)
             {
@@ -296,10 +293,10 @@ namespace dorronor.AirshowPilot
                 // Back is enabled only when more than one sub form is visible, for example 2 but
                 // not 1, so the last screen cannot remove itself.
                 this.buttonBack.Enabled = (this.FormMain.NrSubFormsVisible > 1);
-                this.toolStripNavigation.TabStop = this.buttonBack.Enabled;
                 // Items may have been added since construction, so visibility is refreshed each
                 // time the form is shown.
                 SetToolStripsVisibilty();
+                this.toolStripNavigation.TabStop = this.buttonBack.Enabled;
             }
         }
         #endregion ApSubFormBase-Overrides

@@ -17,11 +17,7 @@ namespace dorronor.AirshowPilot
 
         public ApToolStripButton() : base() { Initialize(); }
 
-        /// <summary>
-        /// This constructor skips Initialize, so scaling, display style and padding keep the base
-        /// defaults.
-        /// </summary>
-        public ApToolStripButton(Image image) : base(image) { }
+        public ApToolStripButton(Image image) : base(image) { Initialize(); }
 
         public ApToolStripButton(string text) : base(text) { Initialize(); }
 

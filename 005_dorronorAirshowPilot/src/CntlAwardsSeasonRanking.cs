@@ -145,8 +145,8 @@ namespace dorronor.AirshowPilot
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                // A download needs a concrete category and season. Returning here still goes on to
-                // restore the cursor after the try block.
+                // A download needs a concrete category and season. Returning here still restores
+                // the cursor in the finally block.
                 if (!comboBoxFilterCategory.IsFilter<Category>() || !(comboBoxFilterSeason.ComboBox.SelectedValue is int)) return;
                 Category cat = comboBoxFilterCategory.GetFilterValue<Category>();
                 int seasonId = (int)comboBoxFilterSeason.ComboBox.SelectedValue;
@@ -170,9 +170,11 @@ namespace dorronor.AirshowPilot
                 ShowMessage(MsgMgr.getMsg("520DownloadRankingError",
                     ex.Message), MessageBoxIcon.Error);
             }
-            // Runs on success, on an early return and after a handled exception. It would be
-            // skipped only if ShowMessage itself threw.
-            Cursor.Current = SaveCursor;
+            finally
+            {
+                // Runs on success, on an early return and after a handled exception.
+                Cursor.Current = SaveCursor;
+            }
         }
 
         private void buttonGoToMyRank_Click(object sender, EventArgs e)

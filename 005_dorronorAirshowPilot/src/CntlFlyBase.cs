@@ -767,7 +767,7 @@ namespace dorronor.AirshowPilot {
          //
          if ( flightFlownByMe != null ) {
             // The flight is added to the event before saving, so the save includes it. A failure
-            // to save is swallowed, and the rating is still reported.
+            // to save is shown instead of the rating.
             CurrEventBase.AddFlight(flightFlownByMe);
             // The added flight may use up the competition flights of its category.
             SetButtonsEnabled();
@@ -775,7 +775,9 @@ namespace dorronor.AirshowPilot {
             try{
                AppData.SaveUserData();
             }
-            catch {
+            catch (Exception ex) {
+               ShowMessage(ex.Message, MessageBoxIcon.Error);
+               return;
             }
 
             // Only Valid and Disqualified produce a message; any other summary shows nothing.

@@ -118,8 +118,8 @@ namespace dorronor.AirshowPilot {
 					break;
 
 				case ListChangedType.ItemChanged:
-					// Assumes ItemChanged always carries a property descriptor.
-					if (e.PropertyDescriptor.Name == "FlightLogDirExists") {
+					// Without a property descriptor the whole item has changed.
+					if (e.PropertyDescriptor == null || e.PropertyDescriptor.Name == "FlightLogDirExists") {
 						SetButtonsEnabled();
 					}
 					break;
@@ -310,6 +310,9 @@ namespace dorronor.AirshowPilot {
 		protected override void Dispose(bool disposing) {
 			if (disposing && (components != null)) {
 				components.Dispose();
+			}
+			if (disposing && (currEventBase != null)) {
+				currEventBase.MyFlights.ListChanged -= MyFlights_ListChanged;
 			}
 			base.Dispose(disposing);
 		} // Dispose

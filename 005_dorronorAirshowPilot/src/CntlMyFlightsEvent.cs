@@ -78,7 +78,7 @@ namespace dorronor.AirshowPilot
                case ListChangedType.ItemChanged:
                   // Only an UploadFlag change triggers a refresh, so the upload button turns off
                   // once the asynchronous upload marks the flight as uploaded.
-                  if ( e.PropertyDescriptor.Name == "UploadFlag" )
+                  if ( e.PropertyDescriptor == null || e.PropertyDescriptor.Name == "UploadFlag" )
                   {
                      SetButtonsEnabled();
                   }

@@ -83,6 +83,10 @@ namespace dorronor.AirshowPilot
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing) {
+                if (colorsDialog != null) colorsDialog.Dispose();
+                if (fontsDialog != null) fontsDialog.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -96,9 +96,8 @@ namespace dorronor.AirshowPilot {
             Stack<string> participants = new Stack<string>(pNrNames);
             List<string> tempnames = new List<string>(Names);
             while (participants.Count < pNrNames && tempnames.Count > 0) {
-                // Next(Count - 1) never picks the last remaining name, and with one name left it
-                // picks index 0.
-                int randomIndex = AppRandom.Next(tempnames.Count - 1);
+                // Next(Count) picks any of the remaining names.
+                int randomIndex = AppRandom.Next(tempnames.Count);
                 participants.Push(tempnames[randomIndex]);
                 tempnames.RemoveAt(randomIndex);
             }

@@ -8,8 +8,8 @@ namespace dorronor.AirshowPilot {
 	using static dorronor.FDRLibFP.Startup;
 
 	/// <summary>
-	/// Starts the external flight data recorder and owns its Process; a new start replaces the
-	/// field without disposing the previous process.
+	/// Starts the external flight data recorder and owns its Process; a new start disposes the
+	/// previous process.
 	/// </summary>
 	class FdrLauncherBase {
 
@@ -97,9 +97,8 @@ namespace dorronor.AirshowPilot {
 		protected Process ProcessFlightDataRecorder {
 			get { return processFlightDataRecorder; }
 			set {
-				// Disposes only when clearing; assigning a new process over an old one leaves the
-				// old one undisposed.
-				if (processFlightDataRecorder != null && value == null) {
+				// Disposes the old process when clearing or when a new process replaces it.
+				if (processFlightDataRecorder != null && value != processFlightDataRecorder) {
 					processFlightDataRecorder.Dispose();
 				}
 				processFlightDataRecorder = value;

@@ -51,9 +51,8 @@ namespace dorronor.AirshowPilot
 			this.DataGridViewContext.DataSource = null;
 
 			IBindingList bList = null;
-			// Training is checked first, so a training flight always gets the training layout
-			// whatever its flight type is.
-			if (this.CurrEvent is FlightEventTraining)
+			// Training is checked first, so an own training flight gets the training layout.
+			if ((this.CurrEvent is FlightEventTraining) && (this.CurrFlight is FlightFlownByMe))
 			{
 				this.ApColumnSequence = ApDataGridViewBase.ColumnSequenceType.MyFlightTraining;
 				bList = new BindingList<FlightFlownByMe>();

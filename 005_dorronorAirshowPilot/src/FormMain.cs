@@ -385,16 +385,17 @@ namespace dorronor.AirshowPilot
         {
             try
             {
-                dorronor.AirshowPilot.Properties.Settings.Default.Save();
-                // A failure while saving user data is ignored so the subforms are still disposed.
-                // A failure in Settings.Save skips both.
+                // A failure while saving the settings or the user data is shown, and the
+                // subforms are still disposed.
+                try { dorronor.AirshowPilot.Properties.Settings.Default.Save(); }
+                catch (Exception ex) { MessageBox.Show(ex.Message, MsgMgr.getMsg("100FormTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 try { AppData.SaveUserData(); }
-                catch { }
+                catch (Exception ex) { MessageBox.Show(ex.Message, MsgMgr.getMsg("100FormTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error); }
 
                 // Mono loops forever disposing a subform whose tool strip item holds the focus.
                 this.ActiveControl = toolStripMain;
                 ApSubFormBase subform;
-                foreach (Control c in panelMain.Controls)
+                foreach (Control c in panelMain.Controls.Cast<Control>().ToArray())
                 {
                     subform = c as ApSubFormBase;
                     if (subform != null) subform.Dispose();

@@ -174,11 +174,11 @@ namespace dorronor.AirshowPilot
 			if (! Visible) {
 				//save changes when the form is hidden, because user may not close the application.
 				try {
-					// Failures are swallowed so hiding the form never throws; unsaved changes are
-					// then lost silently.
+					// A failure is shown, so hiding the form never throws.
 					AppData.SaveUserData();
 				}
-				catch (Exception) {
+				catch (Exception ex) {
+					ShowMessage(ex.Message, MessageBoxIcon.Error);
 				}
 			}
 		}

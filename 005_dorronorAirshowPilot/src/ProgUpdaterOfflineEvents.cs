@@ -45,7 +45,7 @@ namespace dorronor.AirshowPilot
             XDocument xDoc = null;
             Assembly assembly = Assembly.GetAssembly(GetType());
             var stream = assembly.GetManifestResourceStream(GetType(), EventsMasterDemoName);
-            var streamReader = new StreamReader(stream);
+            using var streamReader = new StreamReader(stream);
             xDoc = XDocument.Load(streamReader);
             // The embedded master list is checked against its schema before any element is read.
             xDoc.Validate(xmlSchSet, myValidationEventHandler);

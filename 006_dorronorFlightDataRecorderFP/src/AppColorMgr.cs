@@ -34,7 +34,7 @@ namespace dorronor.FlightDataRecorderFP
             _appDefaultColorDict[ColorMgr.ColorType.MarkerGate] = System.Drawing.Color.LightSteelBlue;
             _appDefaultColorDict[ColorMgr.ColorType.PositionMarker] = System.Drawing.Color.SteelBlue;
             _appDefaultColorDict[ColorMgr.ColorType.MarkerSignificant] = System.Drawing.Color.Orange;
-            _appDefaultColorDict[ColorMgr.ColorType.PanelBack] = System.Drawing.Color.WhiteSmoke;
+            _appDefaultColorDict[ColorMgr.ColorType.PanelBack] = System.Drawing.Color.Gray;
             _appDefaultColorDict[ColorMgr.ColorType.CurveLine1] = System.Drawing.Color.White;
             _appDefaultColorDict[ColorMgr.ColorType.CurveLine2] = System.Drawing.Color.WhiteSmoke;
             _appDefaultColorDict[ColorMgr.ColorType.Grid] = System.Drawing.Color.Gainsboro;

@@ -240,7 +240,7 @@ namespace dorronor.FlightDataRecorderFP
          }
       }
 
-      /// <summary>0 before first figure, 1 at first figure, etc</summary>
+      /// <summary>-1 before first figure, 0 at first figure, etc</summary>
       public Int32 CurrentFigureIdx
       {
          get

@@ -162,10 +162,11 @@ namespace dorronor.FlightDataRecorderFP
       base.Setup();
 
       // --- FDR Input --------------------------------------
+      Stream s = null;
       try
       {
         BinaryFormatter bformatter = new BinaryFormatter();
-        Stream s;
+        bformatter.Binder = new FdrInputDataBinder();
         if (AppData.ProgramArgs.Length >= 2)
         {
           s = new System.IO.FileStream(AppData.ProgramArgs[1], System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -180,6 +181,10 @@ namespace dorronor.FlightDataRecorderFP
       catch (Exception e)
       {
         throw new Exception(MsgMgr.getMsg("005StartupInvalidInputData", e.Message));
+      }
+      finally
+      {
+        if (s != null) s.Close();
       }
 
       // --- Flight Log Open -------------------------------------

@@ -93,6 +93,7 @@ namespace dorronor.FlightDataRecorderFP
       try
       {
         BinaryFormatter bformatter = new BinaryFormatter();
+        bformatter.Binder = new FdrInputDataBinder();
         if (AppData.ProgramArgs.Length >= 2)
         {
           s = new System.IO.FileStream(AppData.ProgramArgs[1], System.IO.FileMode.Open, System.IO.FileAccess.Read);

@@ -62,7 +62,7 @@ namespace dorronor.Aerobatics {
             // is written with a comma, for example "12,5", and a period would be read as a group
             // separator.
             var numberFormat = CultureInfo.GetCultureInfo("de-DE").NumberFormat;
-            var sr = new StreamReader(pStream);
+            using var sr = new StreamReader(pStream);
             // The first line of the file is read and discarded; the figure's name, family and
             // category come only from the resource name.
             var line = sr.ReadLine();

@@ -325,7 +325,7 @@ namespace dorronor.Aerobatics
 
         protected virtual void _loadDistBetweenFigures(XmlNode pParentNode)
         {
-            FtBetweenFigures = XmlUtils.readInt(pParentNode, TagDistBetweenFiguresFt, DefFtBetweenFigures);
+            _ftBetweenFigures = XmlUtils.readInt(pParentNode, TagDistBetweenFiguresFt, DefFtBetweenFigures);
         }
 
         /// <summary>

@@ -440,7 +440,7 @@ namespace dorronor.FlightDataRecorderFP.Properties
         }
 
         [global::System.Configuration.UserScopedSetting]
-        [global::System.Configuration.DefaultSettingValue("WhiteSmoke")]
+        [global::System.Configuration.DefaultSettingValue("Gray")]
         public global::System.Drawing.Color ColorBackground
         {
             get { return (global::System.Drawing.Color)this["ColorBackground"]; }
