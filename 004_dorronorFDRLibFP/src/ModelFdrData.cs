@@ -80,8 +80,7 @@ namespace dorronor.FDRLibFP
     /// </summary>
     public sealed class FdrInputDataBinder : SerializationBinder
     {
-        static readonly Type[] InputTypes = { typeof(FdrInputDataRecording), typeof(FdrInputDataPlaying),
-            typeof(SzRefPointRunway), typeof(SzRefPoint), typeof(string[]) };
+        static readonly Type[] InputTypes = { typeof(FdrInputDataRecording), typeof(FdrInputDataPlaying), typeof(SzRefPointRunway) };
 
         public override Type BindToType(string assemblyName, string typeName)
         {
