@@ -50,14 +50,14 @@ namespace dorronor.Aerobatics {
         }
 
         private static AeroFigureDescriptor ReadAeroFigureFromStream(Stream pStream, string pFigureTitle, string pFamiliyName, string pCategoryName) {
-            int pPointsMax = 0;
-            int pAltAboveGroundFtMin = 0;
-            int pAltAboveGroundFtMax = 0;
-            int pSpeedKtsMin = 0;
-            int pSpeedKtsMax = 0;
-            bool pisFlyBy = false;
-            List<PosAbsRelative> pPositions = new List<PosAbsRelative>();
-            List<FlightCoordinate[]> pFlightCoordinates = new List<FlightCoordinate[]>();
+            int pointsMax = 0;
+            int altAboveGroundFtMin = 0;
+            int altAboveGroundFtMax = 0;
+            int speedKtsMin = 0;
+            int speedKtsMax = 0;
+            bool isFlyBy = false;
+            List<PosAbsRelative> examplePositions = new List<PosAbsRelative>();
+            List<FlightCoordinate[]> flightCoordinateList = new List<FlightCoordinate[]>();
             // Numbers in the resource files are parsed with German formatting, so a decimal value
             // is written with a comma, for example "12,5", and a period would be read as a group
             // separator.
@@ -75,19 +75,19 @@ namespace dorronor.Aerobatics {
 
             line = sr.ReadLine();
             var table = line.Split(new Char[] { '\t' });
-            // The second line holds the MCF and gate flags (only the exact text "1" counts as
-            // true) followed by four start position values; any columns after the sixth are
-            // ignored.
+            // The second line holds the starts-inverted and ends-inverted flags (only the exact
+            // text "1" counts as true) followed by the four values of the end gate relative to the
+            // start gate; any columns after the sixth are ignored.
             if (table.Length < 6) {
                 throw new FileLoadException("Second line has less than six columns: " + table.Length);
             }
-            var showMCF = table[0].Trim() == "1";
-            var showGates = table[1].Trim() == "1";
+            var startsInverted = table[0].Trim() == "1";
+            var endsInverted = table[1].Trim() == "1";
             var values = new Double[4];
             for (var i = 0; i < values.Length; i++) {
                 values[i] = Double.Parse(table[i + 2].Trim(), numberFormat);
             }
-            var startPosition = new PosAbsRelative(values[0], values[1], values[2], values[3], 0, 0);
+            var gateEndRelPos = new PosAbsRelative(values[0], values[1], values[2], values[3], 0, 0);
 
             line = sr.ReadLine();
             // Position rows must start with a tab and hold at least eight columns; columns 2 to 7
@@ -103,7 +103,7 @@ namespace dorronor.Aerobatics {
                     values[i] = Double.Parse(table[i + 2].Trim(), numberFormat);
                 }
                 var position = new PosAbsRelative(values[0], values[1], values[2], values[3], values[4], values[5]);
-                pPositions.Add(position);
+                examplePositions.Add(position);
 
                 line = sr.ReadLine();
             }
@@ -118,22 +118,22 @@ namespace dorronor.Aerobatics {
                 if (line != null) {
                     table = line.Split(new Char[] { '\t' });
                     if (table.Length >= 1) {
-                        pPointsMax = Math.Max(int.Parse(table[0].Trim(), numberFormat), 0);
+                        pointsMax = Math.Max(int.Parse(table[0].Trim(), numberFormat), 0);
                     }
                     if (table.Length >= 2) {
-                        pAltAboveGroundFtMin = Math.Max(int.Parse(table[1].Trim(), numberFormat), 0);
+                        altAboveGroundFtMin = Math.Max(int.Parse(table[1].Trim(), numberFormat), 0);
                     }
                     if (table.Length >= 3) {
-                        pAltAboveGroundFtMax = Math.Max(int.Parse(table[2].Trim(), numberFormat), 0);
+                        altAboveGroundFtMax = Math.Max(int.Parse(table[2].Trim(), numberFormat), 0);
                     }
                     if (table.Length >= 4) {
-                        pSpeedKtsMin = Math.Max(int.Parse(table[3].Trim(), numberFormat), 0);
+                        speedKtsMin = Math.Max(int.Parse(table[3].Trim(), numberFormat), 0);
                     }
                     if (table.Length >= 5) {
-                        pSpeedKtsMax = Math.Max(int.Parse(table[4].Trim(), numberFormat), 0);
+                        speedKtsMax = Math.Max(int.Parse(table[4].Trim(), numberFormat), 0);
                     }
                     if (table.Length >= 6) {
-                        pisFlyBy = table[5].Trim() == "1";
+                        isFlyBy = table[5].Trim() == "1";
                     }
 
                     line = sr.ReadLine();
@@ -150,14 +150,14 @@ namespace dorronor.Aerobatics {
             // header.
             while (line != null && line.StartsWith("FlightCoordinate")) {
                 var flightCoordinates = ReadFlightCoordinates(sr, ref line, numberFormat);
-                pFlightCoordinates.Add(flightCoordinates);
+                flightCoordinateList.Add(flightCoordinates);
                 
                 while (line != null && line.Trim().Length == 0) {
                     line = sr.ReadLine();
                 }
             }
 
-            return new AeroFigureDescriptor(title, family, category, showMCF, showGates, pPointsMax, pAltAboveGroundFtMin, pAltAboveGroundFtMax, pSpeedKtsMin, pSpeedKtsMax, pisFlyBy, startPosition, pPositions.ToArray(), pFlightCoordinates);
+            return new AeroFigureDescriptor(title, family, category, startsInverted, endsInverted, pointsMax, altAboveGroundFtMin, altAboveGroundFtMax, speedKtsMin, speedKtsMax, isFlyBy, gateEndRelPos, examplePositions.ToArray(), flightCoordinateList);
         }
 
         private static FlightCoordinate[] ReadFlightCoordinates(StreamReader sr, ref string line, NumberFormatInfo numberFormat) {
@@ -272,8 +272,8 @@ namespace dorronor.Aerobatics {
             // The segment is sampled at eleven points from pUserAcftPos2 (1.0) back to
             // pUserAcftPos1 (0.0). Because of floating-point steps the last sample may fall just
             // above or below 0.0, so the exact first position may not be checked.
-            for (var idx = 1.0; idx >= 0.0; idx -= 0.1) {
-                PosAbs current = PosAbs.Interpolate(pUserAcftPos1, pUserAcftPos2, idx);
+            for (var fraction = 1.0; fraction >= 0.0; fraction -= 0.1) {
+                PosAbs current = PosAbs.Interpolate(pUserAcftPos1, pUserAcftPos2, fraction);
                 var passed = GatePassed(pGate, current);
                 if (passed) {
                     res = true;
