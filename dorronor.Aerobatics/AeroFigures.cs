@@ -274,8 +274,7 @@ namespace dorronor.Aerobatics {
             // above or below 0.0, so the exact first position may not be checked.
             for (var fraction = 1.0; fraction >= 0.0; fraction -= 0.1) {
                 PosAbs current = PosAbs.Interpolate(pUserAcftPos1, pUserAcftPos2, fraction);
-                var passed = GatePassed(pGate, current);
-                if (passed) {
+                if (GatePassed(pGate, current)) {
                     res = true;
                     break;
                 }

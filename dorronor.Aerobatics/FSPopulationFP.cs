@@ -177,8 +177,7 @@ namespace dorronor.Aerobatics
                         relPos.DiffAltutideInFt += afd.PassingTolerance.DiffAltInFt * 2;
                     }
                     listExistingPos.Add(relPos);
-                    PosAbs posAbs = RefPoint.Pos.GCAddPosAbsRelative(relPos);
-                    simObjAero.PosSet = posAbs;
+                    simObjAero.PosSet = RefPoint.Pos.GCAddPosAbsRelative(relPos);
                 }
                 else if (i == 0)
                 {
@@ -189,8 +188,7 @@ namespace dorronor.Aerobatics
                     // This reads the previous figure's end gate after that figure has been placed
                     // in this same loop, so the loop must run in ascending order.
                     PosAbs posAbsPrev = ((SimObjAeroFigure)_SimObjectList[i - 1]).GateEndPos;
-                    PosAbs posAbsObj = posAbsPrev.GCAddPosAbsRelative(DistFigures);
-                    simObjAero.PosSet = posAbsObj;
+                    simObjAero.PosSet = posAbsPrev.GCAddPosAbsRelative(DistFigures);
                 }
             }
         }
@@ -368,8 +366,7 @@ namespace dorronor.Aerobatics
 
         protected override XmlNodeList _loadSimObjNodes(XmlDocument pDoc)
         {
-            XmlNodeList simObjNodes = pDoc.SelectNodes("//" + TagAerobaticFigures + "/" + TagAerobaticFigure);
-            return simObjNodes;
+            return pDoc.SelectNodes("//" + TagAerobaticFigures + "/" + TagAerobaticFigure);
         }
 
         /// <summary>
@@ -386,16 +383,12 @@ namespace dorronor.Aerobatics
 
         protected override sz.SimObjects.SimObjCrea _loadSimObject(XmlNode pParentNode)
         {
-            string title = null;
-
-            title = XmlUtils.readString(pParentNode, TagTitle);
+            string title = XmlUtils.readString(pParentNode, TagTitle);
 
             // The reference point's position is only a seed, because ArrangeFigures moves every
             // figure after the list is loaded. RefPoint must not be null here.
-            SimObjCrea simObj = new SimObjAeroFigure(title, RefPoint.Latitude, RefPoint.Longitude,
+            return new SimObjAeroFigure(title, RefPoint.Latitude, RefPoint.Longitude,
                 RefPoint.Heading, RefPoint.AltitudeInFt, this.ExampleAircraftTitle);
-
-            return simObj;
         }
         #endregion	// Xml Load
 
@@ -514,8 +507,7 @@ namespace dorronor.Aerobatics
         {
             get
             {
-                int pointsMax = _SimObjectList.OfType<SimObjAeroFigure>().Sum<SimObjAeroFigure>(simObj => simObj.PointsMax);
-                return pointsMax;
+                return _SimObjectList.OfType<SimObjAeroFigure>().Sum<SimObjAeroFigure>(simObj => simObj.PointsMax);
             }
         }
 
@@ -580,8 +572,7 @@ namespace dorronor.Aerobatics
         {
             get
             {
-                PosAbs startPos = RefPoint.Pos.GCAddPosAbsRelative(DistRefPointToFirstFigure);
-                return startPos;
+                return RefPoint.Pos.GCAddPosAbsRelative(DistRefPointToFirstFigure);
             }
         }
 
