@@ -23,14 +23,14 @@ namespace dorronor.Aerobatics
 
         private int _startDistanceFt;
         private int _startDistHeading;
-        private int _startAboveGroundFt = 1500;
+        private int _startAboveGroundFt = DefStartAboveGroundFt;
         private int _startDiffHeading;
         private const int DefStartDistanceFt = 0;
         private const int DefStartDistHeading = 0;
         private const int DefStartAboveGroundFt = 1500;
         private const int DefStartDiffHeading = 0;
 
-        private int _ftBetweenFigures = 750;
+        private int _ftBetweenFigures = DefFtBetweenFigures;
         private const int DefFtBetweenFigures = 750;
 
         private bool _autoPosition = true;
