@@ -3,7 +3,7 @@ using sz.FSPopulateUtils;
 namespace dorronor.Aerobatics
 {
     /// <summary>
-    /// Element names of a flight-program file, the same that 001 reads:
+    /// Element names of a flight-program file, the same that dorronor.AirshowPilotDataLib reads:
     /// &lt;Aerobatic-Flight-Program&gt; … &lt;PreferredAircraft&gt; … &lt;AerobaticFigures&gt;
     /// &lt;AerobaticFigure seqNr="1"&gt;&lt;title&gt;….
     /// </summary>
