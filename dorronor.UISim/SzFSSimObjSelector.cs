@@ -156,10 +156,9 @@ namespace dorronor.UISim {
 		}
 
 		private void dataGridView1_SelectionChanged(object sender, EventArgs e) {
-			DataGridViewSelectedRowCollection rows = dataGridView1.SelectedRows;
 			// MultiSelect is off, so this raises the event at most once, for the first bound
 			// FSSimObj row.
-			foreach( DataGridViewRow row in rows ) {
+			foreach( DataGridViewRow row in dataGridView1.SelectedRows ) {
 				if( row.DataBoundItem is FSSimObj ) {
 					_selectedFSSimObj = (FSSimObj)row.DataBoundItem;
 					OnSelectionChanged( new EventArgs() );
