@@ -260,10 +260,10 @@ namespace dorronor.FlightDataRecorderFP
 
       if (ApplPlayer.FlightLog != null)
       {
-        foreach (SzIntervalMarkBase sziMarkBase in ((FlightDataPlayerFP)ApplPlayer).MarksFiguresBegEnd)
+        foreach (SzIntervalMarkBase mark in ((FlightDataPlayerFP)ApplPlayer).MarksFiguresBegEnd)
         {
           // flightLogInterval.Marks is copied to flightLogIntervalFull.Marks
-          flightLogInterval.Marks.Add(sziMarkBase);
+          flightLogInterval.Marks.Add(mark);
         }
       }
 

@@ -266,10 +266,10 @@ namespace dorronor.FlightDataRecorderFP
       // Übergabe an Import Mode 
       if (!ApplRecorder.IsActive && ApplRecorder.FlightLog != null)
       {
-        FdrOutputDataRecording out1 = new FdrOutputDataRecording(ApplRecorder.FlightLog.Key, ApplRecorder.FlightLog.StartTime.Value, ApplRecorder.FlightLog.Duration.Value, ApplRecorder.FlightLog.AcftTitle, ApplRecorder.FlightLog.AcftName);
+        FdrOutputDataRecording outputData = new FdrOutputDataRecording(ApplRecorder.FlightLog.Key, ApplRecorder.FlightLog.StartTime.Value, ApplRecorder.FlightLog.Duration.Value, ApplRecorder.FlightLog.AcftTitle, ApplRecorder.FlightLog.AcftName);
         Stream s = Console.OpenStandardOutput();
         BinaryFormatter formatter = new BinaryFormatter();
-        formatter.Serialize(s, out1);
+        formatter.Serialize(s, outputData);
         s.Flush();
         s.Close();
       }
