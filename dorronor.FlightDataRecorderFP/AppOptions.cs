@@ -397,16 +397,14 @@ namespace dorronor.FlightDataRecorderFP
         {
             get
             {
-                SimConnectHandler.DisplayTextColor lColor = MapSystemColorToFSTextColor(Settings.Default.ColorRecordingStatusInFSTraining);
-                return lColor;
+                return MapSystemColorToFSTextColor(Settings.Default.ColorRecordingStatusInFSTraining);
             }
         }
         public SimConnectHandler.DisplayTextColor ColorRecordingStatusInFSCompetition
         {
             get
             {
-                SimConnectHandler.DisplayTextColor lColor = MapSystemColorToFSTextColor(Settings.Default.ColorRecordingStatusInFSCompetition);
-                return lColor;
+                return MapSystemColorToFSTextColor(Settings.Default.ColorRecordingStatusInFSCompetition);
             }
         }
         /// <summary>
@@ -555,24 +553,21 @@ namespace dorronor.FlightDataRecorderFP
             {
                 // The sound folder sits beside the program folder, not inside it: for a program in
                 // C:\App\Bin this gives C:\App\Sound\FlightDataRecorder.
-                string lSoundDirectory = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.StartupPath), "Sound"), "FlightDataRecorder");
-                return lSoundDirectory;
+                return Path.Combine(Path.Combine(Path.GetDirectoryName(Application.StartupPath), "Sound"), "FlightDataRecorder");
             }
         }
         string SoundDirectoryTraining
         {
             get
             {
-                string lSoundDirectoryTraining = Path.Combine(SoundDirectory, "Training");
-                return lSoundDirectoryTraining;
+                return Path.Combine(SoundDirectory, "Training");
             }
         }
         string SoundDirectoryCompetition
         {
             get
             {
-                string lSoundDirectoryCompetition = Path.Combine(SoundDirectory, "Competition");
-                return lSoundDirectoryCompetition;
+                return Path.Combine(SoundDirectory, "Competition");
             }
         }
 
@@ -580,48 +575,42 @@ namespace dorronor.FlightDataRecorderFP
         {
             get
             {
-                string lSoundTrainingFigureBegDirectory = Path.Combine(SoundDirectoryTraining, "AeroFigureBeg");
-                return lSoundTrainingFigureBegDirectory;
+                return Path.Combine(SoundDirectoryTraining, "AeroFigureBeg");
             }
         }
         string SoundCompetitionFigureBegDirectory
         {
             get
             {
-                string lSoundCompetitionFigureBegDirectory = Path.Combine(SoundDirectoryCompetition, "AeroFigureBeg");
-                return lSoundCompetitionFigureBegDirectory;
+                return Path.Combine(SoundDirectoryCompetition, "AeroFigureBeg");
             }
         }
         string SoundTrainingFigureEndDirectory
         {
             get
             {
-                string lSoundTrainingFigureEndDirectory = Path.Combine(SoundDirectoryTraining, "AeroFigureEnd");
-                return lSoundTrainingFigureEndDirectory;
+                return Path.Combine(SoundDirectoryTraining, "AeroFigureEnd");
             }
         }
         string SoundCompetitionFigureEndDirectory
         {
             get
             {
-                string lSoundCompetitionFigureEndDirectory = Path.Combine(SoundDirectoryCompetition, "AeroFigureEnd");
-                return lSoundCompetitionFigureEndDirectory;
+                return Path.Combine(SoundDirectoryCompetition, "AeroFigureEnd");
             }
         }
         string SoundTrainingInvalidActionDirectory
         {
             get
             {
-                string lSoundTrainingInvalidActionDirectory = Path.Combine(SoundDirectoryTraining, "InvalidAction");
-                return lSoundTrainingInvalidActionDirectory;
+                return Path.Combine(SoundDirectoryTraining, "InvalidAction");
             }
         }
         string SoundCompetitionInvalidActionDirectory
         {
             get
             {
-                string lSoundCompetitionInvalidActionDirectory = Path.Combine(SoundDirectoryCompetition, "InvalidAction");
-                return lSoundCompetitionInvalidActionDirectory;
+                return Path.Combine(SoundDirectoryCompetition, "InvalidAction");
             }
         }
         #endregion // sound management

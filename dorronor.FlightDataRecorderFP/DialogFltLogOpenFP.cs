@@ -24,8 +24,7 @@ namespace dorronor.FlightDataRecorderFP
         {
             // The false argument is passed on to the log factory unchanged for every directory
             // chosen.
-            FDRFlightLogFP lFlightLog = FDRFlightLogFP.CreateFromLogDirectory(pDir, false);
-            return lFlightLog;
+            return FDRFlightLogFP.CreateFromLogDirectory(pDir, false);
         }
         /// <summary>
         /// Hidden from the designer so that designing the form neither reads nor serializes the

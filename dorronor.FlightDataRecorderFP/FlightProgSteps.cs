@@ -63,8 +63,7 @@ namespace dorronor.FlightDataRecorderFP
     PosAbs GetPosForNextFigure(PosAbs pUserAcftPos)
     {
       // The next figure is placed at the program's DistFigures offset from the aircraft.
-      PosAbs posNew = SzUtils.GCAddPosAbsRelative(pUserAcftPos, _flightProgram.DistFigures);
-      return posNew;
+      return SzUtils.GCAddPosAbsRelative(pUserAcftPos, _flightProgram.DistFigures);
     }
 
     public void Stop()

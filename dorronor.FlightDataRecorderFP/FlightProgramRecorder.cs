@@ -139,8 +139,7 @@ namespace dorronor.FlightDataRecorderFP
       {
          get
          {
-            SimConnectHandler.DisplayTextColor ret = (this.IsCompetition) ? ApplOptions.ColorRecordingStatusInFSCompetition : ApplOptions.ColorRecordingStatusInFSTraining;
-            return ret;
+            return (this.IsCompetition) ? ApplOptions.ColorRecordingStatusInFSCompetition : ApplOptions.ColorRecordingStatusInFSTraining;
          }
       }
 
@@ -164,8 +163,7 @@ namespace dorronor.FlightDataRecorderFP
       {
          get
          {
-            Boolean b = !IsActive;
-            return b;
+            return !IsActive;
          }
       }
 
@@ -173,8 +171,7 @@ namespace dorronor.FlightDataRecorderFP
       {
          get
          {
-            Boolean b = (!IsActive && this._flightProg != null);
-            return b;
+            return (!IsActive && this._flightProg != null);
          }
       }
 
@@ -182,8 +179,7 @@ namespace dorronor.FlightDataRecorderFP
       {
          get
          {
-            Boolean b = IsActive;
-            return b;
+            return IsActive;
          }
       }
 
@@ -212,9 +208,7 @@ namespace dorronor.FlightDataRecorderFP
 
          // The stopwatch override is true only on the touchdown transition, when the new sample is
          // on the ground and the previous one was airborne.
-         Boolean ret = (x.onGround == true && LatestPos.onGround == false);
-
-         return ret;
+         return (x.onGround == true && LatestPos.onGround == false);
       }
 
 
@@ -235,8 +229,7 @@ namespace dorronor.FlightDataRecorderFP
       {
          get
          {
-            SimObjAeroFigure x = this._flightProgSteps.CurrentFigure;
-            return x;
+            return this._flightProgSteps.CurrentFigure;
          }
       }
 
@@ -245,8 +238,7 @@ namespace dorronor.FlightDataRecorderFP
       {
          get
          {
-            Int32 ret = this._flightProgSteps.CurrentFigureIdx;
-            return ret;
+            return this._flightProgSteps.CurrentFigureIdx;
          }
       }
 
@@ -391,8 +383,7 @@ namespace dorronor.FlightDataRecorderFP
          get
          {
             TimeSpan diff = DateTime.Now - LatestBrake;
-            Boolean ret = diff >= TimeSpan.FromSeconds((double)ApplOptions.BrakeIntervalSec);
-            return ret;
+            return diff >= TimeSpan.FromSeconds((double)ApplOptions.BrakeIntervalSec);
          }
       }
 
@@ -408,8 +399,7 @@ namespace dorronor.FlightDataRecorderFP
          get
          {
             TimeSpan diff = DateTime.Now - LatestGatePassed;
-            Boolean ret = diff >= TimeSpan.FromSeconds((double)ApplOptions.GatePassedIntervalSec);
-            return ret;
+            return diff >= TimeSpan.FromSeconds((double)ApplOptions.GatePassedIntervalSec);
          }
       }
 
@@ -896,8 +886,7 @@ namespace dorronor.FlightDataRecorderFP
          if (this.IsHorizontalSince == DateTime.MinValue)
             return TimeSpan.Zero;
 
-         TimeSpan diff = DateTime.Now - this.IsHorizontalSince;
-         return diff;
+         return DateTime.Now - this.IsHorizontalSince;
       }
 
    }
