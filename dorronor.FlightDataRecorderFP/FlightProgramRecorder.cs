@@ -636,7 +636,7 @@ namespace dorronor.FlightDataRecorderFP
          // HorizontalFlightSec without a break. Any non-level sample resets the start time.
          this.IsHorizontalFlight = (tsHor.TotalSeconds >= (double)ApplOptions.HorizontalFlightSec);
          this.IsSlewOn = x.Data.IsSlewActive;
-         Double simRateDouble = Math.Round((Double)x.Data.SimRate, 0);
+         Double simRateDouble = Math.Round(x.Data.SimRate, 0);
          // The sim rate is rounded to a whole number, so any rate that rounds to 1 counts as
          // normal speed. For example, 1.4 counts as normal and 1.6 does not.
          this.IsSimRateInvalid = (simRateDouble != 1d);
