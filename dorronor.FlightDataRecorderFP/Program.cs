@@ -22,7 +22,7 @@ namespace dorronor.FlightDataRecorderFP
 			Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // Must be set before initApplication, which presumably reads the arguments to decide
+            // Must be set before initApplication, which reads the arguments to decide
             // ProgStartMode; the switches below depend on that mode.
             AppData.ProgramArgs = args;
 
