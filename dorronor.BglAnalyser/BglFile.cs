@@ -36,7 +36,7 @@ namespace dorronor.BglAnalyser
                 long posAfterFileHeader = reader.BaseStream.Position;
 
                 // run over all sections and extract namelist data
-                for (int i = 0; i < (long)fileHeader.nrSectionPointers; ++i)
+                for (int i = 0; i < fileHeader.nrSectionPointers; ++i)
                 {
                     BglSection bglSection = new BglSection(reader);
                     bglSection.extractNamelist(namelist);
@@ -47,7 +47,7 @@ namespace dorronor.BglAnalyser
                 reader.BaseStream.Seek(posAfterFileHeader, SeekOrigin.Begin);
 
                 // run over all sections and extract ILS data
-                for (int i = 0; i < (long)fileHeader.nrSectionPointers; ++i)
+                for (int i = 0; i < fileHeader.nrSectionPointers; ++i)
                 {
                     BglSection bglSection = new BglSection(reader);
                     bglSection.extractIlsData(ilsData);
@@ -56,7 +56,7 @@ namespace dorronor.BglAnalyser
                 reader.BaseStream.Seek(posAfterFileHeader, SeekOrigin.Begin);
 
                 // run over all sections and extract airport data
-                for (int i = 0; i < (long)fileHeader.nrSectionPointers; ++i)
+                for (int i = 0; i < fileHeader.nrSectionPointers; ++i)
                 {
                     BglSection bglSection = new BglSection(reader);
                     bglSection.extractAirportData(airports);

@@ -21,8 +21,8 @@ namespace dorronor.BglAnalyser
 
             long posAfterSectionHeader = _reader.BaseStream.Position;
             // The header offset is used as an absolute file position, not relative to the section.
-            _reader.BaseStream.Seek((long)sectionHeader.offset, SeekOrigin.Begin);
-            for (int i = 0; i < (long)sectionHeader.nrRecords; ++i)
+            _reader.BaseStream.Seek(sectionHeader.offset, SeekOrigin.Begin);
+            for (int i = 0; i < sectionHeader.nrRecords; ++i)
             {
                 AirportRecord ai = new AirportRecord(_reader);
                 BglAirportData newData = ai.extractAirportData();
@@ -37,8 +37,8 @@ namespace dorronor.BglAnalyser
             BglSectionHeader sectionHeader = new BglSectionHeader(_reader);
 
             long posAfterSectionHeader = _reader.BaseStream.Position;
-            _reader.BaseStream.Seek((long)sectionHeader.offset, SeekOrigin.Begin);
-            for (int i = 0; i < (long)sectionHeader.nrRecords; ++i)
+            _reader.BaseStream.Seek(sectionHeader.offset, SeekOrigin.Begin);
+            for (int i = 0; i < sectionHeader.nrRecords; ++i)
             {
                 IlsRecord ir = new IlsRecord(_reader);
                 IlsData newIlsData = ir.extractIlsData();
@@ -60,7 +60,7 @@ namespace dorronor.BglAnalyser
             BglSectionHeader sectionHeader = new BglSectionHeader(_reader);
 
             long posAfterSectionHeader = _reader.BaseStream.Position;
-            _reader.BaseStream.Seek((long)sectionHeader.offset, SeekOrigin.Begin);
+            _reader.BaseStream.Seek(sectionHeader.offset, SeekOrigin.Begin);
             NamelistRecord nr = new NamelistRecord(_reader);
             nr.extractNamelist(namelist);
 
