@@ -311,8 +311,7 @@ namespace dorronor.BglAnalyser
         {
             int n = ((number * 10) % 180);
             int h = ((int)heading % 180);
-            int diff = Math.Min(Math.Abs(n - h), 180 - Math.Abs(n - h));
-            return diff;
+            return Math.Min(Math.Abs(n - h), 180 - Math.Abs(n - h));
         }
     }
 

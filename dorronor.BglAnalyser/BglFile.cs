@@ -99,8 +99,7 @@ namespace dorronor.BglAnalyser
         #region auxiliaries
         internal static string getExceptionStrExpectedFound(object o, string context, string expected, string found)
         {
-            string e = o.GetType() + ": invalid BGL file; expected " + context + " \"" + expected + "\", found \"" + found + "\"";
-            return e;
+            return o.GetType() + ": invalid BGL file; expected " + context + " \"" + expected + "\", found \"" + found + "\"";
         }
         #endregion
     }

@@ -95,8 +95,7 @@ namespace dorronor.BglAnalyser
             List<uint> offsetList = new List<uint>();
             for (ushort i = 0; i < nrStrings; ++i)
             {
-                uint od = reader.ReadUInt32();
-                offsetList.Add(od);
+                offsetList.Add(reader.ReadUInt32());
             }
 
             // size of stringblock
