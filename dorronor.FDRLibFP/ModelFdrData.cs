@@ -176,9 +176,8 @@ namespace dorronor.FDRLibFP
         /// <returns>A string representing a RecItem object</returns>
         protected override string GetExportStringHeader()
         {
-            string s = String.Format(FormatString, base.GetExportStringHeader(),
+            return String.Format(FormatString, base.GetExportStringHeader(),
               TagFigureIndex);
-            return s;
         }
 
         /// <summary>
@@ -190,9 +189,8 @@ namespace dorronor.FDRLibFP
         protected override string GetExportStringData()
         {
             CultureInfo ci = ExpOptions.ExpCultureInfo;
-            string s = String.Format(ci, FormatString, base.GetExportStringData(),
+            return String.Format(ci, FormatString, base.GetExportStringData(),
               FigureIdx);
-            return s;
         }
 
         /// <summary>
@@ -227,9 +225,7 @@ namespace dorronor.FDRLibFP
             // empty and the cast would fail.
             ExpOptions.CheckImportValueSpecified(TagFigureIndex, figureIdx);
 
-            RecItemFigureEnd re =
-              new RecItemFigureEnd(riuap.SpanSinceStart, (int)figureIdx, riuap.DataFDR);
-            return re;
+            return new RecItemFigureEnd(riuap.SpanSinceStart, (int)figureIdx, riuap.DataFDR);
         }
 
         /// <summary>
@@ -274,10 +270,8 @@ namespace dorronor.FDRLibFP
         {
             get
             {
-                string s;
                 // Tab mode pads nothing, so the field widths do not matter there.
-                s = "{0}\t{1}";
-                return s;
+                return "{0}\t{1}";
             }
         }
 
@@ -293,8 +287,7 @@ namespace dorronor.FDRLibFP
             {
                 // The index is right-aligned in five characters and followed by a trailing blank.
                 // For example, 7 is written as "    7 ".
-                string s = "{0} {1,5} ";
-                return s;
+                return "{0} {1,5} ";
             }
         }
 
@@ -334,9 +327,8 @@ namespace dorronor.FDRLibFP
         /// <returns>A string representing a RecItem object</returns>
         protected override string GetExportStringHeader()
         {
-            string s = String.Format(FormatString, base.GetExportStringHeader(),
+            return String.Format(FormatString, base.GetExportStringHeader(),
               TagFigureIndex);
-            return s;
         }
 
         /// <summary>
@@ -348,9 +340,8 @@ namespace dorronor.FDRLibFP
         protected override string GetExportStringData()
         {
             CultureInfo ci = ExpOptions.ExpCultureInfo;
-            string s = String.Format(ci, FormatString, base.GetExportStringData(),
+            return String.Format(ci, FormatString, base.GetExportStringData(),
               FigureIdx);
-            return s;
         }
 
 
@@ -383,9 +374,7 @@ namespace dorronor.FDRLibFP
             // A missing index is rejected here, before the nullable is cast.
             ExpOptions.CheckImportValueSpecified(TagFigureIndex, figureIdx);
 
-            RecItemFigureStart re =
-              new RecItemFigureStart(riuap.SpanSinceStart, (int)figureIdx, riuap.DataFDR);
-            return re;
+            return new RecItemFigureStart(riuap.SpanSinceStart, (int)figureIdx, riuap.DataFDR);
         }
 
         /// <summary>
@@ -427,9 +416,7 @@ namespace dorronor.FDRLibFP
         {
             get
             {
-                string s;
-                s = "{0}\t{1}";
-                return s;
+                return "{0}\t{1}";
             }
         }
 
@@ -445,8 +432,7 @@ namespace dorronor.FDRLibFP
             {
                 // The index is five characters wide, right-aligned, with a trailing blank, like
                 // the figure-end record.
-                string s = "{0} {1,5} ";
-                return s;
+                return "{0} {1,5} ";
             }
         }
 
@@ -721,11 +707,10 @@ namespace dorronor.FDRLibFP
         {
             // Only one altitude column is written, in meters or feet depending on the options. The
             // import accepts either one.
-            string s = String.Format(FormatString, base.GetExportStringHeader(),
+            return String.Format(FormatString, base.GetExportStringHeader(),
               TagFlightProg, TagRefPointLatitude, TagRefPointLongitude,
               ExpOptions.ExpUseMetricUnitsForAltitude ? TagRefPointAltitudeInM : TagRefPointAltitudeInFt,
               TagRefPointHeading, TagRefPointAirportICAO, TagRefPointRunwayID);
-            return s;
         }
 
         /// <summary>
@@ -742,11 +727,10 @@ namespace dorronor.FDRLibFP
                 RefPointRunway != null ? RefPointRunway : new SzRefPointRunway(0, 0, 0, 0, "", "");
 
             CultureInfo ci = ExpOptions.ExpCultureInfo;
-            string s = String.Format(ci, FormatString, base.GetExportStringData(),
+            return String.Format(ci, FormatString, base.GetExportStringData(),
               ExpOptions.QuoteString(FlightProgShortName), pr.Latitude, pr.Longitude,
                 ExpOptions.ExpUseMetricUnitsForAltitude ? SzUtils.feetToMeters(pr.AltitudeInFt) : pr.AltitudeInFt,
                 pr.Heading, ExpOptions.QuoteString(pr.Icao), ExpOptions.QuoteString(pr.RunwayId));
-            return s;
         }
 
 
@@ -870,13 +854,12 @@ namespace dorronor.FDRLibFP
                 // The placeholders follow the header order: name, latitude, longitude, altitude,
                 // heading, ICAO, runway. Latitude and longitude get 7 decimals, altitude and
                 // heading get 4.
-                string s = "{0}\t{1}" +
+                return "{0}\t{1}" +
                   "\t{2:F7}" +
                   "\t{3:F7}" +
                   "\t{4:F4}" +
                   "\t{5:F4}" +
                   "\t{6}\t{7}";
-                return s;
             }
         }
 
@@ -892,12 +875,11 @@ namespace dorronor.FDRLibFP
             {
                 // In blank mode the name is left-aligned in 40 characters. Longer names are not
                 // cut and push the later columns right.
-                string s = "{0} {1,-40}  {2,12:F" +
+                return "{0} {1,-40}  {2,12:F" +
                   "7}  {3,12:F" +
                   "7}  {4,12:F" +
                   "4}  {5,10:F" +
                   "4}  {6,10}  {7,10} ";
-                return s;
             }
         }
 
@@ -949,11 +931,10 @@ namespace dorronor.FDRLibFP
         /// <returns>A string representing a RecItem object</returns>
         protected override string GetExportStringHeader()
         {
-            string s = String.Format(FormatString, base.GetExportStringHeader(),
+            return String.Format(FormatString, base.GetExportStringHeader(),
               TagTimeStamp, TagFigureTitle, TagLatitude, TagLongitude, TagHeading,
                 ExpOptions.ExpUseMetricUnitsForAltitude ? TagAltitudeM : TagAltitudeFt,
               TagExampleTitle, TagFigureIndex);
-            return s;
         }
 
         /// <summary>
@@ -967,7 +948,7 @@ namespace dorronor.FDRLibFP
             CultureInfo ci = ExpOptions.ExpCultureInfo;
             // The timestamp column repeats the elapsed time in seconds, and this record's parser
             // reads its time from it.
-            string s = String.Format(ci, FormatString, base.GetExportStringData(),
+            return String.Format(ci, FormatString, base.GetExportStringData(),
               SpanSinceStart.TotalSeconds,
               ExpOptions.QuoteString(ShownFigure.title),
               ShownFigure.latitude, ShownFigure.longitude,
@@ -976,7 +957,6 @@ namespace dorronor.FDRLibFP
                 new Double?(SzUtils.feetToMeters((double)ShownFigure.altitude)) : ShownFigure.altitude,
               ExpOptions.QuoteString(ShownFigure.ExampleAcftTitle),
               FigureIdx);
-            return s;
         }
 
         /// <summary>
@@ -1066,9 +1046,8 @@ namespace dorronor.FDRLibFP
             // The casts are valid only because every nullable was checked above.
             SimObjAeroFigure f = new SimObjAeroFigure(title,
                 (double)latitude, (double)longitude, (double)heading, (double)altitudeInFt, exampleTitle);
-            RecItemFigureShown r = new RecItemFigureShown(
+            return new RecItemFigureShown(
               (TimeSpan)spanSinceStart, (int)figureIdx, f);
-            return r;
         }
 
         /// <summary>
@@ -1109,10 +1088,9 @@ namespace dorronor.FDRLibFP
         {
             get
             {
-                string s;
                 // The timestamp uses 3 decimals, which is millisecond resolution. Coordinates use
                 // 7 decimals, and heading and altitude use 4.
-                s = "{0}" +
+                return "{0}" +
                   "\t{1:F3}" +
                   "\t{2}" +
                   "\t{3:F7}" +
@@ -1120,7 +1098,6 @@ namespace dorronor.FDRLibFP
                   "\t{5:F4}" +
                   "\t{6:F4}" +
                   "\t{7}\t{8}";
-                return s;
             }
         }
 
@@ -1136,7 +1113,7 @@ namespace dorronor.FDRLibFP
             {
                 // The title and example columns are left-aligned in 30 characters, and the numbers
                 // are right-aligned in 14 or 15. For example, 12.5 s becomes "        12.500".
-                string s = "{0} {1,14:F" +
+                return "{0} {1,14:F" +
                   "3}" +
                   "  {2,-30}" +
                   "  {3,15:F" +
@@ -1146,7 +1123,6 @@ namespace dorronor.FDRLibFP
                   "4}" +
                   "  {6,15:F4}" +
                   "  {7,-30} {8,5} ";
-                return s;
             }
         }
 
