@@ -788,9 +788,9 @@ namespace dorronor.FDRLibFP
                 {
                     // The meter bounds are the foot limits of -1000 to 50000 converted, so both
                     // units accept the same physical range. The result is truncated to whole feet.
-                    double tmpVal = ExpOptions.ParseDouble(pHeaderTags[i], pDataStrings[i],
+                    double altitudeInM = ExpOptions.ParseDouble(pHeaderTags[i], pDataStrings[i],
                       SzUtils.feetToMeters(-1000), SzUtils.feetToMeters(50000));
-                    refPointAltitudeInFt = (int)SzUtils.metersToFeet(tmpVal);
+                    refPointAltitudeInFt = (int)SzUtils.metersToFeet(altitudeInM);
                 }
                 else if (pHeaderTags[i].Equals(TagRefPointHeading, StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -1017,11 +1017,11 @@ namespace dorronor.FDRLibFP
                 }
                 else if (pHeaderTags[i].Equals(TagAltitudeM, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    double tmpVal = ExpOptions.ParseDouble(pHeaderTags[i], pDataStrings[i],
+                    double altitudeInM = ExpOptions.ParseDouble(pHeaderTags[i], pDataStrings[i],
                       SzUtils.feetToMeters(-1000), SzUtils.feetToMeters(50000));
                     // Both altitude columns fill altitudeInFt, so either unit satisfies the single
                     // required check below. If both columns appear, the later one wins.
-                    altitudeInFt = SzUtils.metersToFeet(tmpVal);
+                    altitudeInFt = SzUtils.metersToFeet(altitudeInM);
                 }
                 else if (pHeaderTags[i].Equals(TagFigureIndex, StringComparison.InvariantCultureIgnoreCase))
                 {
