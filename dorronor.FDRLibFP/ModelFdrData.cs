@@ -954,7 +954,7 @@ namespace dorronor.FDRLibFP
               ShownFigure.latitude, ShownFigure.longitude,
               ShownFigure.heading,
                 ExpOptions.ExpUseMetricUnitsForAltitude ? 
-                new Double?(SzUtils.feetToMeters((double)ShownFigure.altitude)) : ShownFigure.altitude,
+                SzUtils.feetToMeters((double)ShownFigure.altitude) : ShownFigure.altitude,
               ExpOptions.QuoteString(ShownFigure.ExampleAcftTitle),
               FigureIdx);
         }
