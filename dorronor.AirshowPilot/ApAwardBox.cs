@@ -23,10 +23,10 @@ namespace dorronor.AirshowPilot {
             buttonAward.Image = null;	// filled by DisplayValues
 
             // Hover and pressed colors are a lighter shade of the frame color.
-            Color c = ControlPaint.Light(ColorMgr.getColor(ColorMgr.ColorType.SkyBlueBright), 1.35f);
+            Color hoverColor = ControlPaint.Light(ColorMgr.getColor(ColorMgr.ColorType.SkyBlueBright), 1.35f);
             // for some reason colors are fixed blue in designer, so I change them here
-            buttonAward.FlatAppearance.MouseDownBackColor = c;
-            buttonAward.FlatAppearance.MouseOverBackColor = c;
+            buttonAward.FlatAppearance.MouseDownBackColor = hoverColor;
+            buttonAward.FlatAppearance.MouseOverBackColor = hoverColor;
 
             // frame around the award button
             panelBorder.BackColor = ColorMgr.getColor(ColorMgr.ColorType.SkyBlueBright);
@@ -48,11 +48,11 @@ namespace dorronor.AirshowPilot {
             _imageListAward = new ImageList();
             _imageListAward.ImageSize = new Size(48, 48);
             _imageListAward.ColorDepth = ColorDepth.Depth32Bit;
-            foreach (FlightFlownByUser.Award cat in Enum.GetValues(typeof(FlightFlownByUser.Award))) {
+            foreach (FlightFlownByUser.Award award in Enum.GetValues(typeof(FlightFlownByUser.Award))) {
                 // Award value 0 gets no image, so a flight with AwardGot 0 shows an empty award
                 // button.
-                if (cat != 0) {
-                    _imageListAward.Images.Add(cat.ToString(), EnumMapping.GetIcon_L(cat));
+                if (award != 0) {
+                    _imageListAward.Images.Add(award.ToString(), EnumMapping.GetIcon_L(award));
                 }
             }
             _imageListCategory = new ImageList();
@@ -64,8 +64,8 @@ namespace dorronor.AirshowPilot {
             _imageListOnOffline = new ImageList();
             _imageListOnOffline.ImageSize = new Size(16, 16);
             _imageListOnOffline.ColorDepth = ColorDepth.Depth32Bit;
-            foreach (FlightEventOnOffline.OnOffline oo in Enum.GetValues(typeof(FlightEventOnOffline.OnOffline))) {
-                _imageListOnOffline.Images.Add(oo.ToString(), EnumMapping.GetIcon(oo));
+            foreach (FlightEventOnOffline.OnOffline onOffline in Enum.GetValues(typeof(FlightEventOnOffline.OnOffline))) {
+                _imageListOnOffline.Images.Add(onOffline.ToString(), EnumMapping.GetIcon(onOffline));
             }
         }
 
