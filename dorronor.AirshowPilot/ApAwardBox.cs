@@ -46,23 +46,23 @@ namespace dorronor.AirshowPilot {
         /// </summary>
         static ApAwardBox() {
             _imageListAward = new ImageList();
-            _imageListAward.ImageSize = new Size(48, 48);
+            _imageListAward.ImageSize = new Size(AppIcons.SizeOfIconsLarge, AppIcons.SizeOfIconsLarge);
             _imageListAward.ColorDepth = ColorDepth.Depth32Bit;
             foreach (FlightFlownByUser.Award award in Enum.GetValues(typeof(FlightFlownByUser.Award))) {
                 // Award value 0 gets no image, so a flight with AwardGot 0 shows an empty award
                 // button.
-                if (award != 0) {
+                if (award != FlightFlownByUser.Award.None) {
                     _imageListAward.Images.Add(award.ToString(), EnumMapping.GetIcon_L(award));
                 }
             }
             _imageListCategory = new ImageList();
-            _imageListCategory.ImageSize = new Size(16, 16);
+            _imageListCategory.ImageSize = new Size(AppIcons.SizeOfIconsInGrid, AppIcons.SizeOfIconsInGrid);
             _imageListCategory.ColorDepth = ColorDepth.Depth32Bit;
             foreach (AeroFigures.Category cat in Enum.GetValues(typeof(AeroFigures.Category))) {
                 _imageListCategory.Images.Add(cat.ToString(), EnumMapping.GetIcon(cat));
             }
             _imageListOnOffline = new ImageList();
-            _imageListOnOffline.ImageSize = new Size(16, 16);
+            _imageListOnOffline.ImageSize = new Size(AppIcons.SizeOfIconsInGrid, AppIcons.SizeOfIconsInGrid);
             _imageListOnOffline.ColorDepth = ColorDepth.Depth32Bit;
             foreach (FlightEventOnOffline.OnOffline onOffline in Enum.GetValues(typeof(FlightEventOnOffline.OnOffline))) {
                 _imageListOnOffline.Images.Add(onOffline.ToString(), EnumMapping.GetIcon(onOffline));
