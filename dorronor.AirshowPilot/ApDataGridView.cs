@@ -146,9 +146,7 @@ namespace dorronor.AirshowPilot
 		{
 			var adtc = from DataGridViewRow row in base.SelectedRows
 				   select row.DataBoundItem;
-			var r = adtc.OfType<T>().Cast<T>().FirstOrDefault();
-
-			return r;
+			return adtc.OfType<T>().FirstOrDefault();
 		}
 
 		/// <summary>
@@ -158,9 +156,7 @@ namespace dorronor.AirshowPilot
 		{
 			var adtc = from DataGridViewRow row in base.SelectedRows
 				   select row.DataBoundItem;
-			T[] r = adtc.OfType<T>().Cast<T>().ToArray();
-
-			return r;
+			return adtc.OfType<T>().ToArray();
 		}
 	}
 }
