@@ -144,9 +144,9 @@ namespace dorronor.AirshowPilot
 		/// </summary>
 		public T GetSelectedObject<T>()
 		{
-			var adtc = from DataGridViewRow row in base.SelectedRows
+			var boundItems = from DataGridViewRow row in base.SelectedRows
 				   select row.DataBoundItem;
-			return adtc.OfType<T>().FirstOrDefault();
+			return boundItems.OfType<T>().FirstOrDefault();
 		}
 
 		/// <summary>
@@ -154,9 +154,9 @@ namespace dorronor.AirshowPilot
 		/// </summary>
 		public T[] GetSelectedObjects<T>()
 		{
-			var adtc = from DataGridViewRow row in base.SelectedRows
+			var boundItems = from DataGridViewRow row in base.SelectedRows
 				   select row.DataBoundItem;
-			return adtc.OfType<T>().ToArray();
+			return boundItems.OfType<T>().ToArray();
 		}
 	}
 }
