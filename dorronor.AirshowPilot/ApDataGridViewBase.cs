@@ -122,9 +122,9 @@ namespace dorronor.AirshowPilot
             }
             else if (e.Value.GetType() == typeof(FlightFlownByUser.Award))
             {
-                FlightFlownByUser.Award result = (FlightFlownByUser.Award)e.Value;
-                lCell.ToolTipText = EnumMapping.GetToolTip(result);
-                e.Value = EnumMapping.GetIcon(result);
+                FlightFlownByUser.Award award = (FlightFlownByUser.Award)e.Value;
+                lCell.ToolTipText = EnumMapping.GetToolTip(award);
+                e.Value = EnumMapping.GetIcon(award);
             }
             else if (e.Value.GetType() == typeof(FlightFlownBest.IsMyFlight))
             {
