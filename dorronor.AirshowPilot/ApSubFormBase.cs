@@ -208,8 +208,7 @@ namespace dorronor.AirshowPilot
             ToolStrip[] strips = new ToolStrip[] { toolStripNavigation, toolStripFunction, toolStripFilter, toolStripSelection };
             for (int i = 0; i < strips.Length; i++)
             {
-                ToolStrip strip = strips[i];
-                SetToolStripVisibilty(strip);
+                SetToolStripVisibilty(strips[i]);
             }
         }
 
