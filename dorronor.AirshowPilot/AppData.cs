@@ -53,11 +53,11 @@ namespace dorronor.AirshowPilot
 
         public static void LoadUserData()
         {
-            UserData pUserData = UserData.LoadUserData(FileMgr.UserDataFile);
+            UserData lUserData = UserData.LoadUserData(FileMgr.UserDataFile);
             // On a null result the current data are kept; usually these are the defaults.
-            if (pUserData != null)
+            if (lUserData != null)
             {
-                userData = pUserData;
+                userData = lUserData;
             }
         }
 
