@@ -137,4 +137,4 @@ namespace dorronor.AirshowPilot
         #endregion nicht anzuzeigende bzw. zu verändernde base-Properties verstecken und ersetzen
 
     } // ApToolStripButtonSelect
-} // namespace sz.AirshowPilot
+} // namespace dorronor.AirshowPilot

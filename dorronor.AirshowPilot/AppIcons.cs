@@ -40,7 +40,7 @@ namespace dorronor.AirshowPilot
                 if (this.iconEventOpen == null)
                 {
                     // The resource name is resolved relative to the namespace of this.GetType(),
-                    // so the lookup is for "sz.AirshowPilot.FormIcons.flag_checkered_delete.ico".
+                    // so the lookup is for "dorronor.AirshowPilot.FormIcons.flag_checkered_delete.ico".
                     // Renaming the namespace, or moving this class into another namespace, changes
                     // every lookup in this class. If the name is not found, construction throws
                     // and the field stays null. The same rule holds for every property below.
