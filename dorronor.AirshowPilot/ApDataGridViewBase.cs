@@ -30,7 +30,7 @@ namespace dorronor.AirshowPilot
         protected static Padding ApDefaultPadding = new Padding(4, 0, 4, 0);
         /// <summary>
         /// Right-aligned cell text stops 20 pixels before the right edge, while the header text
-        /// (36) runs to the edge with no right padding.
+        /// runs to the edge with no right padding.
         /// </summary>
         private static Padding ApPaddingRightAligned = new Padding(4, 0, 20, 0);
         private static Padding ApPaddingRightAlignedHeader = new Padding(4, 0, 0, 0);

@@ -114,7 +114,7 @@ namespace dorronor.AirshowPilot
             return AppData.FSAeroFigureList[pTitle].Image;
         }
 
-        /// <summary>Maximum points of a figure; empty for a figure that 007 does not know.</summary>
+        /// <summary>Maximum points of a figure; empty for a figure that AeroFigures does not know.</summary>
         private static string GetMaxPointsText(string pTitle)
         {
             try

@@ -1,4 +1,4 @@
 using System.Runtime.CompilerServices;
 
-// The test project drives 005's internal classes (updaters, controls) in-process.
+// The test project drives this program's internal classes (updaters, controls) in-process.
 [assembly: InternalsVisibleTo("Tests")]
