@@ -23,10 +23,10 @@ namespace dorronor.AirshowPilot {
             buttonAward.Image = null;	// filled by DisplayValues
 
             // Hover and pressed colors are a lighter shade of the frame color.
-            Color c = ControlPaint.Light(ColorMgr.getColor(ColorMgr.ColorType.SkyBlueBright), 1.35f);
+            Color hoverColor = ControlPaint.Light(ColorMgr.getColor(ColorMgr.ColorType.SkyBlueBright), 1.35f);
             // for some reason colors are fixed blue in designer, so I change them here
-            buttonAward.FlatAppearance.MouseDownBackColor = c;
-            buttonAward.FlatAppearance.MouseOverBackColor = c;
+            buttonAward.FlatAppearance.MouseDownBackColor = hoverColor;
+            buttonAward.FlatAppearance.MouseOverBackColor = hoverColor;
 
             // frame around the award button
             panelBorder.BackColor = ColorMgr.getColor(ColorMgr.ColorType.SkyBlueBright);
@@ -46,26 +46,26 @@ namespace dorronor.AirshowPilot {
         /// </summary>
         static ApAwardBox() {
             _imageListAward = new ImageList();
-            _imageListAward.ImageSize = new Size(48, 48);
+            _imageListAward.ImageSize = new Size(AppIcons.SizeOfIconsLarge, AppIcons.SizeOfIconsLarge);
             _imageListAward.ColorDepth = ColorDepth.Depth32Bit;
-            foreach (FlightFlownByUser.Award cat in Enum.GetValues(typeof(FlightFlownByUser.Award))) {
+            foreach (FlightFlownByUser.Award award in Enum.GetValues(typeof(FlightFlownByUser.Award))) {
                 // Award value 0 gets no image, so a flight with AwardGot 0 shows an empty award
                 // button.
-                if (cat != 0) {
-                    _imageListAward.Images.Add(cat.ToString(), EnumMapping.GetIcon_L(cat));
+                if (award != FlightFlownByUser.Award.None) {
+                    _imageListAward.Images.Add(award.ToString(), EnumMapping.GetIcon_L(award));
                 }
             }
             _imageListCategory = new ImageList();
-            _imageListCategory.ImageSize = new Size(16, 16);
+            _imageListCategory.ImageSize = new Size(AppIcons.SizeOfIconsInGrid, AppIcons.SizeOfIconsInGrid);
             _imageListCategory.ColorDepth = ColorDepth.Depth32Bit;
             foreach (AeroFigures.Category cat in Enum.GetValues(typeof(AeroFigures.Category))) {
                 _imageListCategory.Images.Add(cat.ToString(), EnumMapping.GetIcon(cat));
             }
             _imageListOnOffline = new ImageList();
-            _imageListOnOffline.ImageSize = new Size(16, 16);
+            _imageListOnOffline.ImageSize = new Size(AppIcons.SizeOfIconsInGrid, AppIcons.SizeOfIconsInGrid);
             _imageListOnOffline.ColorDepth = ColorDepth.Depth32Bit;
-            foreach (FlightEventOnOffline.OnOffline oo in Enum.GetValues(typeof(FlightEventOnOffline.OnOffline))) {
-                _imageListOnOffline.Images.Add(oo.ToString(), EnumMapping.GetIcon(oo));
+            foreach (FlightEventOnOffline.OnOffline onOffline in Enum.GetValues(typeof(FlightEventOnOffline.OnOffline))) {
+                _imageListOnOffline.Images.Add(onOffline.ToString(), EnumMapping.GetIcon(onOffline));
             }
         }
 

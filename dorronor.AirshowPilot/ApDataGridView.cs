@@ -144,11 +144,9 @@ namespace dorronor.AirshowPilot
 		/// </summary>
 		public T GetSelectedObject<T>()
 		{
-			var adtc = from DataGridViewRow row in base.SelectedRows
+			var boundItems = from DataGridViewRow row in base.SelectedRows
 				   select row.DataBoundItem;
-			var r = adtc.OfType<T>().Cast<T>().FirstOrDefault();
-
-			return r;
+			return boundItems.OfType<T>().FirstOrDefault();
 		}
 
 		/// <summary>
@@ -156,11 +154,9 @@ namespace dorronor.AirshowPilot
 		/// </summary>
 		public T[] GetSelectedObjects<T>()
 		{
-			var adtc = from DataGridViewRow row in base.SelectedRows
+			var boundItems = from DataGridViewRow row in base.SelectedRows
 				   select row.DataBoundItem;
-			T[] r = adtc.OfType<T>().Cast<T>().ToArray();
-
-			return r;
+			return boundItems.OfType<T>().ToArray();
 		}
 	}
 }

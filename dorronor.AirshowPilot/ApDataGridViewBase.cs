@@ -30,7 +30,7 @@ namespace dorronor.AirshowPilot
         protected static Padding ApDefaultPadding = new Padding(4, 0, 4, 0);
         /// <summary>
         /// Right-aligned cell text stops 20 pixels before the right edge, while the header text
-        /// (36) runs to the edge with no right padding.
+        /// runs to the edge with no right padding.
         /// </summary>
         private static Padding ApPaddingRightAligned = new Padding(4, 0, 20, 0);
         private static Padding ApPaddingRightAlignedHeader = new Padding(4, 0, 0, 0);
@@ -122,9 +122,9 @@ namespace dorronor.AirshowPilot
             }
             else if (e.Value.GetType() == typeof(FlightFlownByUser.Award))
             {
-                FlightFlownByUser.Award result = (FlightFlownByUser.Award)e.Value;
-                lCell.ToolTipText = EnumMapping.GetToolTip(result);
-                e.Value = EnumMapping.GetIcon(result);
+                FlightFlownByUser.Award award = (FlightFlownByUser.Award)e.Value;
+                lCell.ToolTipText = EnumMapping.GetToolTip(award);
+                e.Value = EnumMapping.GetIcon(award);
             }
             else if (e.Value.GetType() == typeof(FlightFlownBest.IsMyFlight))
             {
