@@ -17,18 +17,18 @@ namespace dorronor.AirshowPilot
 
          dataGridView.ApColumnSequence = ApDataGridViewBase.ColumnSequenceType.MyFlightEvent;
 
-         ((ToolStripComboBox)comboBoxFilterUpload).ComboBox.BindingContext = BindingContext;
-         ((ToolStripComboBox)comboBoxFilterCategory).ComboBox.BindingContext = BindingContext;
-         ((ToolStripComboBox)comboBoxFilterCompetition).ComboBox.BindingContext = BindingContext;
+         comboBoxFilterUpload.ComboBox.BindingContext = BindingContext;
+         comboBoxFilterCategory.ComboBox.BindingContext = BindingContext;
+         comboBoxFilterCompetition.ComboBox.BindingContext = BindingContext;
       }
 
       protected override void FillFilter( )
       {
          base.FillFilter();
 
-         ((ToolStripComboBox)comboBoxFilterUpload).ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.Uploaded>( true );
-         ((ToolStripComboBox)comboBoxFilterCategory).ComboBox.DataSource = ComboBoxUtils.GetFilter<dorronor.Aerobatics.AeroFigures.Category>( true );
-         ((ToolStripComboBox)comboBoxFilterCompetition).ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.CompetitionOrTraining>( true );
+         comboBoxFilterUpload.ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.Uploaded>( true );
+         comboBoxFilterCategory.ComboBox.DataSource = ComboBoxUtils.GetFilter<dorronor.Aerobatics.AeroFigures.Category>( true );
+         comboBoxFilterCompetition.ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.CompetitionOrTraining>( true );
       }
 
       private bool ApplyFilterCategory( FlightFlownByMe pFlight )

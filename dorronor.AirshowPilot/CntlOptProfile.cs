@@ -168,9 +168,7 @@ namespace dorronor.AirshowPilot {
         }
 
         private void buttonGoToHomeBase_Click(object sender, EventArgs e) {
-            // This cast throws if HomeRefPoint holds a type other than SzRefPointRunway. A null
-            // value casts to null without error.
-            DialogHomeBase.InitialRefPoint = (SzRefPointRunway)AppData.AppOptions.HomeRefPoint;
+            DialogHomeBase.InitialRefPoint = AppData.AppOptions.HomeRefPoint;
             DialogResult rc = DialogHomeBase.ShowDialog();
             if ( rc == DialogResult.OK ) {
                 // HomeRefPoint is only replaced when the dialog returns OK. The read-only home
