@@ -207,8 +207,7 @@ namespace dorronor.AirshowPilot
             {
                 SeasonRanking rnk = CurrRanking;
                 if (rnk == null) return null;
-                SeasonRank myRnk = rnk.UserRanks.FirstOrDefault(r => r.ItsMe);
-                return myRnk;
+                return rnk.UserRanks.FirstOrDefault(r => r.ItsMe);
             }
         }
 
@@ -220,11 +219,10 @@ namespace dorronor.AirshowPilot
         {
             get
             {
-                var ranking = AppData.SeasonRankings
+                return AppData.SeasonRankings
                     .Where(rnk => ApplyFilterCategory(rnk))
                     .Where(rnk => ApplyFilterSeason(rnk))
                     .FirstOrDefault();
-                return ranking;
             }
         }
         #endregion

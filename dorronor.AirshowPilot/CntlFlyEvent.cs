@@ -89,8 +89,7 @@ namespace dorronor.AirshowPilot {
                 // First throws InvalidOperationException when no programme matches
                 // SelectedCategory, so the selected category must always come from
                 // AllCategoryValues.
-                FlightProgramInfoBase prg = CurrEvent.FlightPrograms.First(prg1 => prg1.FigureCategory == SelectedCategory);
-                return prg;
+                return CurrEvent.FlightPrograms.First(prg => prg.FigureCategory == SelectedCategory);
             }
         }
 

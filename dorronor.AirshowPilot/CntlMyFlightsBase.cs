@@ -179,8 +179,7 @@ namespace dorronor.AirshowPilot {
 		protected virtual IEnumerable<FlightFlownByMe> FilteredFlights {
 			get {
 				// Lazy; it is re-evaluated on every enumeration against the current combo value.
-				IEnumerable<FlightFlownByMe> lFilteredFlights = CurrEventBase.MyFlights.Where(flt => ApplyFilterDisqualified(flt));
-				return lFilteredFlights;
+				return CurrEventBase.MyFlights.Where(flt => ApplyFilterDisqualified(flt));
 			}
 		} // FilteredFlights
 

@@ -189,11 +189,10 @@ namespace dorronor.AirshowPilot
       {
          get
          {
-            IEnumerable<FlightFlownByMe> lResult = base.FilteredFlights
-                                                        .Where( ( flt ) => ApplyFilterCategory( flt ) )
-                                                        .Where( ( flt ) => ApplyFilterCompetition( flt ) )
-                                                        .Where( ( flt ) => ApplyFilterUpload( flt ) );
-            return lResult;
+            return base.FilteredFlights
+                       .Where( ( flt ) => ApplyFilterCategory( flt ) )
+                       .Where( ( flt ) => ApplyFilterCompetition( flt ) )
+                       .Where( ( flt ) => ApplyFilterUpload( flt ) );
          }
       }
 
@@ -219,16 +218,15 @@ namespace dorronor.AirshowPilot
          {
             FlightFlownByMe[] lFlights = dataGridView.GetSelectedObjects<FlightFlownByMe>();
 
-            bool lResult = (CurrEvent != null)
-                        && CurrEvent.IsOnline
-                        && (CurrEvent.IsOpen)
-                        && (lFlights.Length == 1)
-                        && lFlights[0].FlightLogDirExists
-                        && lFlights[0].FlightResult != null
-                        && lFlights[0].FlightSummary == FlightFlownByUser.FlightResultSummary.Valid
-                        && lFlights[0].IsCompetition
-                        && lFlights[0].UploadFlag == FlightFlownByMe.Uploaded.No;
-            return lResult;
+            return (CurrEvent != null)
+                   && CurrEvent.IsOnline
+                   && (CurrEvent.IsOpen)
+                   && (lFlights.Length == 1)
+                   && lFlights[0].FlightLogDirExists
+                   && lFlights[0].FlightResult != null
+                   && lFlights[0].FlightSummary == FlightFlownByUser.FlightResultSummary.Valid
+                   && lFlights[0].IsCompetition
+                   && lFlights[0].UploadFlag == FlightFlownByMe.Uploaded.No;
          }
       }
 

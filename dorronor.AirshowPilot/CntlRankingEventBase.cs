@@ -212,12 +212,9 @@ namespace dorronor.AirshowPilot
         {
             get
             {
-                var fltMy = CurrEventOnOffline.BestFlights
+                return CurrEventOnOffline.BestFlights
                     .Where(flt => ApplyFilterCategory(flt))
                     .FirstOrDefault(flt => flt.IsMyFlightFlag == FlightFlownBest.IsMyFlight.Yes);
-
-                return fltMy;
-            
             }
         }
 

@@ -66,15 +66,13 @@ namespace dorronor.AirshowPilot
     /// <summary>Compares input parameter pSelectedItem with Enum.GetValues(typeof(T))</summary>
     public static bool IsFilter<T>(object pSelectedItem)
     {
-      bool bResult = (pSelectedItem != null && pSelectedItem.GetType() == typeof(T));
-      return bResult;
+      return (pSelectedItem != null && pSelectedItem.GetType() == typeof(T));
     }
     //------------------------------------------------------------------------
     /// <summary>Returns input parameter pSelectedItem interpreted as type T</summary>
     public static T GetFilterValue<T>(object pSelectedItem)
     {
-      T result = (T)pSelectedItem;
-      return result;
+      return (T)pSelectedItem;
     }
     //------------------------------------------------------------------------
     /// <summary>Distinct sorted list of all FlightEventOnOffline.DateTimeOrig.Year</summary>
@@ -85,8 +83,7 @@ namespace dorronor.AirshowPilot
       int[] allEventYears = pAllEvents.Select((evnt) => { return evnt.DateTimeOrig.Year; }).Distinct().OrderBy((year) => { return year; }).ToArray();
       SzValueDescr<int>[] convertedYears = allEventYears.Select((year) => { return new SzValueDescr<int>(year); }).ToArray();
       //
-      SzValueDescr<int>[] seasons = result.Concat(convertedYears).ToArray();
-      return seasons;
+      return result.Concat(convertedYears).ToArray();
     }
     //------------------------------------------------------------------------
     /// <summary>
@@ -112,8 +109,7 @@ namespace dorronor.AirshowPilot
       for (int year = firstSeasonYear; year <= currentYear; year++)
         result.Add(new SzValueDescr<int>(year));
       // -- 
-      SzValueDescr<int>[] allEvents = result.ToArray();
-      return allEvents;
+      return result.ToArray();
     }
     //------------------------------------------------------------------------
     /// <summary>Draw icons in combo boxes.</summary>
