@@ -101,16 +101,16 @@ namespace dorronor.AirshowPilot
         }
         private void ShowEvalDisqualified()
         {
-            string disqualReasonKir = "";
+            string disqualReasonKey = "";
             // Only sim rate changes and slewing have a message. Any other reason throws, so adding
             // a new reason needs a new case here.
             switch (CurrFlight.FlightResult.DisqualReason)
             {
                 case FlightAnalyseResult.DisqualificationReason.SimRate:
-                    disqualReasonKir = "300DisqualSimRate";
+                    disqualReasonKey = "300DisqualSimRate";
                     break;
                 case FlightAnalyseResult.DisqualificationReason.Slew:
-                    disqualReasonKir = "300DisqualSlew";
+                    disqualReasonKey = "300DisqualSlew";
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("FlightResult.DisqualReason");
@@ -118,7 +118,7 @@ namespace dorronor.AirshowPilot
             // The timestamp is floored before it is printed, so the message shows no fractional
             // part.
             TimeSpan timeOfDisq = SzUtils.TimeSpanFloor(CurrFlight.FlightResult.DisqualTimeStamp);
-            labelDisqual2.Text = MsgMgr.getMsg(disqualReasonKir, timeOfDisq.ToString());
+            labelDisqual2.Text = MsgMgr.getMsg(disqualReasonKey, timeOfDisq.ToString());
             panelDisqual.Visible = true;
             panelValid.Visible = false;
         }
@@ -128,47 +128,47 @@ namespace dorronor.AirshowPilot
             // One row per figure result. Only the first matching remark is shown, in the order of
             // this chain, so a figure flown too briefly never reports its later faults. A figure
             // with no fault gets an empty remark.
-            List<EvalLine> list = new List<EvalLine>(result.FigureResults.Select(
+            List<EvalLine> evalLines = new List<EvalLine>(result.FigureResults.Select(
                 res =>
                 {
-                    string fig = string.Empty;
+                    string remark = string.Empty;
                     if (res.DurationTooShort)
                     {
-                        fig = MsgMgr.getMsg("300DurationTooShort");
+                        remark = MsgMgr.getMsg("300DurationTooShort");
                     }
                     else if (res.WasOnGround)
                     {
-                        fig = MsgMgr.getMsg("300WasOnGround");
+                        remark = MsgMgr.getMsg("300WasOnGround");
                     }
                     else if (res.FlyPastFailed)
                     {
-                        fig = MsgMgr.getMsg("300FlyPastFailed");
+                        remark = MsgMgr.getMsg("300FlyPastFailed");
                     }
                     else if (res.AltitudeLimitExceeded)
                     {
-                        fig = MsgMgr.getMsg("300AltitudeLimitExceeded");
+                        remark = MsgMgr.getMsg("300AltitudeLimitExceeded");
                     }
                     else if (res.SpeedLimitExceeded)
                     {
-                        fig = MsgMgr.getMsg("300SpeedLimitExceeded");
+                        remark = MsgMgr.getMsg("300SpeedLimitExceeded");
                     }
                     else if (res.SequenceCheckFailed)
                     {
-                        fig = MsgMgr.getMsg("300SequenceCheckFailed");
+                        remark = MsgMgr.getMsg("300SequenceCheckFailed");
                     }
                     else if (res.NrStartGateRepositions > 0)
                     {
-                        fig = MsgMgr.getMsg("300Repositions", res.NrStartGateRepositions);
+                        remark = MsgMgr.getMsg("300Repositions", res.NrStartGateRepositions);
                     }
-                    return new EvalLine(res.FigureTitle, MsgMgr.getMsg("300Points", res.PointsGot, res.PointsMax), fig);
+                    return new EvalLine(res.FigureTitle, MsgMgr.getMsg("300Points", res.PointsGot, res.PointsMax), remark);
                 }));
             // A default EvalLine has all fields null and acts as a blank separator row before the
             // total.
-            list.Add(new EvalLine());
-            list.Add(new EvalLine(MsgMgr.getMsg("300TotalPoints"),
+            evalLines.Add(new EvalLine());
+            evalLines.Add(new EvalLine(MsgMgr.getMsg("300TotalPoints"),
                 MsgMgr.getMsg("300Points", result.TotalPointsGot, result.TotalPointsMax),
                 MsgMgr.getMsg("300TotalRatingVal", result.TotalPctGot)));
-            dataGridView.DataSource = list;
+            dataGridView.DataSource = evalLines;
             panelDisqual.Visible = false;
             panelValid.Visible = true;
             // Selects the total row, which is always last because it is appended after the

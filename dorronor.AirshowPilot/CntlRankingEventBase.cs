@@ -69,8 +69,8 @@ namespace dorronor.AirshowPilot
             // is blank.
             if (comboBoxFilterCategory.IsFilter<Category>())
             {
-                Category fig = comboBoxFilterCategory.GetFilterValue<Category>();
-                labelRankingHeader.Text = MsgMgr.getMsg("230RankingHeader", EnumMapping.GetToolTip(fig));
+                Category cat = comboBoxFilterCategory.GetFilterValue<Category>();
+                labelRankingHeader.Text = MsgMgr.getMsg("230RankingHeader", EnumMapping.GetToolTip(cat));
             }
             else
                 labelRankingHeader.Text = String.Empty;
@@ -107,13 +107,13 @@ namespace dorronor.AirshowPilot
         }
         private void textBoxGoToUserFlight_TextChanged(object sender, EventArgs e)
         {
-            string strTxt =textBoxGoToUserFlight.Text.Trim();
+            string searchText =textBoxGoToUserFlight.Text.Trim();
 
             // Empty or whitespace-only text leaves the current selection unchanged.
-            if (String.IsNullOrEmpty(strTxt))
+            if (String.IsNullOrEmpty(searchText))
                 return;
             
-            dataGridView.SelectByStartString(dataGridView.Columns["UserName"], strTxt);
+            dataGridView.SelectByStartString(dataGridView.Columns["UserName"], searchText);
         }
         /// <summary>
         /// Clearing on leave makes the next search start from an empty box.
