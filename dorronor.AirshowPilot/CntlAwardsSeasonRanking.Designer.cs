@@ -84,7 +84,7 @@ namespace dorronor.AirshowPilot
             this.textBoxGoToUserRank.Name = "textBoxGoToUserRank";
             this.textBoxGoToUserRank.Size = new System.Drawing.Size(100, 39);
             this.textBoxGoToUserRank.ToolTipText = "520GoToUserRank";
-            this.textBoxGoToUserRank.Leave += new System.EventHandler(this.textBoxGoToUserFlight_Leave);
+            this.textBoxGoToUserRank.Leave += new System.EventHandler(this.textBoxGoToUserRank_Leave);
             this.textBoxGoToUserRank.TextChanged += new System.EventHandler(this.textBoxGoToUserRank_TextChanged);
             // 
             // toolStripFunction

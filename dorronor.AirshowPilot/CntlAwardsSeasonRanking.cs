@@ -194,7 +194,7 @@ namespace dorronor.AirshowPilot
         /// <summary>
         /// Clears the search box when focus leaves, so the next search starts fresh.
         /// </summary>
-        private void textBoxGoToUserFlight_Leave(object sender, EventArgs e)
+        private void textBoxGoToUserRank_Leave(object sender, EventArgs e)
         {
             this.textBoxGoToUserRank.Clear();
         }
