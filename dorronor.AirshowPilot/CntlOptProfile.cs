@@ -27,8 +27,8 @@ namespace dorronor.AirshowPilot {
             SetDataBindings();
             SetButtonsEnabled();
 
-            // This handler is added to the shared AppOptions and is not removed in the shown code,
-            // so the options keep a reference to this control.
+            // This handler is added to the shared AppOptions and is never removed, so the options
+            // keep a reference to this control.
             AppData.AppOptions.PropertyChanged += new PropertyChangedEventHandler(AppOptions_PropertyChanged);
         }
 
