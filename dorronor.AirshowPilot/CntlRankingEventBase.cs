@@ -83,15 +83,15 @@ namespace dorronor.AirshowPilot
         /// </summary>
         private bool ApplyFilterCategory(FlightFlownBest pFlt)
         {
-            var cboFltType = comboBoxFilterCategory;
-            bool bRetFltType = true;
+            var cboCategory = comboBoxFilterCategory;
+            bool bRetCategory = true;
 
-            if (cboFltType.IsFilter<Category>())
+            if (cboCategory.IsFilter<Category>())
             {
-                bRetFltType = pFlt.FigureCategory == cboFltType.GetFilterValue<Category>();
+                bRetCategory = pFlt.FigureCategory == cboCategory.GetFilterValue<Category>();
             }
 
-            return bRetFltType;
+            return bRetCategory;
         }
 
 
