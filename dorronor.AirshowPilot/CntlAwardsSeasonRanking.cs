@@ -194,7 +194,7 @@ namespace dorronor.AirshowPilot
         /// <summary>
         /// Clears the search box when focus leaves, so the next search starts fresh.
         /// </summary>
-        private void textBoxGoToUserFlight_Leave(object sender, EventArgs e)
+        private void textBoxGoToUserRank_Leave(object sender, EventArgs e)
         {
             this.textBoxGoToUserRank.Clear();
         }
@@ -207,8 +207,7 @@ namespace dorronor.AirshowPilot
             {
                 SeasonRanking rnk = CurrRanking;
                 if (rnk == null) return null;
-                SeasonRank myRnk = rnk.UserRanks.FirstOrDefault(r => r.ItsMe);
-                return myRnk;
+                return rnk.UserRanks.FirstOrDefault(r => r.ItsMe);
             }
         }
 
@@ -220,11 +219,10 @@ namespace dorronor.AirshowPilot
         {
             get
             {
-                var ranking = AppData.SeasonRankings
+                return AppData.SeasonRankings
                     .Where(rnk => ApplyFilterCategory(rnk))
                     .Where(rnk => ApplyFilterSeason(rnk))
                     .FirstOrDefault();
-                return ranking;
             }
         }
         #endregion

@@ -17,18 +17,18 @@ namespace dorronor.AirshowPilot
 
          dataGridView.ApColumnSequence = ApDataGridViewBase.ColumnSequenceType.MyFlightEvent;
 
-         ((ToolStripComboBox)comboBoxFilterUpload).ComboBox.BindingContext = BindingContext;
-         ((ToolStripComboBox)comboBoxFilterCategory).ComboBox.BindingContext = BindingContext;
-         ((ToolStripComboBox)comboBoxFilterCompetition).ComboBox.BindingContext = BindingContext;
+         comboBoxFilterUpload.ComboBox.BindingContext = BindingContext;
+         comboBoxFilterCategory.ComboBox.BindingContext = BindingContext;
+         comboBoxFilterCompetition.ComboBox.BindingContext = BindingContext;
       }
 
       protected override void FillFilter( )
       {
          base.FillFilter();
 
-         ((ToolStripComboBox)comboBoxFilterUpload).ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.Uploaded>( true );
-         ((ToolStripComboBox)comboBoxFilterCategory).ComboBox.DataSource = ComboBoxUtils.GetFilter<dorronor.Aerobatics.AeroFigures.Category>( true );
-         ((ToolStripComboBox)comboBoxFilterCompetition).ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.CompetitionOrTraining>( true );
+         comboBoxFilterUpload.ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.Uploaded>( true );
+         comboBoxFilterCategory.ComboBox.DataSource = ComboBoxUtils.GetFilter<dorronor.Aerobatics.AeroFigures.Category>( true );
+         comboBoxFilterCompetition.ComboBox.DataSource = ComboBoxUtils.GetFilter<FlightFlownByMe.CompetitionOrTraining>( true );
       }
 
       private bool ApplyFilterCategory( FlightFlownByMe pFlight )
@@ -189,11 +189,10 @@ namespace dorronor.AirshowPilot
       {
          get
          {
-            IEnumerable<FlightFlownByMe> lResult = base.FilteredFlights
-                                                        .Where( ( flt ) => ApplyFilterCategory( flt ) )
-                                                        .Where( ( flt ) => ApplyFilterCompetition( flt ) )
-                                                        .Where( ( flt ) => ApplyFilterUpload( flt ) );
-            return lResult;
+            return base.FilteredFlights
+                       .Where( ( flt ) => ApplyFilterCategory( flt ) )
+                       .Where( ( flt ) => ApplyFilterCompetition( flt ) )
+                       .Where( ( flt ) => ApplyFilterUpload( flt ) );
          }
       }
 
@@ -219,16 +218,15 @@ namespace dorronor.AirshowPilot
          {
             FlightFlownByMe[] lFlights = dataGridView.GetSelectedObjects<FlightFlownByMe>();
 
-            bool lResult = (CurrEvent != null)
-                        && CurrEvent.IsOnline
-                        && (CurrEvent.IsOpen)
-                        && (lFlights.Length == 1)
-                        && lFlights[0].FlightLogDirExists
-                        && lFlights[0].FlightResult != null
-                        && lFlights[0].FlightSummary == FlightFlownByUser.FlightResultSummary.Valid
-                        && lFlights[0].IsCompetition
-                        && lFlights[0].UploadFlag == FlightFlownByMe.Uploaded.No;
-            return lResult;
+            return (CurrEvent != null)
+                   && CurrEvent.IsOnline
+                   && (CurrEvent.IsOpen)
+                   && (lFlights.Length == 1)
+                   && lFlights[0].FlightLogDirExists
+                   && lFlights[0].FlightResult != null
+                   && lFlights[0].FlightSummary == FlightFlownByUser.FlightResultSummary.Valid
+                   && lFlights[0].IsCompetition
+                   && lFlights[0].UploadFlag == FlightFlownByMe.Uploaded.No;
          }
       }
 

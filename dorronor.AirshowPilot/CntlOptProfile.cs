@@ -27,8 +27,8 @@ namespace dorronor.AirshowPilot {
             SetDataBindings();
             SetButtonsEnabled();
 
-            // This handler is added to the shared AppOptions and is not removed in the shown code,
-            // so the options keep a reference to this control.
+            // This handler is added to the shared AppOptions and is never removed, so the options
+            // keep a reference to this control.
             AppData.AppOptions.PropertyChanged += new PropertyChangedEventHandler(AppOptions_PropertyChanged);
         }
 
@@ -168,9 +168,7 @@ namespace dorronor.AirshowPilot {
         }
 
         private void buttonGoToHomeBase_Click(object sender, EventArgs e) {
-            // This cast throws if HomeRefPoint holds a type other than SzRefPointRunway. A null
-            // value casts to null without error.
-            DialogHomeBase.InitialRefPoint = (SzRefPointRunway)AppData.AppOptions.HomeRefPoint;
+            DialogHomeBase.InitialRefPoint = AppData.AppOptions.HomeRefPoint;
             DialogResult rc = DialogHomeBase.ShowDialog();
             if ( rc == DialogResult.OK ) {
                 // HomeRefPoint is only replaced when the dialog returns OK. The read-only home
