@@ -15,7 +15,7 @@ namespace dorronor.AirshowPilotDataLib
                 int? rank = base.Rank;
                 if (!rank.HasValue || (rank.GetValueOrDefault() != value))
                 {
-                    base.Rank = new int?(value);
+                    base.Rank = value;
                     base.OnPropertyChanged("Rank");
                 }
             }

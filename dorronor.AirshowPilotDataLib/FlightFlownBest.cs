@@ -81,10 +81,10 @@ namespace dorronor.AirshowPilotDataLib
             }
             set
             {
-                bool flag = value == IsMyFlight.Yes;
-                if (this.isMyFlight != flag)
+                bool isMine = value == IsMyFlight.Yes;
+                if (this.isMyFlight != isMine)
                 {
-                    this.isMyFlight = flag;
+                    this.isMyFlight = isMine;
                     base.OnPropertyChanged("IsMyFlightFlag");
                 }
             }
@@ -96,18 +96,18 @@ namespace dorronor.AirshowPilotDataLib
             {
                 // Pads the id to five digits and reverses it: id 123 becomes "00123", then
                 // "32100".
-                char[] chArray = string.Format("{0:D5}", this.UserId).ToCharArray();
-                char[] chArray2 = new char[chArray.Length];
-                for (int index = 0; index < chArray.Length; index++)
+                char[] idDigits = string.Format("{0:D5}", this.UserId).ToCharArray();
+                char[] reversedDigits = new char[idDigits.Length];
+                for (int index = 0; index < idDigits.Length; index++)
                 {
-                    chArray2[chArray.Length - 1 - index] = chArray[index];
+                    reversedDigits[idDigits.Length - 1 - index] = idDigits[index];
                 }
-                string str = new string(chArray2);
+                string reversedId = new string(reversedDigits);
                 // Example with id 123 and log name "flightAB": the folder is "32100_flightAB".
-                string str2 = string.Format("{0:D5}_{1}", str, base.FlightLogName);
+                string dirName = string.Format("{0:D5}_{1}", reversedId, base.FlightLogName);
                 // Grouped by the last two characters of the log name, e.g.
                 // "...\BestFlights\AB\32100_flightAB". Names shorter than two characters throw.
-                return Path.Combine(Path.Combine(FileMgrData.BestFlightsDirectory, base.FlightLogName.Substring(base.FlightLogName.Length - 2)), str2);
+                return Path.Combine(Path.Combine(FileMgrData.BestFlightsDirectory, base.FlightLogName.Substring(base.FlightLogName.Length - 2)), dirName);
             }
         }
 

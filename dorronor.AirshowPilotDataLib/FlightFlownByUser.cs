@@ -66,12 +66,12 @@ namespace dorronor.AirshowPilotDataLib
         /// </summary>
         public static Award GetAwardForRank(int? pRank)
         {
-            Award none = Award.None;
+            Award award = Award.None;
             if (pRank.HasValue && Enum.IsDefined(typeof(Award), pRank.Value))
             {
-                none = (Award) pRank.Value;
+                award = (Award) pRank.Value;
             }
-            return none;
+            return award;
         }
 
         public string AircraftDisplayName
@@ -130,12 +130,12 @@ namespace dorronor.AirshowPilotDataLib
             get
             {
                 // A flight without an analysis result counts as Disqualified, not Valid.
-                FlightResultSummary valid = FlightResultSummary.Disqualified;
+                FlightResultSummary summary = FlightResultSummary.Disqualified;
                 if (this.FlightResult != null)
                 {
-                    valid = this.FlightResult.Disqualified ? FlightResultSummary.Disqualified : FlightResultSummary.Valid;
+                    summary = this.FlightResult.Disqualified ? FlightResultSummary.Disqualified : FlightResultSummary.Valid;
                 }
-                return valid;
+                return summary;
             }
         }
 
@@ -164,12 +164,12 @@ namespace dorronor.AirshowPilotDataLib
         {
             get
             {
-                int? nullable = null;
+                int? pointsGot = null;
                 if ((this.FlightResult != null) && !this.FlightResult.Disqualified)
                 {
-                    nullable = new int?(this.FlightResult.TotalPointsGot);
+                    pointsGot = this.FlightResult.TotalPointsGot;
                 }
-                return nullable;
+                return pointsGot;
             }
         }
 
@@ -181,11 +181,11 @@ namespace dorronor.AirshowPilotDataLib
             }
             internal set
             {
-                int? nullable = this.rank;
-                int? nullable2 = value;
+                int? oldRank = this.rank;
+                int? newRank = value;
                 // Compares values and presence together, so a change from null to 0 still counts
                 // as a change and raises events.
-                if ((nullable.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (nullable.HasValue != nullable2.HasValue))
+                if ((oldRank.GetValueOrDefault() != newRank.GetValueOrDefault()) || (oldRank.HasValue != newRank.HasValue))
                 {
                     this.rank = value;
                     this.OnPropertyChanged("Rank");

@@ -13,7 +13,7 @@ namespace dorronor.AirshowPilotDataLib
         /// </summary>
         private static string[] GetAllFigureTitles(string pFlightProgXmlString)
         {
-            string[] strArray = new string[0];
+            string[] figureTitles = new string[0];
             if (!string.IsNullOrEmpty(pFlightProgXmlString))
             {
                 try
@@ -21,16 +21,16 @@ namespace dorronor.AirshowPilotDataLib
                     XDocument document = XDocument.Parse(pFlightProgXmlString);
                     // Expects the root "Aerobatic-Flight-Program" containing "AerobaticFigures"; a
                     // missing element throws NullReferenceException, which the catch handles.
-                    XElement element = document.Element((XName) "Aerobatic-Flight-Program").Element((XName) "AerobaticFigures");
-                    strArray = (from xFigure in element.Elements((XName) "AerobaticFigure")
-                        orderby (int) xFigure.Attribute((XName) "seqNr") ascending
-                        select (string) xFigure.Element((XName) "title")).ToArray<string>();
+                    XElement xFigures = document.Element("Aerobatic-Flight-Program").Element("AerobaticFigures");
+                    figureTitles = (from xFigure in xFigures.Elements("AerobaticFigure")
+                        orderby (int) xFigure.Attribute("seqNr") ascending
+                        select (string) xFigure.Element("title")).ToArray();
                 }
                 catch
                 {
                 }
             }
-            return strArray;
+            return figureTitles;
         }
     }
 }

@@ -13,15 +13,15 @@ namespace dorronor.AirshowPilotDataLib
         {
             get
             {
-                int num = 0;
+                int maxPoints = 0;
                 try
                 {
-                    num = this.AllFigureTitles.Sum<string>(title => AeroFigures.GetPointsMaxForFigure(title));
+                    maxPoints = this.AllFigureTitles.Sum(title => AeroFigures.GetPointsMaxForFigure(title));
                 }
                 catch
                 {
                 }
-                return num;
+                return maxPoints;
             }
         }
     }

@@ -13,16 +13,16 @@ namespace dorronor.AirshowPilotDataLib
         {
             get
             {
-                string str = string.Empty;
+                string acftTitle = string.Empty;
                 try
                 {
                     XDocument document = XDocument.Parse(this.FlightProgXmlString);
-                    str = (string) document.Element((XName) "Aerobatic-Flight-Program").Element((XName) "PreferredAircraft");
+                    acftTitle = (string) document.Element("Aerobatic-Flight-Program").Element("PreferredAircraft");
                 }
                 catch
                 {
                 }
-                return str;
+                return acftTitle;
             }
         }
     }
