@@ -103,13 +103,13 @@ namespace dorronor.AirshowPilotDataLib
     /// </summary>
     FlightEventAttributes ParseXDocument(XDocument pXDocument, bool pOnline)
     {
-      var sdd = new System.Xml.Schema.XmlSchemaSet();
+      var schemaSet = new System.Xml.Schema.XmlSchemaSet();
       // Online and offline files use different schemas and different root tags; the flag must
       // match the root tag or validation fails.
       string fileSchema = (pOnline) ? "FlightEvents.FlightEvent_Online.xsd" : "FlightEvents.FlightEvent_Offline.xsd";
-      var scem = sz.Utils.XmlUtils.GetXmlSchema(this.GetType(), fileSchema, myValidationEventHandler);
-      sdd.Add(scem);
-      pXDocument.Validate(sdd, myValidationEventHandler);
+      var schema = sz.Utils.XmlUtils.GetXmlSchema(this.GetType(), fileSchema, myValidationEventHandler);
+      schemaSet.Add(schema);
+      pXDocument.Validate(schemaSet, myValidationEventHandler);
 
       FlightEventAttributes fea = new FlightEventAttributes();
 
