@@ -120,7 +120,7 @@ namespace dorronor.AirshowPilotDataLib
             int lNrF = this.MyFlights.Count(
                 f => f.IsCompetition && f.FigureCategory == pCategory);
 
-            return lNrF >= 3;
+            return lNrF >= MaxNrCompetionsFlightsPerCategory;
         }
 
         /// <summary>
