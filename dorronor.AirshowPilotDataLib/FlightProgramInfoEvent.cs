@@ -9,7 +9,7 @@ namespace dorronor.AirshowPilotDataLib
     public abstract class FlightProgramInfoEvent : FlightProgramInfoBase
     {
         /// <summary>
-        /// Fixed at construction; the subclass shown always passes download.
+        /// Fixed at construction; FlightProgramInfoEventOnline always passes download.
         /// </summary>
         private SourceType source;
 
