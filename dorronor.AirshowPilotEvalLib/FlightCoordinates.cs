@@ -334,7 +334,7 @@ namespace dorronor.AirshowPilotEvalLib
 
             foreach (double d in resultList)
             {
-                percFactor = (double)d;
+                percFactor = d;
                 // Distances over 30 percent count as out of bounds; more than a third of them
                 // forces 0.
                 if (percFactor > 30)
@@ -367,10 +367,10 @@ namespace dorronor.AirshowPilotEvalLib
             quotient = (double)listTpl.Length / listFlt.Length;
             for (int m = 0; m < listFlt.Length; m++)
             {
-                FlightCoordinate xyzFlt = (FlightCoordinate)listFlt[m];                
+                FlightCoordinate xyzFlt = listFlt[m];                
                 double indexD = Math.Round(m * quotient, 0, MidpointRounding.AwayFromZero);
                 indexD = Math.Min(indexD, listTpl.Length - 1);
-                FlightCoordinate xyzTpl = (FlightCoordinate)listTpl[(int)indexD];
+                FlightCoordinate xyzTpl = listTpl[(int)indexD];
 
                 double x = Math.Pow(xyzFlt.x - xyzTpl.x, 2.00);
                 double y = Math.Pow(xyzFlt.y - xyzTpl.y, 2.00);
@@ -414,7 +414,7 @@ namespace dorronor.AirshowPilotEvalLib
             for (int i = 0; i < 4; i++)
             {
                 // Integer division truncates the shares to whole percents: 1 of 3 gives 33.
-                levelRelation[i] = (int)levelCount[i] * 100 / countFlt;
+                levelRelation[i] = levelCount[i] * 100 / countFlt;
                 levelTimeTpl[i] = levelCountTpl[i] * 100 / countTpl;
                 levelTime[i] = 100.0 - Math.Abs(levelRelation[i] - levelTimeTpl[i]);
                 // An orientation present in only one of the two paths scores 0 for that
