@@ -171,10 +171,10 @@ namespace dorronor.AirshowPilotEvalLib
                     zMax = Math.Max(zMax, coordinate.z);
                 }
 
-                double[] array = new double[6] { xMin, xMax, yMin, yMax, zMin, zMax };
+                double[] minMaxValues = new double[6] { xMin, xMax, yMin, yMax, zMin, zMax };
                 // If every point sits at the start position, this is 0 and the scaled values
                 // become NaN.
-                double maxAbsVal = array.Select(d => Math.Abs(d)).Max();
+                double maxAbsVal = minMaxValues.Select(d => Math.Abs(d)).Max();
 
                 List<FlightCoordinate> coordListScal = new List<FlightCoordinate>();
                 foreach (FlightCoordinate coord in coordList)
@@ -233,13 +233,13 @@ namespace dorronor.AirshowPilotEvalLib
 				resultingFactor = Math.Round(resultingFactor, 0, MidpointRounding.AwayFromZero);
 				PointsAndFlag pointAndFlag = new PointsAndFlag();
 				pointAndFlag.points = (int)resultingFactor;
-				pointAndFlag.flag = (evalFormat == 0);
+				pointAndFlag.sequenceCheckFailed = (evalFormat == 0);
 				figureResults.Add(pointAndFlag);
 			}
 
             int bestPoints;
             bestPoints = figureResults.Max(pnt => pnt.points);
-            pSequenceCheckFailed =  figureResults.Where( pnt => pnt.points == bestPoints).Select(pnt => pnt.flag).FirstOrDefault();
+            pSequenceCheckFailed =  figureResults.Where( pnt => pnt.points == bestPoints).Select(pnt => pnt.sequenceCheckFailed).FirstOrDefault();
             return bestPoints;
         }
 
@@ -278,12 +278,12 @@ namespace dorronor.AirshowPilotEvalLib
             int countTpl = templateList.Length;
             int iterFlt = 0;           
             int countFlt = flightList.Length;
-            bool whileFlag = true;
+            bool nextRunFound = true;
             FlightCoordinate[] subListTpl, subListFlt;
             List<FlightCoordinate> subGroupTpl = new List<FlightCoordinate>();
             List<FlightCoordinate> subGroupFlt = new List<FlightCoordinate>();
             
-            while (whileFlag)
+            while (nextRunFound)
             {
                 subGroupTpl.Clear(); subGroupFlt.Clear(); // each run is compared on its own
                 for (int i = iterTpl; i < countTpl; i++)
@@ -296,13 +296,13 @@ namespace dorronor.AirshowPilotEvalLib
                         newFligCoordinate.z = templateList[i].z;
                         newFligCoordinate.p = templateList[i].p;
                         subGroupTpl.Add(newFligCoordinate);
-                        whileFlag = false;
+                        nextRunFound = false;
                     }
                     else
                     {
                         curOrientation = templateList[i].p;
                         iterTpl = i;
-                        whileFlag = true;
+                        nextRunFound = true;
                         break;
                     }
                 }
@@ -671,7 +671,7 @@ namespace dorronor.AirshowPilotEvalLib
         private class PointsAndFlag
         {
             public int points;
-            public bool flag;
+            public bool sequenceCheckFailed;
         }
     }
 }
