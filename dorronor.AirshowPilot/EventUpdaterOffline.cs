@@ -83,8 +83,8 @@ namespace dorronor.AirshowPilot {
             Stack<string> participants = GetParticipantNames(pNrParticipants);
             string[] flownFigures = pFltProg.AllFigureTitles;
             foreach (string name in participants) {
-                FlightAnalyseResult fearDummy = GetDummyRatingForFlight(flownFigures);
-                FlightFlownBestDummy fltBest = new FlightFlownBestDummy(pFltProg, name, fearDummy);
+                FlightAnalyseResult dummyRating = GetDummyRatingForFlight(flownFigures);
+                FlightFlownBestDummy fltBest = new FlightFlownBestDummy(pFltProg, name, dummyRating);
                 pFlightList.Add(fltBest);
             }
         }
@@ -104,7 +104,7 @@ namespace dorronor.AirshowPilot {
             return participants;
         }
         static FlightAnalyseResult GetDummyRatingForFlight(string[] pFiguresInFlightProg) {
-            FlightAnalyseResult fear = new FlightAnalyseResult();
+            FlightAnalyseResult rating = new FlightAnalyseResult();
             FlightAnalyseFigureResult figRes = new FlightAnalyseFigureResult("");
             
             // The dummy's score is one combined figure result worth the programme's total maximum
@@ -112,8 +112,8 @@ namespace dorronor.AirshowPilot {
             figRes.PointsMax = pFiguresInFlightProg.Select(title => AeroFigures.GetPointsMaxForFigure(title)).Sum();
             // E.g. PointsMax 400 and a factor of 0.6 give 240; the cast truncates.
             figRes.PointsGot = (int)(figRes.PointsMax * NextNormal_0to1());
-            fear.FigureResults.Add(figRes);
-            return fear;
+            rating.FigureResults.Add(figRes);
+            return rating;
         }
         /// <summary>
         /// Averages three uniform values, giving a bell-shaped value in [0, 1) centred on 0.5.
