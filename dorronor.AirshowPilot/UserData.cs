@@ -51,8 +51,7 @@ namespace dorronor.AirshowPilot
         {
           loadStream = new FileStream(pFileName, FileMode.Open, FileAccess.Read);
           BinaryFormatter b = new BinaryFormatter();
-          object obj = b.Deserialize(loadStream);
-          userData = obj as UserData;
+          userData = b.Deserialize(loadStream) as UserData;
         }
       }
       catch (Exception e)
