@@ -44,8 +44,7 @@ namespace dorronor.AirshowPilot {
 				SerializeInputData(ProcessFlightDataRecorder.StandardInput.BaseStream, pInputData);
 			}
 			// Deserialize output data from standard output
-			FdrOutputDataRecording lOutputData = DeserializeOutputData();
-			return lOutputData;
+			return DeserializeOutputData();
 		} // LaunchRecording
 
 		#endregion
@@ -61,8 +60,7 @@ namespace dorronor.AirshowPilot {
 			try {
 				lOutputStream = ProcessFlightDataRecorder.StandardOutput.BaseStream;
 				BinaryFormatter lSer = new BinaryFormatter();
-				FdrOutputDataRecording lOutputData = (FdrOutputDataRecording)lSer.Deserialize(lOutputStream);
-				return lOutputData;
+				return (FdrOutputDataRecording)lSer.Deserialize(lOutputStream);
 			} catch (SerializationException) {
 				return null;
 			} catch (Exception x) {
