@@ -27,11 +27,11 @@ namespace dorronor.AirshowPilot {
                 return;
             // Several events may share a programme file, so each filename is requested once.
             string[] progFilenameArr = onlineProgs.Select(prog => prog.FlightProgFilename).Distinct().ToArray();
-            Dictionary<string, string> dic = AppData.WebDbAccess.GetFlightProgramXmlStrings(progFilenameArr);
+            Dictionary<string, string> progXmlStrings = AppData.WebDbAccess.GetFlightProgramXmlStrings(progFilenameArr);
             string xmlString;
             foreach (FlightProgramInfoEventOnline prog in onlineProgs) {
                 // A filename missing from the reply leaves that programme's XML unchanged.
-                if (dic.TryGetValue(prog.FlightProgFilename, out xmlString))
+                if (progXmlStrings.TryGetValue(prog.FlightProgFilename, out xmlString))
                     prog.FlightProgXmlStringSet = xmlString;
             }
         }
@@ -43,12 +43,12 @@ namespace dorronor.AirshowPilot {
                 return;
             // suche heruntergeladene raus
             string[] popFilesLocal = Directory.GetFiles(FileMgrData.DownloadPopulationDirectory, "*.xml").Select(f => Path.GetFileName(f)).ToArray();
-            string[] missingHulls = onlinePopulations.Except(popFilesLocal).ToArray();
-            if (missingHulls.Length == 0)
+            string[] missingPopulations = onlinePopulations.Except(popFilesLocal).ToArray();
+            if (missingPopulations.Length == 0)
                 return;
             PopulationInfo[] popInfosDownload;
             string[] popXmlStringsDownload;
-            AppData.WebDbAccess.GetPopulationXmlStrings(missingHulls, out popInfosDownload, out popXmlStringsDownload);
+            AppData.WebDbAccess.GetPopulationXmlStrings(missingPopulations, out popInfosDownload, out popXmlStringsDownload);
             // The two out arrays are read in step: entry i of the infos belongs to entry i of the
             // XML strings.
             for (int i = 0; i < popInfosDownload.Length; ++i) {
