@@ -55,19 +55,19 @@ namespace dorronor.AirshowPilot
             bool exists = AppData.EventList.Any(evnt => evnt.IsOffline && evnt.DateTimeOrig.Date == newEvent.DateTimeOrig.Date && (evnt.LocICAO == newEvent.LocICAO));
             if (exists) return;
             // check programs
-            FlightProgramInfoEvent fp1 = newEvent.FlightPrograms.FirstOrDefault(prog => String.IsNullOrEmpty(prog.FlightProgXmlString));
-            if (fp1 != null)
+            FlightProgramInfoEvent fpNotFound = newEvent.FlightPrograms.FirstOrDefault(prog => String.IsNullOrEmpty(prog.FlightProgXmlString));
+            if (fpNotFound != null)
             {
-                string errMsg = MsgMgr.getMsg("021FlightProgNotFound", fp1.FlightProgFilename);
+                string errMsg = MsgMgr.getMsg("021FlightProgNotFound", fpNotFound.FlightProgFilename);
                 OnErrorOccurred(pFullFileName, errMsg);
                 return;
             }
             // A program that has XML but no figure titles is reported as invalid rather than as
             // missing.
-            FlightProgramInfoEvent fp2 = newEvent.FlightPrograms.FirstOrDefault(prog => prog.AllFigureTitles.Length == 0);
-            if (fp2 != null)
+            FlightProgramInfoEvent fpInvalid = newEvent.FlightPrograms.FirstOrDefault(prog => prog.AllFigureTitles.Length == 0);
+            if (fpInvalid != null)
             {
-                string errMsg = MsgMgr.getMsg("021FlightProgInvalid", fp2.FlightProgFilename);
+                string errMsg = MsgMgr.getMsg("021FlightProgInvalid", fpInvalid.FlightProgFilename);
                 OnErrorOccurred(pFullFileName, errMsg);
                 return;
             }
