@@ -544,12 +544,12 @@ namespace dorronor.AirshowPilot
         {
             HideMessage();
             if (pForm == null) return;
-            ApSubFormBase latestalform = LatestSubForm;
+            ApSubFormBase latestForm = LatestSubForm;
             // A form added on top of the current one inherits that form's base color, so a
             // drill-down keeps its branch color. With no subform present, Color.Empty leaves the
             // new form's own color.
-            Color pBaseColor = latestalform == null ? Color.Empty : latestalform.ApBaseColor;
-            AddForm(pForm, pBaseColor);
+            Color baseColor = latestForm == null ? Color.Empty : latestForm.ApBaseColor;
+            AddForm(pForm, baseColor);
         }
 
         private void AddForm(ApSubFormBase pForm, Color pBaseColor)
