@@ -461,14 +461,14 @@ namespace dorronor.AirshowPilot
 			// Offline events rank through the offline panel and online events through the online
 			// panel. The button is clicked before the filter is set so that the ranking panel is
 			// already the active one when the category applies.
-			ApToolStripButtonSelect but = (CurrEvent.IsOffline) ? buttonSelectRankingOffline : buttonSelectRankingOnline;
+			ApToolStripButtonSelect buttonRanking = (CurrEvent.IsOffline) ? buttonSelectRankingOffline : buttonSelectRankingOnline;
 
 			// An offline ranking stays disabled until the event is closed, so the request is
 			// ignored silently rather than showing a panel with no results.
-			if (!but.Enabled)
+			if (!buttonRanking.Enabled)
 				return;
 
-			but.PerformClick();
+			buttonRanking.PerformClick();
 
 			CntlRankingEventBase cntl = (!CurrEvent.IsOffline)
 				? (CntlRankingEventBase)cntlRankingEventOnline
