@@ -62,14 +62,14 @@ namespace dorronor.AirshowPilot
         {
             // The list is rebuilt from AppData.EventList on every filter change, newest event
             // first, and the grid gets a fresh binding list.
-            List<FlightEventOnOffline>  lst
+            List<FlightEventOnOffline>  eventsFiltered
                 = AppData.EventList
                     .Where(evnt => this.ApplyFilterOnOffline(evnt))
                     .Where(evnt => this.ApplyFilterEventState(evnt))
                     .OrderByDescending(evnt => evnt.DateTimeLocal)
                     .ToList();
 
-            this.dataGridView.DataSource = new SzBindingList<FlightEventOnOffline>(lst);
+            this.dataGridView.DataSource = new SzBindingList<FlightEventOnOffline>(eventsFiltered);
         }
      
         private bool ApplyFilterOnOffline (FlightEventOnOffline pEvnt)
