@@ -123,8 +123,7 @@ namespace dorronor.AirshowPilot
         }
         private FlightEventOffline CreateNewEvent(EventProto pEventProto, DateTime pDateTime)
         {
-            var evNew = new FlightEventOffline(pDateTime, pEventProto.AirportNames, pEventProto.RefPoint, pEventProto.Descriptions, GetFlightProgInfos(), GetPopulationInfos(pEventProto.RefPoint.Icao));
-            return evNew;
+            return new FlightEventOffline(pDateTime, pEventProto.AirportNames, pEventProto.RefPoint, pEventProto.Descriptions, GetFlightProgInfos(), GetPopulationInfos(pEventProto.RefPoint.Icao));
         }
 
         private FlightProgramInfoEvent[] GetFlightProgInfos()

@@ -61,8 +61,7 @@ namespace dorronor.AirshowPilot {
         IEnumerable<FlightEventOnline> OpenOnlineEvents {
             get {
                 // Cast throws if an event flagged online is not a FlightEventOnline.
-                IEnumerable<FlightEventOnline> evntsReversedByCast = AppData.EventList.Where(evnt => evnt.IsOnline && evnt.IsOpen).Cast<FlightEventOnline>();
-                return evntsReversedByCast;
+                return AppData.EventList.Where(evnt => evnt.IsOnline && evnt.IsOpen).Cast<FlightEventOnline>();
             }
         }
     }
