@@ -121,12 +121,12 @@ namespace dorronor.AirshowPilot
         private static SortedList<FlightEventBase.IsNewStatus, Icon> isNewStatusIcons;
 
         /// <summary>
-        /// For No this returns an empty string, not null. Callers can assign the result to a
+        /// For None this returns an empty string, not null. Callers can assign the result to a
         /// tooltip without a null check.
         /// </summary>
         public static String GetToolTip(FlightEventBase.IsNewStatus pIsNewStatus) { return IsNewStatusToolTips[pIsNewStatus]; }
         /// <summary>
-        /// For No this returns null, so a caller has to handle a cell without an icon.
+        /// For None this returns null, so a caller has to handle a cell without an icon.
         /// </summary>
         public static Icon   GetIcon   (this FlightEventBase.IsNewStatus pIsNewStatus) { return IsNewStatusIcons[pIsNewStatus]; }
 
@@ -139,7 +139,7 @@ namespace dorronor.AirshowPilot
                 {
                     isNewStatusToolTips = new SortedList<FlightEventBase.IsNewStatus, string>();
 
-                    // No gets an empty string so that the lookup succeeds and shows no tooltip.
+                    // None gets an empty string so that the lookup succeeds and shows no tooltip.
                     // Without this entry the indexer would throw for the most common value.
                     isNewStatusToolTips.Add(FlightEventBase.IsNewStatus.None       , "");
                     isNewStatusToolTips.Add(FlightEventBase.IsNewStatus.IsEventNew, MsgMgr.getMsg("030IsNewStatus_IsEventNew"));
@@ -404,7 +404,7 @@ namespace dorronor.AirshowPilot
         private static SortedList<FlightFlownByUser.FlightResultSummary, Icon> flightValidOrDisqualifiedIcons;
 
         /// <summary>
-        /// Only VALID and DISQUALIFIED are mapped. Any other FlightResultSummary value throws here.
+        /// Only Valid and Disqualified are mapped. Any other FlightResultSummary value throws here.
         /// </summary>
         public static String GetToolTip(FlightFlownByUser.FlightResultSummary pValidOrDisqualified) { return FlightValidOrDisqualifiedToolTips[pValidOrDisqualified]; }
         public static Icon GetIcon(this FlightFlownByUser.FlightResultSummary pValidOrDisqualified) { return FlightValidOrDisqualifiedIcons[pValidOrDisqualified]; }

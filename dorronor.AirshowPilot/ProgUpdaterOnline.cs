@@ -19,7 +19,7 @@ namespace dorronor.AirshowPilot {
             }
         }
         public void DownloadFlightPrograms() {
-            // Only programmes marked FilledFromWeb are fetched; their XML is filled in later from
+            // Only programmes marked download are fetched; their XML is filled in later from
             // the download.
             FlightProgramInfoEventOnline[] onlineProgs = AppData.EventList.Where(evnt => evnt.IsOpen).SelectMany(evnt => evnt.FlightPrograms, (evnt, prog) => new { evnt, prog })
                 .Where(c => c.prog.Source == FlightProgramInfoEvent.SourceType.download).Select(c => c.prog as FlightProgramInfoEventOnline).ToArray();
